@@ -1,0 +1,39 @@
+using Uno;
+using Uno.Scenes;
+
+namespace MiveLix
+{
+	public class Flicker : Component, IDraw
+	{
+		static Random rand = new Random(1);
+
+		public Flicker()
+		{
+			factor = 1;
+		}
+		float factor;
+		float f;
+
+		public virtual void Draw(DrawContext dc)
+		{
+
+			Entity.Components.Each<Light>(FlickerLight);
+		}
+
+		void FlickerLight(Light light)
+		{
+			// The shared seed-1 generator makes the flicker sequence identical on every run.
+			f+= Math.Sin(rand.NextFloat() * (float)Application.FrameInterval * 60.0f) * rand.NextFloat() * 0.5f;
+			// Divides out last frame's factor before applying the new one, so the colour swings
+			// within 0.8 to 1.0 of its base instead of compounding.
+			light.Color = light.Color / factor;
+			factor = (Math.Sin(f) * 0.5f + 0.5f)*0.2f + 0.8f;
+			light.Color = light.Color * factor;
+		}
+
+
+
+	}
+
+	
+}
