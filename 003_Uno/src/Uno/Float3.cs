@@ -41,11 +41,5 @@ namespace Uno
         public static Float3 operator *(float a, Float3 b) { return b * a; }
         public static Float3 operator /(Float3 a, float b) { return new Float3(a.X / b, a.Y / b, a.Z / b); }
         public static Float3 operator -(Float3 a) { return new Float3(-a.X, -a.Y, -a.Z); }
-
-        public static bool operator ==(Float3 a, Float3 b) { return a.X == b.X && a.Y == b.Y && a.Z == b.Z; }
-        public static bool operator !=(Float3 a, Float3 b) { return !(a == b); }
-
-        public override bool Equals(object o) { return o is Float3 && this == (Float3)o; }
-        public override int GetHashCode() { return X.GetHashCode() ^ (Y.GetHashCode() * 31) ^ (Z.GetHashCode() * 961); }
     }
 }

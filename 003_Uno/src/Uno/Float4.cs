@@ -29,11 +29,6 @@ namespace Uno
             W = w;
         }
 
-        public static bool operator ==(Float4 a, Float4 b) { return a.X == b.X && a.Y == b.Y && a.Z == b.Z && a.W == b.W; }
-        public static bool operator !=(Float4 a, Float4 b) { return !(a == b); }
-
-        public bool Equals(Float4 o) { return this == o; }
-        public override bool Equals(object o) { return o is Float4 && this == (Float4)o; }
-        public override int GetHashCode() { return X.GetHashCode() ^ (Y.GetHashCode() * 31) ^ (Z.GetHashCode() * 961) ^ (W.GetHashCode() * 29791); }
+        public bool Equals(Float4 o) { return X == o.X && Y == o.Y && Z == o.Z && W == o.W; }
     }
 }
