@@ -51,9 +51,9 @@ namespace Uno.Net
             {
                 body = request.BuildBody();
 
-                // ContentLength counts UTF-8 bytes, not characters. For example, "héllo" is 5
-                // characters but 6 bytes.
-                var bodyBytes = request.BodyBytes ?? Utf8.Encode(request.Body);
+                // ContentLength counts the UTF-8 bytes of the body that is sent, not characters.
+                // For example, "héllo" is 5 characters but 6 bytes.
+                var bodyBytes = Utf8.Encode(body);
                 request.ContentLength = bodyBytes.Length;
             }
 
@@ -78,8 +78,12 @@ namespace Uno.Net
             if (responseCallback != null)
             {
                 // The caller's thread waits on AllDone while the request and response callbacks
-                // run on other threads, and the method then returns null.
-                http.BeginGetRequestStream(GetRequestStreamCallback, Tuple.Create(http, body, responseCallback));
+                // run on other threads, and the method then returns null. A request without a
+                // body (GET) opens no request stream.
+                AllDone.Reset();
+                var state = Tuple.Create(http, body, responseCallback);
+                if (body != null) http.BeginGetRequestStream(GetRequestStreamCallback, state);
+                else http.BeginGetResponse(GetResponseCallback, state);
                 AllDone.WaitOne();
                 return null;
             }
@@ -189,11 +193,12 @@ namespace Uno.Net
                         break;
                     case "accept": request.Accept = header.Value; break;
                     case "connection":
-                        request.Connection = header.Value;
+                        // HttpWebRequest refuses "keep-alive" as a Connection value; it is KeepAlive.
                         if (header.Value.ToLowerInvariant() == "keep-alive") request.KeepAlive = true;
+                        else request.Connection = header.Value;
                         break;
                     case "content-length": request.ContentLength = Convert.ToInt64(header.Value); break;
-                    case "contenttype": request.ContentType = header.Value; break;
+                    case "content-type": request.ContentType = header.Value; break;
                     case "expect": request.Expect = header.Value; break;
                     // Parsed with the current culture's date rules.
                     case "if-modified-since": request.IfModifiedSince = Convert.ToDateTime(header.Value); break;
