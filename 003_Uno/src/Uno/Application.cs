@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Globalization;
 using Uno.Platform;
-using Uno.Testing;
 using Uno.Collections;
 using Uno.Graphics;
 using Uno.Audio;

@@ -2,11 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Diagnostics;
+using System.Reflection;
 using OpenTK.Graphics.OpenGL;
 using OpenTK.Platform;
 
 using Uno;
-using Uno.Testing;
 using Uno.Platform;
 using Uno.Graphics;
 
@@ -87,8 +87,17 @@ namespace UnoRuntime
             CenterToScreen();
 
             // Reading Handle creates the native window, which the GL context needs before the form
-            // is shown.
-            windowInfo = Utilities.CreateWindowsWindowInfo(this.Handle);
+            // is shown. Outside Windows, Mono's Forms runs on X11, whose display, screen and root
+            // window it keeps in non-public fields.
+            if (OpenTK.Configuration.RunningOnWindows)
+                windowInfo = Utilities.CreateWindowsWindowInfo(this.Handle);
+            else
+            {
+                var x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+                var flags = BindingFlags.Static | BindingFlags.NonPublic;
+                windowInfo = Utilities.CreateX11WindowInfo((IntPtr)x11.GetField("DisplayHandle", flags).GetValue(null),
+                    (int)x11.GetField("ScreenNo", flags).GetValue(null), this.Handle, (IntPtr)x11.GetField("RootWindow", flags).GetValue(null), IntPtr.Zero);
+            }
             context = new OpenTK.Graphics.GraphicsContext(OpenTK.Graphics.GraphicsMode.Default, windowInfo);
             context.MakeCurrent(windowInfo);
             // Loads the GL entry points; no GL call may run before this.
@@ -113,11 +122,11 @@ namespace UnoRuntime
             };
             KeyDown += (object sender, System.Windows.Forms.KeyEventArgs e) =>
             {
-                Uno.Application.Window.OnKeyDown(new Uno.Platform.KeyEventArgs(UnoKeysFromFormsKeys(e.KeyData)));
+                Uno.Application.Window.OnKeyDown(new Uno.Platform.KeyEventArgs(UnoKeysFromFormsKeys(e.KeyCode)));
             };
             KeyUp += (object sender, System.Windows.Forms.KeyEventArgs e) =>
             {
-                Uno.Application.Window.OnKeyUp(new Uno.Platform.KeyEventArgs(UnoKeysFromFormsKeys(e.KeyData)));
+                Uno.Application.Window.OnKeyUp(new Uno.Platform.KeyEventArgs(UnoKeysFromFormsKeys(e.KeyCode)));
             };
             PreviewKeyDown += (object sender, PreviewKeyDownEventArgs e) =>
             {
@@ -154,11 +163,12 @@ namespace UnoRuntime
                 while (!done)
                 {
                    // Refreshed every frame so the backbuffer size and the viewport flip follow
-                   // window resizes.
-                   _backbuffer.SetSize(new Uno.Int2(this.Width, this.Height));
+                   // window resizes. The drawable area is the client area, inside the frame.
+                   _backbuffer.SetSize(new Uno.Int2(this.ClientSize.Width, this.ClientSize.Height));
 
                     var newFrameTime = Uno.Platform.System.GetSeconds();
                     _frameInterval = newFrameTime - currentFrameTime;
+                    currentFrameTime = newFrameTime;
 
                     _frameTime = newFrameTime - _startTime;
 
@@ -179,7 +189,7 @@ namespace UnoRuntime
                     Uno.Application.RenderTarget = _backbuffer; // go to backbuffer
                     // Set explicitly because the RenderTarget setter skips its viewport reset when
                     // the backbuffer is already current.
-                    Uno.Application.Viewport = new Uno.Recti(0, 0, this.Width, this.Height);
+                    Uno.Application.Viewport = new Uno.Recti(0, 0, this.ClientSize.Width, this.ClientSize.Height);
 
                     GL.ClearColor(
                         Uno.Application.ClearColor.X, 
@@ -192,7 +202,9 @@ namespace UnoRuntime
 
                     app.Draw();
 
-                    context.SwapBuffers();
+                    // A window closed during this frame has no drawable left to present.
+                    if (!done)
+                        context.SwapBuffers();
                     // This loop stands in for the Forms message loop. Input handlers and
                     // FormClosed run inside this call, between frames.
                     System.Windows.Forms.Application.DoEvents();
@@ -266,8 +278,8 @@ namespace UnoRuntime
         }
 
         /// <summary>
-        /// Matches KeyData exactly, modifier bits included, so a key pressed while Shift, Control
-        /// or Alt is held falls through to the cast with those bits set.
+        /// Takes the KeyCode, without modifier bits, so that W pressed with Shift is still W and
+        /// Shift, Control and Alt (Menu, numbered as AltKey) arrive as keys of their own.
         /// </summary>
         Uno.Platform.Keys UnoKeysFromFormsKeys(System.Windows.Forms.Keys key)
         {
@@ -481,7 +493,7 @@ namespace UnoRuntime
             set
             {
                 // Negative sizes are clamped to 0.
-                value.Size = new Uno.Int2(Math.Max(value.Size.X, 0), Math.Max(value.Size.Y, 0));
+                value.Size = new Uno.Int2(System.Math.Max(value.Size.X, 0), System.Math.Max(value.Size.Y, 0));
                 _viewport = value;
                 // GL counts Y from the bottom, so Bottom is flipped against the target height.
                 // Bottom 300 on a 720-high target gives GL y 420.
@@ -571,6 +583,12 @@ namespace UnoRuntime
                     WindowState = FormWindowState.Normal;
                 }
             }
+        }
+
+        string Uno.Platform.Window.IWindowImpl.Title
+        {
+            get { return Text; }
+            set { Text = value; }
         }
 
         /// <summary>

@@ -2,10 +2,8 @@ using System;
 using Uno;
 using Uno.Audio;
 using Uno.Collections;
-using Uno.Content;
 using Uno.Content.Fonts;
 using Uno.Content.Models;
-using Uno.Content.Multimedia;
 using Uno.Graphics;
 
 namespace Uno.Platform

@@ -1,0 +1,57 @@
+namespace Uno.Graphics
+{
+    public enum Format
+    {
+        RGBA8888,
+    }
+
+    public enum Usage
+    {
+        None,
+        Default,
+        Static,
+        Immutable,
+        Dynamic,
+        Write,
+    }
+
+    /// <summary>The designer's files cast SrcAlpha as 2 and OneMinusSrcAlpha as 3.</summary>
+    public enum Blend
+    {
+        Zero,
+        One,
+        SrcAlpha,
+        OneMinusSrcAlpha,
+        SrcColor,
+        OneMinusSrcColor,
+        DstColor,
+    }
+
+    public enum PolygonFace
+    {
+        None,
+        Front,
+    }
+
+    /// <summary>Numbered by the count of floats in each vertex.</summary>
+    public enum VertexAttributeType
+    {
+        Float = 1,
+        Float2 = 2,
+        Float3 = 3,
+    }
+
+    /// <summary>Numbered by the bytes in each index.</summary>
+    public enum IndexType
+    {
+        UShort = 2,
+    }
+
+    /// <summary>Numbered as GL numbers the modes.</summary>
+    public enum PrimitiveType
+    {
+        Lines = 1,
+        LineStrip = 3,
+        Triangles = 4,
+    }
+}

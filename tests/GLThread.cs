@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Concurrent;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+
+/// Runs test code on the one thread that holds the GL context of the program's own host, made by
+/// AppHost.Main as the program makes it. Run it under Xvfb.
+static class GLThread
+{
+    static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+
+    static GLThread()
+    {
+        var ready = new ManualResetEventSlim();
+        new Thread(() =>
+        {
+            UnoRuntime.AppHost.Main("MiveLix tests");
+            ready.Set();
+            foreach (var action in Work.GetConsumingEnumerable())
+                action();
+        }) { IsBackground = true }.Start();
+        ready.Wait();
+    }
+
+    public static void Run(Action action)
+    {
+        Exception error = null;
+        var done = new ManualResetEventSlim();
+        Work.Add(() =>
+        {
+            try { action(); }
+            catch (Exception e) { error = e; }
+            done.Set();
+        });
+        done.Wait();
+        if (error != null)
+            ExceptionDispatchInfo.Capture(error).Throw();
+    }
+}
