@@ -537,11 +537,7 @@ namespace UnoRuntime
             /// </summary>
             public override void Clear(Uno.Float4 color, float depth)
             {
-                int handle;
-                OpenTK.Graphics.OpenGL.GL.GetInteger(OpenTK.Graphics.OpenGL.GetPName.FramebufferBinding, out handle);
-                OpenTK.Graphics.OpenGL.GL.BindFramebuffer(OpenTK.Graphics.OpenGL.FramebufferTarget.Framebuffer, 0); // go to backbuffer
-                Uno.Application.Clear(color, depth);
-                OpenTK.Graphics.OpenGL.GL.BindFramebuffer(OpenTK.Graphics.OpenGL.FramebufferTarget.Framebuffer, handle); // back to whatever we had before
+                ClearFramebuffer(0, color, depth); // the backbuffer, then back to whatever we had before
             }
         }
 

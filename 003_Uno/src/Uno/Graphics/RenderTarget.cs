@@ -9,6 +9,18 @@ namespace Uno.Graphics
         public abstract Int2 Size { get; }
         public abstract bool HasDepth { get; }
         public abstract void Clear(Float4 color, float depth);
+
+        /// <summary>
+        /// Clears the GL framebuffer glHandle (0 is the window's) whichever one is bound, then binds
+        /// the previous one again.
+        /// </summary>
+        protected static void ClearFramebuffer(int glHandle, Float4 color, float depth)
+        {
+            var previous = GL.GetInteger(GetPName.FramebufferBinding);
+            Entrypoints.glBindFramebuffer(FramebufferTarget.Framebuffer, glHandle);
+            Application.Clear(color, depth);
+            Entrypoints.glBindFramebuffer(FramebufferTarget.Framebuffer, previous);
+        }
     }
 
     /// <summary>An offscreen target: a colour texture, and a depth and stencil buffer if asked for.</summary>
@@ -43,15 +55,9 @@ namespace Uno.Graphics
         public override Int2 Size { get { return _size; } }
         public override bool HasDepth { get { return _hasDepth; } }
 
-        /// <summary>
-        /// Clears this framebuffer whichever one is bound, then binds the previous one again.
-        /// </summary>
         public override void Clear(Float4 color, float depth)
         {
-            var previous = GL.GetInteger(GetPName.FramebufferBinding);
-            Entrypoints.glBindFramebuffer(FramebufferTarget.Framebuffer, GLHandle);
-            Application.Clear(color, depth);
-            Entrypoints.glBindFramebuffer(FramebufferTarget.Framebuffer, previous);
+            ClearFramebuffer(GLHandle, color, depth);
         }
     }
 }
