@@ -1,5 +1,4 @@
 using Uno.Scenes;
-using Uno.Scenes.Geometry;
 using Uno.Scenes.Batching;
 
 namespace Uno.Scenes

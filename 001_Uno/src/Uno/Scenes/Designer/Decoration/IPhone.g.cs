@@ -1,6 +1,6 @@
 namespace Uno.Scenes.Designer.Decoration
 {
-    [HideAttribute__b00]
+    [HideAttribute]
     public class IPhone__b00
     {
         Uno.Graphics.IndexBuffer Draw_VertexData_90540c_4_5_2;

@@ -1,6 +1,6 @@
 namespace Uno.Scenes.Designer.Decoration
 {
-    [HideAttribute__b00]
+    [HideAttribute]
     public class ImageDecorator__b00
     {
         Uno.Graphics.Texture2D _texture;

@@ -2,7 +2,7 @@ using Uno;
 
 namespace Uno.Scenes.Designer.Decoration
 {
-    [HideAttribute__b00]
+    [HideAttribute]
     public class KeyboardNotification__b00
     {
         private double hit = -10;

@@ -68,7 +68,7 @@ namespace Uno.Scenes.Designer.Gizmos
             HitPlane = plane;
         }
     }
-    [HideAttribute__b00]
+    [HideAttribute]
     public class TranslationGizmo__b00 : Gizmo__b00
     {
         protected override GizmoState__b00 CreateInitialState(Transform__b00 transform)
@@ -150,7 +150,7 @@ namespace Uno.Scenes.Designer.Gizmos
                         global::System.Collections.Generic.EqualityComparer<Part__b00>.Default.Equals(this.CurrentlyHovering.HitPlane, Part__b00.YZ)
                         ? global::Uno.Quaternion.RotationY((float)(1.5707963705062866f))
                         : new Float4(0.0f, 0.0f, 0.0f, 1.0f));
-                var _t0 = global::Uno.Quaternion.Mul(rotation, (lc.TransformGizmoSpace == 1) ? new Float4(0.0f, 0.0f, 0.0f, 1.0f) : (Transform.AbsoluteRotationQuaternion));
+                var _t0 = global::Uno.Quaternion.Mul(rotation, (lc.TransformGizmoSpace == TransformGizmoSpace.World) ? new Float4(0.0f, 0.0f, 0.0f, 1.0f) : (Transform.AbsoluteRotationQuaternion));
                 this.planeMatrix = Matrix.Mul(Matrix.RotationQuaternion(_t0), Matrix.Translation(this.Transform.AbsolutePosition));
                 this.wOffset = (this.Transform.AbsolutePosition - wCurrent);
             }
@@ -218,7 +218,7 @@ namespace Uno.Scenes.Designer.Gizmos
             TranslateQuads__b00.Instance.Draw(dc, CurrentlyHovering.HitPart);
         }
     }
-    [HideAttribute__b00]
+    [HideAttribute]
     public class RotationGizmo__b00 : Gizmo__b00
     {
         protected override GizmoState__b00 CreateInitialState(Transform__b00 transform)
