@@ -12,7 +12,7 @@ namespace Uno.Scenes
 	public class Context : Extendable
 	{
 		readonly List<Camera> _cameras = new List<Camera>();
-		readonly List<object> _values = new List<object>();
+		readonly List<object> _pushed = new List<object>();
 		readonly List<object> _handlers = new List<object>();
 		readonly List<HitTestResult> _hits = new List<HitTestResult>();
 		object _captor;
@@ -135,13 +135,13 @@ namespace Uno.Scenes
 		/// </summary>
 		public void Push(object value)
 		{
-			_values.Add(value);
+			_pushed.Add(value);
 		}
 
 		public object Pop()
 		{
-			var value = _values[_values.Count - 1];
-			_values.RemoveAt(_values.Count - 1);
+			var value = _pushed[_pushed.Count - 1];
+			_pushed.RemoveAt(_pushed.Count - 1);
 			return value;
 		}
 
@@ -151,7 +151,7 @@ namespace Uno.Scenes
 		public virtual void Clear()
 		{
 			_cameras.Clear();
-			_values.Clear();
+			_pushed.Clear();
 			_handlers.Clear();
 			_hits.Clear();
 			Selection = new object[0];
