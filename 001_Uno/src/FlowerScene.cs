@@ -1,21 +1,11 @@
 using Uno;
 using Uno.Collections;
 using Uno.Scenes;
-using Fuse;
-using Fuse.Controls;
-using Fuse.Elements;
-using Fuse.Scripting;
-using Fuse.Reactive;
-using Fuse.Triggers;
 using Uno.Platform;
 using Lorsara.WowFactory;
 using Uno.Content.Models;
-using Lorsara.WowFactory.Effects;
 using Uno.Scenes.Designer;
 using MiveLix;
-using Uno.Scenes.Geometries;
-using Uno.Scenes.Materials;
-using WowFactoryData;
 public partial class FlowerScene: Scene, IUpdate
 {
     /// <summary>

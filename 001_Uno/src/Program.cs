@@ -1,4 +1,4 @@
-public static class __Program__b00 {
+public static class Program {
     public static void Main() {
         // The registry is sized for 223 slots, and the slot numbers used below run from 0 to 222.
         // Any new asset needs a slot below this count, or this count must be raised to match.
@@ -324,6 +324,6 @@ public static class __Program__b00 {
         global::Uno.Platform.AppBundleRegistry.Register(222, global::OpenGL.Program.Create("attribute vec2 a;void main(){gl_Position=vec4(a,.0,1.);}", "void main(){gl_FragColor=vec4(.0,1.,-1.,1.);}", 1, new[]{"a"}));
         // Run must stay last: the scene reads every slot registered above, and any registration
         // after this point would come too late for the start-up code.
-        new global::FlowerScene_App__b00().Run();
+        new global::FlowerScene_App().Run();
     }
 }

@@ -1,11 +1,9 @@
 using Uno;
 using Uno.Collections;
 using Uno.IO;
-using Uno.Media;
 using Uno.Scenes;
 using Uno.Scenes.Batching;
 using Uno.Scenes.Designer;
-using Uno.Vector;
 using Uno.Platform;
 
 namespace MiveLix

@@ -4,7 +4,6 @@ using Uno.IO;
 using Uno.Platform;
 using Uno.Scenes;
 using Uno.Scenes.Designer;
-using Uno.Scenes.Surfaces;
 using Lorsara.WowFactory;
 
 namespace MiveLix

@@ -1,14 +1,14 @@
 using Uno;
 using Uno.Graphics;
-using Uno.Input;
 using Uno.Platform;
 using Uno.Scenes;
 using Uno.Geometry;
 using Uno.Scenes.Designer;
 using Uno.Content;
 using Uno.Content.Models;
-using Uno.Compiler.ExportTargetInterop;
 using OpenGL;
+using float3 = Uno.Float3;
+using float4x4 = Uno.Float4x4;
 namespace MiveLix
 {
     /// <summary>

@@ -3,8 +3,9 @@ using Uno.Content;
 using Uno.Graphics;
 using Uno.Scenes;
 using Uno.Platform;
-using Uno.Compiler.ExportTargetInterop;
 using OpenGL;
+using float2 = Uno.Float2;
+using float4 = Uno.Float4;
 namespace MiveLix
 {
     /// <summary>

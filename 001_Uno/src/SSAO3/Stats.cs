@@ -3,8 +3,9 @@ using Uno.Graphics;
 using Uno.Scenes;
 using Uno.Collections;
 using Uno.Scenes.Designer;
-using Uno.Compiler.ExportTargetInterop;
 using OpenGL;
+using Uno.Platform;
+using float2 = Uno.Float2;
 namespace SSAO3
 {
     /// <summary>

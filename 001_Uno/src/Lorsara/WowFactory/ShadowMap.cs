@@ -10,6 +10,11 @@ namespace Lorsara.WowFactory
 		public static ExtensionProperty<Light,float> DepthBias;
 		public static ExtensionProperty<Light,float> Quality;
 
+		static ShadowMap()
+		{
+			_TypeInit();
+		}
+
 		public static void _TypeInit()
 		{
 			// Fields stay null until _TypeInit runs.

@@ -4,6 +4,7 @@ using Uno.Compiler.Internal;
 using Uno.Graphics;
 using Uno.Scenes;
 using Uno.Scenes.Designer;
+using Designer = Uno.Scenes.Designer;
 
 namespace Lorsara.WowFactory
 {

@@ -46,6 +46,10 @@ namespace Uno.Scenes
 		public float Extent { get; set; }
 		public float Range { get; set; }
 		public int ShadowMapResolution { get; set; }
+		/// <summary>
+		/// The light's ShadowMap.DepthBias extension value.
+		/// </summary>
+		public float ShadowMapDepthBias { get { return GetValue(Lorsara.WowFactory.ShadowMap.DepthBias); } }
 
 		public SpotLight()
 		{

@@ -1,0 +1,9 @@
+using Uno;
+using Uno.Scenes;
+
+namespace MiveLix
+{
+	public class PebblesRenderer : AnimatedObject
+	{
+	}
+}
