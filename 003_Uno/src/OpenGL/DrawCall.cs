@@ -3,6 +3,7 @@ using Uno;
 using Uno.Graphics;
 using BufferTarget = OpenTK.Graphics.OpenGL.BufferTarget;
 using CullFaceMode = OpenTK.Graphics.OpenGL.CullFaceMode;
+using DepthFunction = OpenTK.Graphics.OpenGL.DepthFunction;
 using EnableCap = OpenTK.Graphics.OpenGL.EnableCap;
 using TextureParameterName = OpenTK.Graphics.OpenGL.TextureParameterName;
 using TextureTarget = OpenTK.Graphics.OpenGL.TextureTarget;
@@ -151,11 +152,13 @@ namespace OpenGL
             Enable(EnableCap.Blend, BlendEnabled);
             Entrypoints.glBlendFuncSeparate(BlendFactors[(int)BlendSrcRgb], BlendFactors[(int)BlendDstRgb], BlendFactors[(int)BlendSrcAlpha], BlendFactors[(int)BlendDstAlpha]);
             Enable(EnableCap.DepthTest, DepthTestEnabled);
+            // Less-or-equal, so a later pass can draw the same surfaces over the depth an earlier
+            // one left (WowFactory's emissive pass over the diffuse pass's depth).
+            Entrypoints.glDepthFunc(DepthFunction.Lequal);
             Entrypoints.glDepthMask(WriteDepth);
             Entrypoints.glColorMask(true, true, true, WriteAlpha);
             Enable(EnableCap.CullFace, CullFace != PolygonFace.None);
-            if (CullFace == PolygonFace.Front)
-                Entrypoints.glCullFace(CullFaceMode.Front);
+            Entrypoints.glCullFace(CullFace == PolygonFace.Front ? CullFaceMode.Front : CullFaceMode.Back);
             Entrypoints.glLineWidth(LineWidth);
         }
 
