@@ -68,10 +68,10 @@ public partial class FlowerScene
         Mesh6 = FirstMesh(PreloadedModel915);
         Mesh9 = FirstMesh(PreloadedModel916);
         Mesh10 = FirstMesh(PreloadedModel917);
-        crystalmaterial = new DefaultMaterial();
+        crystalmaterial = new DefaultMaterial { DiffuseMap = crystal_dDo_d3 = Texture(22), NormalMap = crystal_dDo_n1 = Texture(23), SpecularMap = crystal_dDo_s2 = Texture(24) };
         EmissiveMaterial1 = new EmissiveMaterial();
         EmissiveMaterial_Copy = new EmissiveMaterial();
-        DefaultMaterial1 = new DefaultMaterial();
+        DefaultMaterial1 = new DefaultMaterial { DiffuseMap = leaf_dDo_d = Texture(35), NormalMap = leaf_dDo_n = Texture(37), SpecularMap = leaf_dDo_s = Texture(36) };
         scene.Add(GrowingStuff1 = Grow(Transform9 = new Transform(), Spline, Mesh6));
         scene.Add(GrowingStuff2 = Grow(Transform92 = new Transform(), Spline2, Mesh9));
 

@@ -110,14 +110,11 @@ namespace Uno.Scenes
 			return new VertexStream { DataType = VertexAttributeType.Float2, VertexBuffer = new VertexBuffer(data.ToBuffer(), Usage.Immutable), StrideInBytes = 8 };
 		}
 
-		/// <summary>
-		/// VertexAttributeType has no Float4; its values are component counts, so 4 stands for it.
-		/// </summary>
 		internal static VertexStream Create(Float4[] data)
 		{
 			if (data == null)
 				return null;
-			return new VertexStream { DataType = (VertexAttributeType)4, VertexBuffer = new VertexBuffer(data.ToBuffer(), Usage.Immutable), StrideInBytes = 16 };
+			return new VertexStream { DataType = VertexAttributeType.Float4, VertexBuffer = new VertexBuffer(data.ToBuffer(), Usage.Immutable), StrideInBytes = 16 };
 		}
 	}
 

@@ -39,6 +39,7 @@ namespace Uno.Graphics
         Float = 1,
         Float2 = 2,
         Float3 = 3,
+        Float4 = 4,
     }
 
     /// <summary>Numbered by the bytes in each index.</summary>
