@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading;
 using Xunit;
 
@@ -19,7 +20,9 @@ public class StartTests
         };
         using (var demo = Process.Start(start))
         {
-            var stderr = demo.StandardError.ReadToEndAsync();
+            var stderr = new StringBuilder();
+            demo.ErrorDataReceived += (sender, e) => stderr.Append(e.Data);
+            demo.BeginErrorReadLine();
             try
             {
                 // The scene sets this title once every asset is loaded and all programs compiled.
@@ -34,8 +37,9 @@ public class StartTests
             {
                 if (!demo.HasExited) demo.Kill();
             }
+            demo.WaitForExit();
             Assert.Equal(0, demo.ExitCode);
-            Assert.Equal("", stderr.Result);
+            Assert.Equal("", stderr.ToString());
         }
     }
 
