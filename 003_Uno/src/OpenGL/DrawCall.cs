@@ -90,6 +90,11 @@ namespace OpenGL
             if (location != -1) Entrypoints.glUniformMatrix4f(location, false, value);
         }
 
+        public void Uniform(int location, Float4x4[] value)
+        {
+            if (location != -1) Entrypoints.glUniformMatrix4fv(location, false, value);
+        }
+
         public void Sampler(int location, Texture2D texture)
         {
             Sampler(location, texture, SamplerState.LinearWrap);
@@ -119,14 +124,15 @@ namespace OpenGL
             Entrypoints.glUniform1i(location, _textureUnits++);
         }
 
-        /// <summary>Floats from the buffer, stride and offset in bytes.</summary>
+        /// <summary>Floats, or four unsigned bytes, from the buffer, stride and offset in bytes.</summary>
         public void Attrib(int location, VertexAttributeType type, VertexBuffer buffer, int stride, int offset)
         {
             if (location == -1)
                 return;
             Entrypoints.glBindBuffer(BufferTarget.ArrayBuffer, buffer.GLHandle);
             Entrypoints.glEnableVertexAttribArray(location);
-            Entrypoints.glVertexAttribPointer(location, (int)type, DataType.Float, false, stride, offset);
+            var bytes = type == VertexAttributeType.UByte4 || type == VertexAttributeType.UByte4Normalized;
+            Entrypoints.glVertexAttribPointer(location, bytes ? 4 : (int)type, bytes ? DataType.UnsignedByte : DataType.Float, type == VertexAttributeType.UByte4Normalized, stride, offset);
             _enabledAttribs.Add(location);
         }
 

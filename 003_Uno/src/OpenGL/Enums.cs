@@ -56,6 +56,7 @@ namespace OpenGL
     /// <summary>OpenTK's DataType has no members.</summary>
     public enum DataType
     {
+        UnsignedByte = 0x1401,
         Float = 0x1406,
     }
 

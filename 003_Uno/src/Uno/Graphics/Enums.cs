@@ -33,12 +33,18 @@ namespace Uno.Graphics
         Front,
     }
 
-    /// <summary>Numbered by the count of floats in each vertex.</summary>
+    /// <summary>
+    /// The float types are numbered by their count of floats in each vertex; the byte types are
+    /// four unsigned bytes read as floats, 0-255 (bone indices) or normalized to 0-1 (bone weights).
+    /// </summary>
     public enum VertexAttributeType
     {
         Float = 1,
         Float2 = 2,
         Float3 = 3,
+        Float4 = 4,
+        UByte4 = 5,
+        UByte4Normalized = 6,
     }
 
     /// <summary>Numbered by the bytes in each index.</summary>
