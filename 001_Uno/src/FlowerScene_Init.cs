@@ -79,7 +79,7 @@ public partial class FlowerScene
         FlowerRenderer1.DiffuseMap = flowerTexture_diffuse = Texture(25);
         FlowerRenderer1.NormalMap = flowerTexture_normal = Texture(26);
         FlowerRenderer1.SpecularMap = flowerTexture_specular = Texture(27);
-        flowerEmissive = Texture(28);
+        FlowerRenderer1.EmissiveMap = flowerEmissive = Texture(28);
         scene.Add(Pebbles = Make(Transform6 = new Transform(), PebblesRenderer1 = new PebblesRenderer()));
         PebblesRenderer1.DiffuseMap = DirtPlane_color22 = Texture(32);
         PebblesRenderer1.NormalMap = DirtPlane_normal22 = Texture(33);
@@ -87,7 +87,7 @@ public partial class FlowerScene
         SpikesRenderer1.DiffuseMap = crystal_dDo_d6 = Texture(22);
         SpikesRenderer1.NormalMap = crystal_dDo_n3 = Texture(23);
         SpikesRenderer1.SpecularMap = crystal_dDo_s6 = Texture(24);
-        crystal_dDo_d7 = Texture(22);
+        SpikesRenderer1.EmissiveMap = crystal_dDo_d7 = Texture(22);
 
         // The shaker shakes the three rocks under it.
         scene.Add(Shaker1 = new Shaker());
