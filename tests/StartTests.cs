@@ -21,7 +21,13 @@ public class StartTests
         using (var demo = Process.Start(start))
         {
             var stderr = new StringBuilder();
-            demo.ErrorDataReceived += (sender, e) => stderr.Append(e.Data);
+            demo.ErrorDataReceived += (sender, e) =>
+            {
+                // Mono's X11 keyboard set-up (X11Keyboard.SetupXIM) declares XSetLocaleModifiers'
+                // string result as a bool, now and then (about one start in twenty here) reads it
+                // as a failure and says so; the window then only goes without an input method.
+                if (e.Data != "Could not set X locale modifiers") stderr.Append(e.Data);
+            };
             demo.BeginErrorReadLine();
             try
             {
