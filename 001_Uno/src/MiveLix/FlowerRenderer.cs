@@ -60,7 +60,7 @@ namespace MiveLix
 				var draw = _normalDepthDraw;
 				var locations = draw.Program.AttributeAndUniformLocations;
 				draw.Use();
-				draw.Uniform(locations[6], PieceRenderer.ViewRotation(dc.Camera.View));
+				draw.Uniform(locations[6], Uno.Scenes.DefaultMaterials.Programs.Rotation(dc.Camera.View));
 				draw.Uniform(locations[7], dc.Camera.ZNear);
 				draw.Uniform(locations[8], dc.Camera.ZFar - dc.Camera.ZNear);
 				draw.Uniform(locations[9], _bones);

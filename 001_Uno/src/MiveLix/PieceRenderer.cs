@@ -79,7 +79,7 @@ namespace MiveLix
 				var draw = _normalDepthDraw;
 				var locations = draw.Program.AttributeAndUniformLocations;
 				draw.Use();
-				draw.Uniform(locations[4], ViewRotation(dc.Camera.View));
+				draw.Uniform(locations[4], Uno.Scenes.DefaultMaterials.Programs.Rotation(dc.Camera.View));
 				draw.Uniform(locations[5], dc.Camera.ZNear);
 				draw.Uniform(locations[6], dc.Camera.ZFar - dc.Camera.ZNear);
 				draw.Uniform(locations[7], worldViewProjection);
@@ -163,14 +163,6 @@ namespace MiveLix
 		internal static float PackedShininess(float shininess)
 		{
 			return Math.Sqrt(Math.Saturate(shininess / 120f));
-		}
-
-		/// <summary>
-		/// The upper 3x3 of a view matrix, which turns normals into view space.
-		/// </summary>
-		internal static Float3x3 ViewRotation(Float4x4 view)
-		{
-			return new Float3x3(new Float3(view.M11, view.M12, view.M13), new Float3(view.M21, view.M22, view.M23), new Float3(view.M31, view.M32, view.M33));
 		}
 
 		/// <summary>
