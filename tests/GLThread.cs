@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 
@@ -15,11 +16,24 @@ static class GLThread
         new Thread(() =>
         {
             UnoRuntime.AppHost.Main("MiveLix tests");
+            // Without the host's loop attached, an app's Run returns at once (Program.Main's too).
+            typeof(Uno.Application).GetField("Initialized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             ready.Set();
             foreach (var action in Work.GetConsumingEnumerable())
                 action();
         }) { IsBackground = true }.Start();
         ready.Wait();
+    }
+
+    static bool _registered;
+
+    /// Program.Main's registrations (assets, programs), made once on this thread as the program
+    /// makes them; tests that draw with the program's shaders call this first.
+    public static void Register()
+    {
+        if (_registered) return;
+        _registered = true;
+        Program.Main();
     }
 
     public static void Run(Action action)

@@ -32,10 +32,10 @@ namespace Lorsara.WowFactory.GBuffers
 				depthStencil: true
 			);
 			// Cleared to a normal facing -Z at the far plane, so pixels nothing draws onto read as
-			// empty background at maximum depth.
+			// empty background at maximum depth; the buffer keeps depth as 0..1 from near to far.
 			_framebuffer.Clear (BufferPacker.PackNormalDepth (
 				new Float3 (0, 0, -1),
-				c.Camera.ZFar 
+				1.0f
 			), 1.0f);
 			c.PushPass (_normalDepthPass);
 			c.PushRenderTarget (_framebuffer);
