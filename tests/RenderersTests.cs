@@ -96,4 +96,52 @@ public class RenderersTests
             }
         });
     }
+
+    class Clock : IApplicationTime
+    {
+        public double FrameTime { get; set; }
+        public double FrameInterval { get { return 0; } }
+        public double FixedTime { get { return 0; } }
+        public double FixedInterval { get; set; }
+    }
+
+    /// The rows of the frame, bottom first, that the graph's blue line crosses.
+    static int[] BlueRows(byte[] pixels)
+    {
+        return Enumerable.Range(0, Size).Where(y => Enumerable.Range(0, Size).Any(x =>
+            pixels[(y * Size + x) * 4] == 0 && pixels[(y * Size + x) * 4 + 1] == 0 && pixels[(y * Size + x) * 4 + 2] == 255)).ToArray();
+    }
+
+    [Fact]
+    public void StatsGraphsTheFrameTimesOfItsUpdates()
+    {
+        GLThread.Run(() =>
+        {
+            GLThread.Register();
+            // Frames of a clock of its own, then the host's clock again.
+            var host = (UnoRuntime.AppHost)Application.Window.Impl;
+            var window = Application.Window;
+            var clock = new Clock();
+            Application.ProvideStaticImplementation(clock, host, window);
+            try
+            {
+                Func<double, int[]> graph = seconds =>
+                {
+                    // Two seconds of frames, of which the last second is graphed. With Scale 16 a
+                    // frame of s seconds is drawn 256 s rows up; the reference lines of 1 fps are
+                    // far above the top. The graph is in clip space, so no camera.
+                    var stats = new Stats { Enabled = true, LookBack = 1, Scale = 16, RedFps = 1, GreenFps = 1 };
+                    for (clock.FrameTime = 10; clock.FrameTime < 12; clock.FrameTime += seconds)
+                        stats.Update();
+                    return BlueRows(Frame(stats, null));
+                };
+                Assert.Equal(new[] { 12 }, graph(1 / 20.0));
+                Assert.Equal(new[] { 25 }, graph(1 / 10.0));
+            }
+            finally
+            {
+                Application.ProvideStaticImplementation(host, host, window);
+            }
+        });
+    }
 }
