@@ -144,4 +144,36 @@ public class RenderersTests
             }
         });
     }
+
+    [Fact]
+    public void RenderToTextureDrawsItsChildrenIntoItsOwnFramebufferAtScaleOfTheTarget()
+    {
+        GLThread.Run(() =>
+        {
+            GLThread.Register();
+            var scene = new Scene();
+            var camera = PipelineTests.Eye(scene, new Float3(0, 0, 5));
+            var renderToTexture = new RenderToTexture { Scale = new Float2(0.5f) };
+            scene.Children.Add(renderToTexture);
+            PipelineTests.Cube(renderToTexture, new Float3(0), new ColoredMaterial { DiffuseColor = new Float3(1, 0.5f, 0) });
+
+            PipelineTests.Frame(scene, camera, new DiffuseShininessPass());
+            Assert.Equal(new byte[] { 0, 0, 0, 255 }, PipelineTests.Pixel(Size / 2, Size / 2));
+            Assert.Equal(new Int2(Size / 2, Size / 2), renderToTexture.Texture.Size);
+            Application.RenderTarget = renderToTexture.Framebuffer;
+            var cube = PipelineTests.Pixel(Size / 4, Size / 4);
+            Assert.Equal(255, cube[0]);
+            Assert.InRange(cube[1], 126, 129);
+            Assert.Equal(0, cube[2]);
+        });
+    }
+
+    [Fact]
+    public void SpotLightReadsShadowMapDepthBias()
+    {
+        var light = new SpotLight();
+        Assert.Equal(2, light.ShadowMapDepthBias);
+        light.SetValue(ShadowMap.DepthBias, 0.5f);
+        Assert.Equal(0.5f, light.ShadowMapDepthBias);
+    }
 }
