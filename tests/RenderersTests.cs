@@ -79,6 +79,7 @@ public class RenderersTests
             {
                 var scene = new Scene();
                 var camera = PipelineTests.Eye(scene, new Float3(0, 0, 5));
+                // All three maps, else nothing draws: the flower's, as Program.Main loads them.
                 renderer.DiffuseColor = new Float3(1);
                 renderer.DiffuseMap = (Texture2D)AppBundleRegistry.Get(25);
                 renderer.NormalMap = (Texture2D)AppBundleRegistry.Get(26);
