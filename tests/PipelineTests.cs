@@ -1,10 +1,12 @@
 using System;
+using System.Linq;
 using OpenTK.Graphics.OpenGL;
 using Lorsara.WowFactory;
 using Lorsara.WowFactory.GBuffers;
 using Uno;
 using Uno.Content.Models;
 using Uno.Graphics;
+using Uno.Platform;
 using Uno.Scenes;
 using Uno.Scenes.DefaultMaterials;
 using Xunit;
@@ -78,32 +80,180 @@ public class PipelineTests
     }
 
     [Fact]
-    public void ColoredMaterialWritesItsColourAndANearerDepthThanTheBackground()
+    public void MaterialsWriteTheirColourANearerDepthAndTheirGlowInTheirPasses()
+    {
+        GLThread.Run(() =>
+        {
+            GLThread.Register();
+            // The placeholder maps (slots 20, 19, 21) are white.
+            var mapped = new DefaultMaterial { DiffuseColor = new Float3(0, 1, 0), DiffuseMap = (Texture2D)AppBundleRegistry.Get(20), NormalMap = (Texture2D)AppBundleRegistry.Get(19), SpecularMap = (Texture2D)AppBundleRegistry.Get(21) };
+            var colored = new ColoredMaterial { DiffuseColor = new Float3(1, 0.5f, 0) };
+            var glowing = new EmissiveMaterial { DiffuseColor = new Float3(0, 0, 1), EmissiveColor = new Float3(1, 1, 0) };
+            foreach (var material in new Tuple<Material, byte[], byte[]>[]
+            {
+                Tuple.Create((Material)mapped, new byte[] { 0, 255, 0 }, new byte[] { 0, 0, 0 }),
+                Tuple.Create((Material)colored, new byte[] { 255, 128, 0 }, new byte[] { 0, 0, 0 }),
+                Tuple.Create((Material)glowing, new byte[] { 0, 0, 255 }, new byte[] { 255, 255, 0 }),
+            })
+            {
+                var scene = new Scene();
+                var camera = Eye(scene, new Float3(0, 0, 5));
+                Cube(scene, new Float3(0), material.Item1);
+
+                Frame(scene, camera, new DiffuseShininessPass());
+                Assert.Equal(material.Item2, Pixel(Size / 2, Size / 2).Take(3));
+                Frame(scene, camera, new EmissivePass());
+                Assert.Equal(material.Item3, Pixel(Size / 2, Size / 2).Take(3));
+
+                var normalDepth = new NormalDepth();
+                var dc = new DrawContext();
+                dc.PushCamera(camera);
+                Application.RenderTarget = new Framebuffer(new Int2(Size, Size), Format.RGBA8888, true);
+                normalDepth.Begin(dc);
+                scene.Draw(dc);
+                normalDepth.End(dc);
+                var cube = Depth(Texel(normalDepth.Texture, Size / 2, Size / 2));
+                var background = Depth(Texel(normalDepth.Texture, 0, 0));
+                Assert.True(cube < background, "cube " + cube + ", background " + background);
+                Assert.True(background > 0.99f, "the background reads as depth " + background + ", not the far plane");
+            }
+        });
+    }
+
+    /// The whole Size x Size frame of the bound target, RGBA rows from the bottom.
+    internal static byte[] Pixels()
+    {
+        var pixels = new byte[Size * Size * 4];
+        GL.ReadPixels(0, 0, Size, Size, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, pixels);
+        return pixels;
+    }
+
+    /// The red, green and blue of the frame's pixel where point projects through the camera.
+    static int Brightness(byte[] frame, Camera camera, Float3 point)
+    {
+        var clip = Vector.TransformCoordinate(point, camera.ViewProjection);
+        int x = (int)((clip.X + 1) / 2 * Size), y = (int)((clip.Y + 1) / 2 * Size);
+        var i = (y * Size + x) * 4;
+        return frame[i] + frame[i + 1] + frame[i + 2];
+    }
+
+    /// A WowFactory with every effect off (no ambient, AO, lights, glow, ramp or depth of field)
+    /// under a scene with the camera; the scene's things go under the factory.
+    static WowFactory Factory(Scene scene)
+    {
+        var factory = new WowFactory { AOColor = new Float3(0), AOEnabled = false, BBEnabled = false, LEnabled = false, LShadows = false, GEnabled = false, CCEnabled = false, DOFEnabled = false };
+        scene.Children.Add(factory);
+        return factory;
+    }
+
+    static Entity Turned(Entity entity, Float3 degrees)
+    {
+        entity.Transform.RotationDegrees = degrees;
+        return entity;
+    }
+
+    [Fact]
+    public void PointLightBrightensTheFaceTurnedToItOnly()
     {
         GLThread.Run(() =>
         {
             GLThread.Register();
             var scene = new Scene();
-            var camera = Eye(scene, new Float3(0, 0, 5));
-            Cube(scene, new Float3(0), new ColoredMaterial { DiffuseColor = new Float3(1, 0.5f, 0) });
+            // Sees the cube's +Z face on the left and its +X face on the right.
+            var camera = Eye(scene, new Float3(4, 0, 4));
+            Turned(camera.Entity, new Float3(0, 45, 0));
+            var factory = Factory(scene);
+            factory.LEnabled = true;
+            Cube(factory, new Float3(0), new ColoredMaterial { DiffuseColor = new Float3(1) });
+            Place(factory, new Float3(5, 0, 0)).Components.Add(new PointLight { Radius = 20 });
 
-            Frame(scene, camera, new DiffuseShininessPass());
-            var colour = Pixel(Size / 2, Size / 2);
-            Assert.Equal(255, colour[0]);
-            Assert.InRange(colour[1], 126, 129);
-            Assert.Equal(0, colour[2]);
+            Frame(scene, camera);
+            var frame = Pixels();
+            var lit = Brightness(frame, camera, new Float3(1, 0, 0.3f));
+            var away = Brightness(frame, camera, new Float3(0.3f, 0, 1));
+            Assert.True(lit > away + 100, "face to the light " + lit + ", face away " + away);
+        });
+    }
 
-            var normalDepth = new NormalDepth();
-            var dc = new DrawContext();
-            dc.PushCamera(camera);
-            Application.RenderTarget = new Framebuffer(new Int2(Size, Size), Format.RGBA8888, true);
-            normalDepth.Begin(dc);
-            scene.Draw(dc);
-            normalDepth.End(dc);
-            var cube = Depth(Texel(normalDepth.Texture, Size / 2, Size / 2));
-            var background = Depth(Texel(normalDepth.Texture, 0, 0));
-            Assert.True(cube < background, "cube " + cube + ", background " + background);
-            Assert.True(background > 0.99f, "the background reads as depth " + background + ", not the far plane");
+    [Fact]
+    public void ShadowCastingSpotLightDarkensWhatAnOccluderHides()
+    {
+        GLThread.Run(() =>
+        {
+            GLThread.Register();
+            var scene = new Scene();
+            var camera = Eye(scene, new Float3(0, 6, 8));
+            Turned(camera.Entity, new Float3(-36.87f, 0, 0));
+            var factory = Factory(scene);
+            factory.LEnabled = true;
+            factory.LShadows = true;
+            var white = new ColoredMaterial { DiffuseColor = new Float3(1) };
+            Cube(factory, new Float3(0), white).Transform.Scaling = new Float3(10, 0.1f, 10);
+            Cube(factory, new Float3(0, 15, 0), white);
+            var spot = Turned(Place(factory, new Float3(0, 30, 0)), new Float3(-90, 0, 0));
+            spot.Components.Add(new SpotLight { CastShadow = true, Extent = 45, Range = 100 });
+
+            Frame(scene, camera);
+            var frame = Pixels();
+            var hidden = Brightness(frame, camera, new Float3(0, 0.1f, 0));
+            var lit = Brightness(frame, camera, new Float3(4, 0.1f, 0));
+            Assert.True(lit > hidden + 100, "lit floor " + lit + ", hidden floor " + hidden);
+        });
+    }
+
+    [Fact]
+    public void EachEffectChangesTheFrameWhenOnAndNotWhenOff()
+    {
+        GLThread.Run(() =>
+        {
+            GLThread.Register();
+            var scene = new Scene();
+            var camera = Eye(scene, new Float3(0, 6, 8));
+            Turned(camera.Entity, new Float3(-36.87f, 0, 0));
+            var factory = Factory(scene);
+            factory.AOColor = new Float3(0.5f);
+            factory.LEnabled = true;
+            factory.DOFFocusRange = 1;
+            factory.CCTexture = (Texture2D)AppBundleRegistry.Get(18);
+            Cube(factory, new Float3(0), new ColoredMaterial { DiffuseColor = new Float3(1) }).Transform.Scaling = new Float3(10, 0.1f, 10);
+            Cube(factory, new Float3(0, 1, 0), new EmissiveMaterial { DiffuseColor = new Float3(1), EmissiveColor = new Float3(1, 0, 0) });
+            Place(factory, new Float3(3, 3, 3)).Components.Add(new PointLight { Radius = 20 });
+            Func<byte[]> draw = () => { Frame(scene, camera); return Pixels(); };
+
+            // Switched on one after another (the blur smooths the occlusion, so it goes with AO),
+            // then off again in reverse order.
+            var switches = new Action<bool>[] { on => factory.AOEnabled = on, on => factory.BBEnabled = on, on => factory.GEnabled = on, on => factory.DOFEnabled = on, on => factory.CCEnabled = on };
+            var frames = new[] { draw() };
+            foreach (var turn in switches)
+            {
+                turn(true);
+                frames = frames.Concat(new[] { draw() }).ToArray();
+                Assert.NotEqual(frames[frames.Length - 2], frames[frames.Length - 1]);
+            }
+            for (int i = switches.Length - 1; i >= 0; i--)
+            {
+                switches[i](false);
+                Assert.Equal(frames[i], draw());
+            }
+        });
+    }
+
+    [Fact]
+    public void GlowAddsItsLevelsWeightedByTheirShares()
+    {
+        GLThread.Run(() =>
+        {
+            GLThread.Register();
+            var scene = new Scene();
+            var camera = Eye(scene, new Float3(0, 0, 0));
+            var factory = Factory(scene);
+            factory.GEnabled = true;
+            // Fills the frame with a glow of 0.25 over a black lit image.
+            Cube(factory, new Float3(0, 0, -15), new EmissiveMaterial { DiffuseColor = new Float3(0), EmissiveColor = new Float3(0.25f) }).Transform.Scaling = new Float3(10);
+
+            Frame(scene, camera);
+            // The sharp image and its three blurred levels, each 0.25, at 0.2 + 0.3 + 0.4 + 0.5.
+            Assert.InRange(Pixel(Size / 2, Size / 2)[0], 87, 92);
         });
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OpenTK.Graphics.OpenGL;
 using Lorsara.WowFactory;
 using MiveLix;
 using SSAO3;
@@ -22,9 +21,7 @@ public class RenderersTests
     static byte[] Frame(Node root, Camera camera, Pass pass = null)
     {
         PipelineTests.Frame(root, camera, pass);
-        var pixels = new byte[Size * Size * 4];
-        GL.ReadPixels(0, 0, Size, Size, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, pixels);
-        return pixels;
+        return PipelineTests.Pixels();
     }
 
     /// Makes a renderer while the registry holds data at the given slots in place of the blank

@@ -538,9 +538,9 @@ namespace Lorsara.WowFactory
             _draw_89bdb6a6.Use();
             _draw_89bdb6a6.BlendEnabled = true;
             // Only the source factor is set here. The destination factor is whatever the draw call
-            // otherwise holds.
-            _draw_89bdb6a6.BlendSrcRgb = Blend.SrcColor;
-            _draw_89bdb6a6.BlendSrcAlpha = Blend.SrcColor;
+            // otherwise holds. The weight mul reaches the blend as the source alpha.
+            _draw_89bdb6a6.BlendSrcRgb = Blend.SrcAlpha;
+            _draw_89bdb6a6.BlendSrcAlpha = Blend.SrcAlpha;
             _draw_89bdb6a6.WriteAlpha = false;
             _draw_89bdb6a6.Uniform(_draw_89bdb6a6.Program.AttributeAndUniformLocations[1], mul);
             _draw_89bdb6a6.Sampler(_draw_89bdb6a6.Program.AttributeAndUniformLocations[2], texture, SamplerState.LinearClamp);
