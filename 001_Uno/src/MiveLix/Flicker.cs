@@ -13,6 +13,7 @@ namespace MiveLix
 		}
 		float factor;
 		float f;
+		Float3 flickered;
 
 		public virtual void Draw(DrawContext dc)
 		{
@@ -25,10 +26,13 @@ namespace MiveLix
 			// The shared seed-1 generator makes the flicker sequence identical on every run.
 			f+= Math.Sin(rand.NextFloat() * (float)Application.FrameInterval * 60.0f) * rand.NextFloat() * 0.5f;
 			// Divides out last frame's factor before applying the new one, so the colour swings
-			// within 0.8 to 1.0 of its base instead of compounding.
-			light.Color = light.Color / factor;
+			// within 0.8 to 1.0 of its base instead of compounding. A colour written since then
+			// (the animation keys some lights' colours every frame) is the base itself.
+			if (Vector.Length(light.Color - flickered) == 0)
+				light.Color = light.Color / factor;
 			factor = (Math.Sin(f) * 0.5f + 0.5f)*0.2f + 0.8f;
 			light.Color = light.Color * factor;
+			flickered = light.Color;
 		}
 
 
