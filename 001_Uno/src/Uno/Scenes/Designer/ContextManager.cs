@@ -1,7 +1,5 @@
 using Uno;
 using Uno.Collections;
-using Uno.UX;
-using Uno.Compiler.ExportTargetInterop;
 using Uno.Platform;
 using Uno.Graphics;
 using Uno.Scenes;

@@ -1,7 +1,7 @@
 namespace Uno.Scenes.Designer.Decoration
 {
     [HideAttribute]
-    public class IPhone__b00
+    public class IPhone
     {
         Uno.Graphics.IndexBuffer Draw_VertexData_90540c_4_5_2;
         Uno.Graphics.VertexBuffer Draw_VertexData_90540c_4_5_3;
@@ -37,7 +37,7 @@ namespace Uno.Scenes.Designer.Decoration
             }), (global::Uno.Graphics.Usage)0);
             _draw_90540c = new global::OpenGL.DrawCall((global::OpenGL.Program)global::Uno.Platform.AppBundleRegistry.Get(149));
         }
-        public IPhone__b00()
+        public IPhone()
         {
             var __this = this;
             __this.init_DrawCalls();

@@ -1,7 +1,7 @@
 namespace Uno.Scenes.Designer.Decoration
 {
     [HideAttribute]
-    public class ImageDecorator__b00
+    public class ImageDecorator
     {
         Uno.Graphics.Texture2D _texture;
         string _image;
@@ -15,6 +15,8 @@ namespace Uno.Scenes.Designer.Decoration
             {
                 _image = value;
                 _texture = null;
+                if (value != null)
+                    global::Uno.Platform.AppBundle.Load(value, (Uno.Graphics.Texture2D texture) => setTexture(value, texture));
             }
         }
         void setTexture(string filename, Uno.Graphics.Texture2D texture)
@@ -29,7 +31,7 @@ namespace Uno.Scenes.Designer.Decoration
         OpenGL.DrawCall _draw_fe576d15;
         public void Draw()
         {
-            Uno.Graphics.Texture2D texture = null;
+            Uno.Graphics.Texture2D texture = _texture;
             if (texture == null)
             {
                 _draw_5baff87a.Use();
@@ -79,7 +81,7 @@ namespace Uno.Scenes.Designer.Decoration
             _draw_5baff87a = new global::OpenGL.DrawCall((global::OpenGL.Program)global::Uno.Platform.AppBundleRegistry.Get(147));
             _draw_fe576d15 = new global::OpenGL.DrawCall((global::OpenGL.Program)global::Uno.Platform.AppBundleRegistry.Get(148));
         }
-        public ImageDecorator__b00()
+        public ImageDecorator()
         {
             var __this = this;
             __this.init_DrawCalls();

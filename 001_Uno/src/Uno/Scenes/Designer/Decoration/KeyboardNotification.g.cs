@@ -3,7 +3,7 @@ using Uno;
 namespace Uno.Scenes.Designer.Decoration
 {
     [HideAttribute]
-    public class KeyboardNotification__b00
+    public class KeyboardNotification
     {
         private double hit = -10;
         public void Flash()
@@ -48,7 +48,7 @@ namespace Uno.Scenes.Designer.Decoration
             }), (global::Uno.Graphics.Usage)0);
             _draw_2d292ddb = new global::OpenGL.DrawCall((global::OpenGL.Program)global::Uno.Platform.AppBundleRegistry.Get(150));
         }
-        public KeyboardNotification__b00()
+        public KeyboardNotification()
         {
             var __this = this;
             __this.init_DrawCalls();

@@ -4,7 +4,6 @@ using Uno.Collections;
 using Uno.Graphics;
 using Uno.Platform;
 using OpenGL;
-using Uno.Compiler.ExportTargetInterop;
 
 namespace Uno.Scenes.Designer.Gizmos
 {

@@ -3,7 +3,6 @@ using Uno;
 using Uno.Platform;
 using OpenGL;
 using Uno.Scenes.Designer.Gizmos;
-using Uno.Compiler.ExportTargetInterop;
 using Uno.Compiler.Internal;
 using Uno.Content.Models;
 using Uno.Collections;
@@ -11,7 +10,7 @@ using Uno.Text;
 using Uno.IO;
 using Uno.Scenes;
 using Uno.Content;
-using Uno.Scenes.SceneNodes;
+using IndexType = Uno.Graphics.IndexType;
 
 namespace Uno.Scenes.Designer.Gizmos
 {

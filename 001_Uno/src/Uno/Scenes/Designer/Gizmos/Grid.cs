@@ -3,16 +3,13 @@ using Uno;
 using Uno.Platform;
 using OpenGL;
 using Uno.Scenes.Designer.Gizmos;
-using Uno.Compiler.ExportTargetInterop;
 using Uno.Compiler.Internal;
 using Uno.Content.Models;
 using Uno.Collections;
-using Uno.Application.Input;
 using Uno.Text;
 using Uno.IO;
 using Uno.Scenes;
 using Uno.Content;
-using Uno.Scenes.SceneNodes;
 
 namespace Uno.Scenes.Designer.Gizmos
 {

@@ -4,8 +4,6 @@ using Uno;
 using Uno.Collections;
 using Uno.Geometry;
 using Uno.Scenes.Designer;
-using Uno.Designer.Input;
-using Uno.Scenes.Designer.Common;
 
 namespace Uno.Scenes.Designer.Gizmos
 {

@@ -1,5 +1,4 @@
 using Uno.Scenes;
-using Uno.Scenes.Geometry;
 
 namespace Uno.Scenes.Designer.Gizmos
 {

@@ -6,7 +6,6 @@ using Uno.Collections;
 using Uno.Geometry;
 using Uno.Graphics;
 using Uno.Scenes.Designer;
-using Uno.Designer.Input;
 
 namespace Uno.Scenes.Designer.Gizmos
 {
