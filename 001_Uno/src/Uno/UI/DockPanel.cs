@@ -8,7 +8,7 @@ namespace Uno.UI {
 	    /// <summary>
 	    /// Attached per child. A child with no value set docks Left.
 	    /// </summary>
-	    public static ExtensionProperty<UIElement, Dock> Dock = new ExtensionProperty<UIElement, Dock>(Uno.Dock.Left);
+	    public static ExtensionProperty<UIElement, Dock> Dock = new ExtensionProperty<UIElement, Dock>(Uno.UI.Dock.Left);
 
 	    bool lastChildFill = true;
 	    [Group("Docking")]
@@ -42,12 +42,12 @@ namespace Uno.UI {
 	                var dock = x.GetValue(Dock);
 	                x.Measure(availableSize);
 	                switch (dock) {
-	                    case Uno.Dock.Left:
-	                    case Uno.Dock.Right:
+	                    case Uno.UI.Dock.Left:
+	                    case Uno.UI.Dock.Right:
 	                        availableSize.X -= x.DesiredSize.X;
 	                        break;
-	                    case Uno.Dock.Top:
-	                    case Uno.Dock.Bottom:
+	                    case Uno.UI.Dock.Top:
+	                    case Uno.UI.Dock.Bottom:
 	                        availableSize.Y -= x.DesiredSize.Y;
 	                        break;
 	                }
@@ -82,24 +82,24 @@ namespace Uno.UI {
 	                var boundedDesiredHeight = Math.Min(desiredSize.Y, remainingSpace.Y);
 
 	                switch (dock) {
-	                    case Uno.Dock.Left:
+	                    case Uno.UI.Dock.Left:
 	                        x.Arrange(accumulatedSize, new Float2(boundedDesiredWidth, remainingSpace.Y));
 	                        accumulatedSize.X += boundedDesiredWidth;
 	                        remainingSpace.X -= boundedDesiredWidth;
 	                        break;
 	                    // Right and Bottom take space from the far edge, so the corner does not
 	                    // move and only the remaining space shrinks.
-	                    case Uno.Dock.Right:
+	                    case Uno.UI.Dock.Right:
 	                        x.Arrange(new Float2(accumulatedSize.X + remainingSpace.X - boundedDesiredWidth, accumulatedSize.Y),
 	                            new Float2(boundedDesiredWidth, remainingSpace.Y));
 	                        remainingSpace.X -= boundedDesiredWidth;
 	                        break;
-	                    case Uno.Dock.Top:
+	                    case Uno.UI.Dock.Top:
 	                        x.Arrange(accumulatedSize, new Float2(remainingSpace.X, boundedDesiredHeight));
 	                        accumulatedSize.Y += boundedDesiredHeight;
 	                        remainingSpace.Y -= boundedDesiredHeight;
 	                        break;
-	                    case Uno.Dock.Bottom:
+	                    case Uno.UI.Dock.Bottom:
 	                        x.Arrange(new Float2(accumulatedSize.X, accumulatedSize.Y + remainingSpace.Y - boundedDesiredHeight), new Float2(remainingSpace.X, boundedDesiredHeight));
 	                        remainingSpace.Y -= boundedDesiredHeight;
 	                        break;

@@ -1,3 +1,4 @@
+using System;
 using Uno;
 using Uno.Collections;
 using Uno.Content.Fonts;

@@ -94,6 +94,8 @@ namespace Uno.UI
 		public ParentElement Parent { [Hide] get { return _parent; } }
 
 		bool _layoutDirty = true;
+		Float2 _slotPosition;
+		Float2 _slotSize;
 		/// <summary>
 		/// Negative sizes are clamped to zero. For example, a margin wider than the slot gives a
 		/// width of 0 rather than a negative width. Only an actual change marks layout dirty and
@@ -143,6 +145,8 @@ namespace Uno.UI
 		/// </summary>
 		public void Arrange(Float2 position, Float2 size)
 		{
+			_slotPosition = position;
+			_slotSize = size;
 			var newPosition = position + new Float2(Margin.X, Margin.Y);
 			var availableSize = size - new Float2(Margin.X, Margin.Y);
 			var actualSize = ArrangeOverride(availableSize - new Float2(Margin.Z, Margin.W));
@@ -151,10 +155,10 @@ namespace Uno.UI
 			switch(HorizontalAlignment)
 			{
 				case HorizontalAlignment.Center:
-					newPosition.X = (size.X - actualSize.X - Margin.Z) * 0.5f;
+					newPosition.X = position.X + (size.X - actualSize.X - Margin.Z) * 0.5f;
 					break;
 				case HorizontalAlignment.Right:
-					newPosition.X = size.X - actualSize.X - Margin.Z;
+					newPosition.X = position.X + size.X - actualSize.X - Margin.Z;
 					break;
 			}
 
@@ -162,10 +166,10 @@ namespace Uno.UI
 			switch(VerticalAlignment)
 			{
 				case VerticalAlignment.Center:
-					newPosition.Y = (size.Y - actualSize.Y - Margin.W) * 0.5f;
+					newPosition.Y = position.Y + (size.Y - actualSize.Y - Margin.W) * 0.5f;
 					break;
 				case VerticalAlignment.Bottom:
-					newPosition.Y = size.Y - actualSize.Y - Margin.W;
+					newPosition.Y = position.Y + size.Y - actualSize.Y - Margin.W;
 					break;
 			}
 
@@ -207,8 +211,8 @@ namespace Uno.UI
 				{
 					// A child re-measures within its last arranged slot. Its parent normally
 					// supplies a new slot through Arrange.
-					Measure(ActualSize);
-					Arrange(ActualPosition, ActualSize);
+					Measure(_slotSize);
+					Arrange(_slotPosition, _slotSize);
 				}
 			}
 		}

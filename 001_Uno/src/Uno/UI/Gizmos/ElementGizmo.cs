@@ -343,7 +343,6 @@ namespace Uno.UI.Gizmos
             {
                 var d = c.AbsolutePointCoord - _p;
                 _p = c.AbsolutePointCoord;
-                var tgt = new UIElement();
                 var el = c.ActiveUIElement as UIElement;
                 var p = el.GetValue(Canvas.Position);
                 var s = el.ActualSize;

@@ -1,0 +1,61 @@
+using Uno.Scenes;
+
+namespace Uno.UI
+{
+	/// <summary>
+	/// A parent whose children are drawn inside it and get its events, each in its own
+	/// coordinates; by default every child is laid out over the whole panel.
+	/// </summary>
+	public class Panel : ParentElement
+	{
+		NodeCollection<UIElement> _children;
+
+		public NodeCollection<UIElement> Children
+		{
+			get { return _children ?? (_children = new NodeCollection<UIElement>(this)); }
+		}
+
+		public bool HasChildren
+		{
+			get { return _children != null && _children.Count > 0; }
+		}
+
+		protected override Float2 MeasureOverride(Float2 availableSize)
+		{
+			for (int i = 0; HasChildren && i < Children.Count; i++)
+				Children[i].Measure(availableSize);
+			return availableSize;
+		}
+
+		protected override Float2 ArrangeOverride(Float2 finalSize)
+		{
+			for (int i = 0; HasChildren && i < Children.Count; i++)
+				Children[i].Arrange(new Float2(0f), finalSize);
+			return finalSize;
+		}
+
+		public override void DrawCacheable(DrawContext dc, Float2 origin, bool caching)
+		{
+			for (int i = 0; HasChildren && i < Children.Count; i++)
+				Children[i].Draw(dc, origin, caching);
+		}
+
+		public override void DesignerDraw(DrawContext dc, Float2 origin)
+		{
+			base.DesignerDraw(dc, origin);
+			for (int i = 0; HasChildren && i < Children.Count; i++)
+				Children[i].DesignerDraw(dc, origin + ActualPosition);
+		}
+
+		/// <summary>
+		/// Every child gets the event, then the panel itself; it is handled if any of them did.
+		/// </summary>
+		protected override bool OnHandleEvent(Context c)
+		{
+			bool handled = false;
+			for (int i = 0; HasChildren && i < Children.Count; i++)
+				handled |= Children[i].HandleEvent(c);
+			return base.OnHandleEvent(c) | handled;
+		}
+	}
+}
