@@ -7,6 +7,7 @@ using Uno.Platform;
 using Uno.Scenes;
 using Uno.Scenes.Designer;
 using Uno.Scenes.Designer.Gizmos;
+using Uno.UI;
 
 /// Usage: mono MiveLix.Examples.exe <part> <arguments>, one part an example.
 static class Examples
@@ -21,8 +22,11 @@ static class Examples
             case "designer":
                 Designer();
                 return 0;
+            case "ui":
+                Layout();
+                return 0;
             default:
-                Console.Error.WriteLine("usage: MiveLix.Examples.exe http <url> | designer");
+                Console.Error.WriteLine("usage: MiveLix.Examples.exe http <url> | designer | ui");
                 return 1;
         }
     }
@@ -100,5 +104,38 @@ static class Examples
     static string Print(Float3 v)
     {
         return string.Format("({0:0.###}, {1:0.###}, {2:0.###})", v.X, v.Y, v.Z);
+    }
+
+    /// A picture of 400x300, presented in whatever space it is given.
+    class Picture : ContentPresenter
+    {
+        public override Float2 ContentSize { get { return new Float2(400, 300); } }
+        public Float2 Fitted { get { return PresentSize; } }
+    }
+
+    /// Uno.UI: a DockPanel with a top bar 50 high and a filling picture, laid out in 800x600.
+    /// Elements keep GL buffers, so this runs in the host's GL context (under Xvfb); the registry
+    /// slot of their compositing program stays empty, as nothing is drawn.
+    static void Layout()
+    {
+        UnoRuntime.AppHost.Main("MiveLix UI example");
+        AppBundleRegistry.Init(256);
+
+        var panel = new DockPanel();
+        var bar = new UIElement { Height = 50 };
+        bar.SetValue(DockPanel.Dock, Dock.Top);
+        var picture = new Picture { FitMode = FitMode.Auto };
+        panel.Children.Add(bar);
+        panel.Children.Add(picture);
+        panel.Measure(new Float2(800, 600));
+        panel.Arrange(new Float2(0), new Float2(800, 600));
+
+        Console.WriteLine("top bar: at {0}, {1}", Print(bar.ActualPosition), Print(bar.ActualSize));
+        Console.WriteLine("picture: at {0}, {1}, fitted {2}", Print(picture.ActualPosition), Print(picture.ActualSize), Print(picture.Fitted));
+    }
+
+    static string Print(Float2 v)
+    {
+        return string.Format("({0:0.###}, {1:0.###})", v.X, v.Y);
     }
 }

@@ -15,7 +15,8 @@ namespace Uno.Scenes
 		readonly List<object> _pushed = new List<object>();
 		readonly List<object> _handlers = new List<object>();
 		readonly List<HitTestResult> _hits = new List<HitTestResult>();
-		object _captor;
+		object[] _captured;
+		bool _releasing;
 
 		public EventType EventType { get; set; }
 
@@ -103,17 +104,24 @@ namespace Uno.Scenes
 
 		/// <summary>
 		/// A handler calls this before it looks at the event and LeaveHandleEvent after, also when
-		/// refused. While another handler has captured the events, the others are refused.
+		/// refused. While a handler has captured the events, only it, the handlers it was entered
+		/// through (its parents) and those entered inside it are let in.
 		/// </summary>
 		public bool EnterHandleEvent(object handler)
 		{
+			var allowed = _captured == null || _handlers.Contains(_captured[_captured.Length - 1]) || global::System.Array.IndexOf(_captured, handler) >= 0;
 			_handlers.Add(handler);
-			return _captor == null || _captor == handler;
+			return allowed;
 		}
 
 		public bool LeaveHandleEvent(bool handled)
 		{
 			_handlers.RemoveAt(_handlers.Count - 1);
+			if (_handlers.Count == 0 && _releasing)
+			{
+				_captured = null;
+				_releasing = false;
+			}
 			return handled;
 		}
 
@@ -122,12 +130,20 @@ namespace Uno.Scenes
 		/// </summary>
 		public void CaptureEvents()
 		{
-			_captor = _handlers[_handlers.Count - 1];
+			_captured = _handlers.ToArray();
+			_releasing = false;
 		}
 
+		/// <summary>
+		/// Inside a handler the capture ends when the event is done, so no other handler gets the
+		/// event that ended it.
+		/// </summary>
 		public void ReleaseEvents()
 		{
-			_captor = null;
+			if (_handlers.Count > 0)
+				_releasing = true;
+			else
+				_captured = null;
 		}
 
 		/// <summary>

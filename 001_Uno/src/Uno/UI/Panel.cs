@@ -48,14 +48,15 @@ namespace Uno.UI
 		}
 
 		/// <summary>
-		/// Every child gets the event, then the panel itself; it is handled if any of them did.
+		/// The panel gets the event, then every child; it is handled if any of them did. A child
+		/// that captures the pointer does so inside the panel, so the capture stays the child's.
 		/// </summary>
 		protected override bool OnHandleEvent(Context c)
 		{
-			bool handled = false;
+			bool handled = base.OnHandleEvent(c);
 			for (int i = 0; HasChildren && i < Children.Count; i++)
 				handled |= Children[i].HandleEvent(c);
-			return base.OnHandleEvent(c) | handled;
+			return handled;
 		}
 	}
 }
