@@ -4,7 +4,7 @@ namespace Uno.UI
 {
 	/// <summary>
 	/// A parent whose children are drawn inside it and get its events, each in its own
-	/// coordinates; by default every child is laid out over the whole panel.
+	/// coordinates. How the children are laid out is up to the panel that derives from this.
 	/// </summary>
 	public class Panel : ParentElement
 	{
@@ -18,20 +18,6 @@ namespace Uno.UI
 		public bool HasChildren
 		{
 			get { return _children != null && _children.Count > 0; }
-		}
-
-		protected override Float2 MeasureOverride(Float2 availableSize)
-		{
-			for (int i = 0; HasChildren && i < Children.Count; i++)
-				Children[i].Measure(availableSize);
-			return availableSize;
-		}
-
-		protected override Float2 ArrangeOverride(Float2 finalSize)
-		{
-			for (int i = 0; HasChildren && i < Children.Count; i++)
-				Children[i].Arrange(new Float2(0f), finalSize);
-			return finalSize;
 		}
 
 		public override void DrawCacheable(DrawContext dc, Float2 origin, bool caching)
