@@ -1,5 +1,4 @@
 using Uno;
-using Uno.Compiler.Internal;
 using Uno.Graphics;
 using Uno.Scenes;
 
@@ -12,8 +11,7 @@ namespace Lorsara.WowFactory
 	public class AORenderer
 	{
 		OpenGL.DrawCall _draw;
-		VertexBuffer _vertices;
-		IndexBuffer _indices;
+		readonly ScreenQuad _quad = new ScreenQuad();
 
 		public Float3 Color { get; set; }
 		public float Multiplier { get; set; }
@@ -26,8 +24,6 @@ namespace Lorsara.WowFactory
 		public AORenderer()
 		{
 			Color = new Float3(1f);
-			_vertices = new VertexBuffer(new [] { new Float2(0f, 0f), new Float2(1f, 0f), new Float2(1f, 1f), new Float2(0f, 1f) }.ToBuffer(), Usage.Static);
-			_indices = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), Usage.Static);
 			_draw = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(196));
 		}
 
@@ -52,8 +48,7 @@ namespace Lorsara.WowFactory
 			_draw.Uniform(locations[10], Exponent);
 			_draw.Uniform(locations[11], Color);
 			_draw.Sampler(locations[12], buffer.NormalDepth.Texture, SamplerState.NearestClamp);
-			_draw.Attrib(locations[0], VertexAttributeType.Float2, _vertices, 8, 0);
-			_draw.Draw(6, IndexType.UShort, _indices);
+			_quad.Draw(_draw);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using Uno;
-using Uno.Compiler.Internal;
 using Uno.Graphics;
 using Uno.Scenes;
 
@@ -14,8 +13,7 @@ namespace Lorsara.WowFactory
 		readonly GBuffer _buffer;
 		OpenGL.DrawCall _rampDraw;
 		OpenGL.DrawCall _plainDraw;
-		VertexBuffer _vertices;
-		IndexBuffer _indices;
+		readonly ScreenQuad _quad = new ScreenQuad();
 
 		public bool ColorRampEnabled { get; set; }
 		public Texture2D ColorRamp { get; set; }
@@ -25,8 +23,6 @@ namespace Lorsara.WowFactory
 		public ResultBlitter(GBuffer buffer)
 		{
 			_buffer = buffer;
-			_vertices = new VertexBuffer(new [] { new Float2(0f, 0f), new Float2(1f, 0f), new Float2(1f, 1f), new Float2(0f, 1f) }.ToBuffer(), Usage.Static);
-			_indices = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), Usage.Static);
 			_rampDraw = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(198));
 			_plainDraw = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(199));
 		}
@@ -51,8 +47,7 @@ namespace Lorsara.WowFactory
 			if (ramp) draw.Sampler(locations[i++], ColorRamp, SamplerState.LinearClamp);
 			draw.Sampler(locations[i++], color, SamplerState.LinearClamp);
 			draw.Sampler(locations[i], _buffer.NormalDepth.Texture, SamplerState.NearestClamp);
-			draw.Attrib(locations[0], VertexAttributeType.Float2, _vertices, 8, 0);
-			draw.Draw(6, IndexType.UShort, _indices);
+			_quad.Draw(draw);
 		}
 	}
 }
