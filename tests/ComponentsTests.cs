@@ -13,35 +13,20 @@ using Xunit;
 /// Program.Main's registrations, fed the window's events, with frames of a clock of the test's own.
 public class ComponentsTests
 {
-    class Clock : IApplicationTime
-    {
-        public double FrameTime { get; set; }
-        public double FrameInterval { get; set; }
-        public double FixedTime { get { return 0; } }
-        public double FixedInterval { get; set; }
-    }
-
     /// Runs body with a new app, its scene and the clock, then gives the host's clock back.
-    static void WithApp(Action<FlowerScene_App, FlowerScene, Clock> body)
+    static void WithApp(Action<FlowerScene_App, FlowerScene, GLThread.Clock> body)
     {
         GLThread.Run(() =>
         {
             GLThread.Register();
-            var host = (UnoRuntime.AppHost)Application.Window.Impl;
-            var window = Application.Window;
-            var clock = new Clock { FrameInterval = 0.25 };
-            Application.ProvideStaticImplementation(clock, host, window);
-            try
+            var clock = new GLThread.Clock { FrameInterval = 0.25 };
+            GLThread.WithClock(clock, () =>
             {
                 var app = new FlowerScene_App();
                 var scene = (FlowerScene)typeof(FlowerScene_App).GetField("_scene", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
                 Application.RenderTarget = new Framebuffer(new Int2(32, 32), Format.RGBA8888, true);
                 body(app, scene, clock);
-            }
-            finally
-            {
-                Application.ProvideStaticImplementation(host, host, window);
-            }
+            });
         });
     }
 

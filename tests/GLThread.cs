@@ -50,4 +50,24 @@ static class GLThread
         if (error != null)
             ExceptionDispatchInfo.Capture(error).Throw();
     }
+
+    /// A frame clock of the test's own.
+    public class Clock : Uno.Platform.IApplicationTime
+    {
+        public double FrameTime { get; set; }
+        public double FrameInterval { get; set; }
+        public double FixedTime { get { return 0; } }
+        public double FixedInterval { get; set; }
+    }
+
+    /// Runs body, on this thread, with the clock in place of the host's, then gives the host's
+    /// clock back.
+    public static void WithClock(Clock clock, Action body)
+    {
+        var host = (UnoRuntime.AppHost)Uno.Application.Window.Impl;
+        var window = Uno.Application.Window;
+        Uno.Application.ProvideStaticImplementation(clock, host, window);
+        try { body(); }
+        finally { Uno.Application.ProvideStaticImplementation(host, host, window); }
+    }
 }

@@ -95,14 +95,6 @@ public class RenderersTests
         });
     }
 
-    class Clock : IApplicationTime
-    {
-        public double FrameTime { get; set; }
-        public double FrameInterval { get { return 0; } }
-        public double FixedTime { get { return 0; } }
-        public double FixedInterval { get; set; }
-    }
-
     /// The rows of the frame, bottom first, that the graph's blue line crosses.
     static int[] BlueRows(byte[] pixels)
     {
@@ -116,12 +108,9 @@ public class RenderersTests
         GLThread.Run(() =>
         {
             GLThread.Register();
-            // Frames of a clock of its own, then the host's clock again.
-            var host = (UnoRuntime.AppHost)Application.Window.Impl;
-            var window = Application.Window;
-            var clock = new Clock();
-            Application.ProvideStaticImplementation(clock, host, window);
-            try
+            // Frames of a clock of its own.
+            var clock = new GLThread.Clock();
+            GLThread.WithClock(clock, () =>
             {
                 Func<double, int[]> graph = seconds =>
                 {
@@ -135,11 +124,7 @@ public class RenderersTests
                 };
                 Assert.Equal(new[] { 12 }, graph(1 / 20.0));
                 Assert.Equal(new[] { 25 }, graph(1 / 10.0));
-            }
-            finally
-            {
-                Application.ProvideStaticImplementation(host, host, window);
-            }
+            });
         });
     }
 

@@ -126,24 +126,13 @@ public class ScenesTests
         Assert.Equal(new[] { "PointLight", "SpotLight", "DirectionalLight", "EnvironmentLight", "Light" }, visitor.Visits);
     }
 
-    class QuarterSecondFrames : IApplicationTime
-    {
-        public double FrameTime { get { return 0; } }
-        public double FrameInterval { get { return 0.25; } }
-        public double FixedTime { get { return 0; } }
-        public double FixedInterval { get; set; }
-    }
-
     [Fact]
     public void AnimationAdvancesWhilePlayingAndSamplesEachUpdate()
     {
         GLThread.Run(() =>
         {
-            // Frames of a quarter second from a clock of its own, then the host's clock again.
-            var host = (UnoRuntime.AppHost)Application.Window.Impl;
-            var window = Application.Window;
-            Application.ProvideStaticImplementation(new QuarterSecondFrames(), host, window);
-            try
+            // Frames of a quarter second from a clock of its own.
+            GLThread.WithClock(new GLThread.Clock { FrameInterval = 0.25 }, () =>
             {
                 var events = new List<string>();
                 Animation animation = null;
@@ -158,11 +147,7 @@ public class ScenesTests
                 animation.Stop();
                 animation.Update();
                 Assert.Equal(new[] { "sample 0", "started", "sample 0.25", "sample 0.5", "stopped", "sample 0.5" }, events);
-            }
-            finally
-            {
-                Application.ProvideStaticImplementation(host, host, window);
-            }
+            });
         });
     }
 
