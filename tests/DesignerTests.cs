@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using OpenTK.Graphics.OpenGL;
 using MiveLix;
 using Uno;
 using Uno.Graphics;
@@ -159,8 +158,7 @@ public class DesignerTests
                 view.Send(EventType.PointerMove, point);
                 ((Framebuffer)Application.RenderTarget).Clear(new Float4(0, 0, 0, 1), 1);
                 view.Manager.Draw();
-                var pixels = new byte[Size * Size * 4];
-                GL.ReadPixels(0, 0, Size, Size, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, pixels);
+                var pixels = PipelineTests.Pixels(Size);
                 return Enumerable.Range(0, Size * Size).Count(i => pixels[i * 4] > 200 && pixels[i * 4 + 1] > 200 && pixels[i * 4 + 2] < 50);
             };
 
@@ -198,15 +196,15 @@ public class DesignerTests
             var notification = new KeyboardNotification();
             notification.Flash();
             notification.Draw();
-            Assert.Equal(new byte[] { 128, 128, 128, 255 }, PipelineTests.Pixel(4, 4));
+            Assert.Equal(new byte[] { 128, 128, 128, 255 }, GraphicsTests.Pixel(4, 4));
 
             var decorator = new ImageDecorator();
             decorator.Draw();
-            Assert.Equal(new byte[] { 0, 0, 0, 255 }, PipelineTests.Pixel(4, 4));
+            Assert.Equal(new byte[] { 0, 0, 0, 255 }, GraphicsTests.Pixel(4, 4));
             // A placeholder image of data/: opaque white.
             decorator.Image = "vignette52f784fc.jpg";
             decorator.Draw();
-            Assert.Equal(new byte[] { 255, 255, 255, 255 }, PipelineTests.Pixel(4, 4));
+            Assert.Equal(new byte[] { 255, 255, 255, 255 }, GraphicsTests.Pixel(4, 4));
         });
     }
 }

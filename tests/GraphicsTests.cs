@@ -33,7 +33,7 @@ public class GraphicsTests
         return draw;
     }
 
-    static byte[] Pixel(int x, int y)
+    internal static byte[] Pixel(int x, int y)
     {
         var pixel = new byte[4];
         GL.ReadPixels(x, y, 1, 1, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, pixel);

@@ -56,13 +56,6 @@ public class PipelineTests
         return target;
     }
 
-    internal static byte[] Pixel(int x, int y)
-    {
-        var pixel = new byte[4];
-        GL.ReadPixels(x, y, 1, 1, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, pixel);
-        return pixel;
-    }
-
     /// The texel at (x, y) of a Size x Size texture.
     internal static byte[] Texel(Texture2D texture, int x, int y)
     {
@@ -101,9 +94,9 @@ public class PipelineTests
                 Cube(scene, new Float3(0), material.Item1);
 
                 Frame(scene, camera, new DiffuseShininessPass());
-                Assert.Equal(material.Item2, Pixel(Size / 2, Size / 2).Take(3));
+                Assert.Equal(material.Item2, GraphicsTests.Pixel(Size / 2, Size / 2).Take(3));
                 Frame(scene, camera, new EmissivePass());
-                Assert.Equal(material.Item3, Pixel(Size / 2, Size / 2).Take(3));
+                Assert.Equal(material.Item3, GraphicsTests.Pixel(Size / 2, Size / 2).Take(3));
 
                 var normalDepth = new NormalDepth();
                 var dc = new DrawContext();
@@ -120,11 +113,11 @@ public class PipelineTests
         });
     }
 
-    /// The whole Size x Size frame of the bound target, RGBA rows from the bottom.
-    internal static byte[] Pixels()
+    /// The whole size x size frame of the bound target, RGBA rows from the bottom.
+    internal static byte[] Pixels(int size = Size)
     {
-        var pixels = new byte[Size * Size * 4];
-        GL.ReadPixels(0, 0, Size, Size, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, pixels);
+        var pixels = new byte[size * size * 4];
+        GL.ReadPixels(0, 0, size, size, OpenTK.Graphics.OpenGL.PixelFormat.Rgba, PixelType.UnsignedByte, pixels);
         return pixels;
     }
 
@@ -253,7 +246,7 @@ public class PipelineTests
 
             Frame(scene, camera);
             // The sharp image and its three blurred levels, each 0.25, at 0.2 + 0.3 + 0.4 + 0.5.
-            Assert.InRange(Pixel(Size / 2, Size / 2)[0], 87, 92);
+            Assert.InRange(GraphicsTests.Pixel(Size / 2, Size / 2)[0], 87, 92);
         });
     }
 }

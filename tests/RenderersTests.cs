@@ -141,10 +141,10 @@ public class RenderersTests
             PipelineTests.Cube(renderToTexture, new Float3(0), new ColoredMaterial { DiffuseColor = new Float3(1, 0.5f, 0) });
 
             PipelineTests.Frame(scene, camera, new DiffuseShininessPass());
-            Assert.Equal(new byte[] { 0, 0, 0, 255 }, PipelineTests.Pixel(Size / 2, Size / 2));
+            Assert.Equal(new byte[] { 0, 0, 0, 255 }, GraphicsTests.Pixel(Size / 2, Size / 2));
             Assert.Equal(new Int2(Size / 2, Size / 2), renderToTexture.Texture.Size);
             Application.RenderTarget = renderToTexture.Framebuffer;
-            var cube = PipelineTests.Pixel(Size / 4, Size / 4);
+            var cube = GraphicsTests.Pixel(Size / 4, Size / 4);
             Assert.Equal(255, cube[0]);
             Assert.InRange(cube[1], 126, 129);
             Assert.Equal(0, cube[2]);

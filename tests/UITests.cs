@@ -198,7 +198,7 @@ public class UITests
                 screen.Clear(new Float4(0, 0, 0, 1), 1);
                 element.Draw(dc);
                 dc.Clear();
-                Assert.Equal(new byte[] { 255, 0, 0, 255 }, PipelineTests.Pixel(4, 4));
+                Assert.Equal(new byte[] { 255, 0, 0, 255 }, GraphicsTests.Pixel(4, 4));
             }
             // Twice straight to the screen, once into the cache, then the cache alone.
             Assert.Equal(new[] { false, false, true }, element.Draws);
