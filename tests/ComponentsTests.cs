@@ -38,7 +38,7 @@ public class ComponentsTests
 
     static void AssertClose(Float3 expected, Float3 actual)
     {
-        Assert.True(Vector.Length(expected - actual) < 1e-3f, $"expected ({expected.X}, {expected.Y}, {expected.Z}), got ({actual.X}, {actual.Y}, {actual.Z})");
+        ScenesTests.AssertClose(expected, actual, 1e-3f);
     }
 
     [Fact]

@@ -10,9 +10,9 @@ using Xunit;
 
 public class ScenesTests
 {
-    static void AssertClose(Float3 expected, Float3 actual)
+    internal static void AssertClose(Float3 expected, Float3 actual, float tolerance = 1e-4f)
     {
-        Assert.True(Vector.Length(expected - actual) < 1e-4f, $"expected ({expected.X}, {expected.Y}, {expected.Z}), got ({actual.X}, {actual.Y}, {actual.Z})");
+        Assert.True(Vector.Length(expected - actual) < tolerance, $"expected ({expected.X}, {expected.Y}, {expected.Z}), got ({actual.X}, {actual.Y}, {actual.Z})");
     }
 
     static Transform Place(Entity entity)
