@@ -241,12 +241,15 @@ public class PipelineTests
             var camera = Eye(scene, new Float3(0, 0, 0));
             var factory = Factory(scene);
             factory.GEnabled = true;
-            // Fills the frame with a glow of 0.25 over a black lit image.
-            Cube(factory, new Float3(0, 0, -15), new EmissiveMaterial { DiffuseColor = new Float3(0), EmissiveColor = new Float3(0.25f) }).Transform.Scaling = new Float3(10);
+            // Fills the frame with a glow of (0.2, 0.4, 0.6) over a black lit image.
+            Cube(factory, new Float3(0, 0, -15), new EmissiveMaterial { DiffuseColor = new Float3(0), EmissiveColor = new Float3(0.2f, 0.4f, 0.6f) }).Transform.Scaling = new Float3(10);
 
             Frame(scene, camera);
-            // The sharp image and its three blurred levels, each 0.25, at 0.2 + 0.3 + 0.4 + 0.5.
-            Assert.InRange(GraphicsTests.Pixel(Size / 2, Size / 2)[0], 87, 92);
+            // The sharp image and its three blurred levels, each the glow, at 0.2 + 0.3 + 0.4 + 0.5: (71, 143, 214).
+            var pixel = GraphicsTests.Pixel(Size / 2, Size / 2);
+            Assert.InRange(pixel[0], 68, 74);
+            Assert.InRange(pixel[1], 140, 146);
+            Assert.InRange(pixel[2], 211, 217);
         });
     }
 }

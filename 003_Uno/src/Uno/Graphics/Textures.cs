@@ -35,7 +35,8 @@ namespace Uno.Graphics
         internal static void Upload(TextureTarget target, Int2 size, byte[] bgra)
         {
             var data = bgra == null ? null : new Buffer(new ByteArrayBufferHandle(bgra));
-            Entrypoints.glTexImage2D(target, 0, PixelFormat.Rgba, size.X, size.Y, 0, PixelFormat.Bgra, PixelType.UnsignedByte, data);
+            // A texture with no data (a framebuffer's) is allocated as RGBA: allocated as BGRA, what is drawn into it is sampled with red and blue exchanged.
+            Entrypoints.glTexImage2D(target, 0, PixelFormat.Rgba, size.X, size.Y, 0, data == null ? PixelFormat.Rgba : PixelFormat.Bgra, PixelType.UnsignedByte, data);
         }
 
         /// <summary>Decodes an image file into rows of BGRA bytes, top row first.</summary>
