@@ -99,6 +99,11 @@ public class NetTests
             Assert.Equal("application/json", server.ContentType);
             Assert.Equal(10, server.ContentLength);
             Assert.Equal("ok", response.Content);
+
+            var closing = Post("{}");
+            closing.Headers["Connection"] = "close";
+            Assert.Equal("ok", new HttpClient(server.Url).Execute(closing).Content);
+            Assert.Equal("{}", server.Body);
         }
     }
 

@@ -193,8 +193,9 @@ namespace Uno.Net
                         break;
                     case "accept": request.Accept = header.Value; break;
                     case "connection":
-                        // HttpWebRequest refuses "keep-alive" as a Connection value; it is KeepAlive.
+                        // HttpWebRequest refuses "keep-alive" and "close" as Connection values; they are KeepAlive.
                         if (header.Value.ToLowerInvariant() == "keep-alive") request.KeepAlive = true;
+                        else if (header.Value.ToLowerInvariant() == "close") request.KeepAlive = false;
                         else request.Connection = header.Value;
                         break;
                     case "content-length": request.ContentLength = Convert.ToInt64(header.Value); break;
