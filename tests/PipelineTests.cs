@@ -169,6 +169,38 @@ public class PipelineTests
     }
 
     [Fact]
+    public void EnvironmentLightAddsItsMapScaledByItsMultiplier()
+    {
+        GLThread.Run(() =>
+        {
+            GLThread.Register();
+            var scene = new Scene();
+            var camera = Eye(scene, new Float3(0, 0, 5));
+            var factory = Factory(scene);
+            factory.LEnabled = true;
+            Cube(factory, new Float3(0), new ColoredMaterial { DiffuseColor = new Float3(1) });
+            // A white map: its six faces side by side.
+            var file = System.IO.Path.GetTempFileName();
+            using (var strip = new System.Drawing.Bitmap(6, 1))
+            {
+                for (int x = 0; x < 6; x++) strip.SetPixel(x, 0, System.Drawing.Color.White);
+                strip.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            var light = new EnvironmentLight { EnvironmentMap = new TextureCube(file) };
+            System.IO.File.Delete(file);
+            Place(factory, new Float3(0)).Components.Add(light);
+            Func<int> centre = () => { Frame(scene, camera); return GraphicsTests.Pixel(Size / 2, Size / 2)[0]; };
+
+            light.Multiplier = 0.5f;
+            var half = centre();
+            light.Multiplier = 0.25f;
+            var quarter = centre();
+            Assert.True(half > 50, "the map adds " + half);
+            Assert.InRange(quarter, half / 2 - 2, half / 2 + 2);
+        });
+    }
+
+    [Fact]
     public void ShadowCastingSpotLightDarkensWhatAnOccluderHides()
     {
         GLThread.Run(() =>

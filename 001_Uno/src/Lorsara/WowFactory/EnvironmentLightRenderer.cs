@@ -40,7 +40,7 @@ namespace Lorsara.WowFactory
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[2], light.Transform.Absolute);
 
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[3], c.Camera.ViewProjection);
-			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[4], light.Color);
+			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[4], light.Color * light.Multiplier);
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[5], NormalDepth.Near);
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[6], NormalDepth.Far);
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[7], c.Camera.Transform.Absolute);
