@@ -162,8 +162,10 @@ public class ComponentsTests
         WithApp((app, scene, clock) =>
         {
             // PointLight3's colour is its own; PointLight2's is keyed, so the animation writes its
-            // base (white) again every frame.
-            var lights = new[] { scene.PointLight3, scene.PointLight2 }.Select(entity => entity.Components.First<PointLight>()).ToArray();
+            // base (white) again every frame. PointLight3 is given a second light of its own.
+            var second = new PointLight();
+            scene.PointLight3.Components.Add(second);
+            var lights = new[] { scene.PointLight3.Components.First<PointLight>(), second, scene.PointLight2.Components.First<PointLight>() };
             var seen = new System.Collections.Generic.List<float>();
             for (int frame = 0; frame < 20; frame++)
             {
