@@ -78,9 +78,13 @@ public class UITests
             child.Draw(dc);
             AssertPlaced(child, 10, 70, 200, 100);
 
-            child.Margin = new Float4(0);
+            // Centred in what the margins leave of the slot: (10, 70) to (770, 560).
             child.HorizontalAlignment = HorizontalAlignment.Center;
             child.VerticalAlignment = VerticalAlignment.Center;
+            panel.Draw(dc);
+            AssertPlaced(child, 290, 265, 200, 100);
+
+            child.Margin = new Float4(0);
             panel.Draw(dc);
             AssertPlaced(child, 300, 275, 200, 100);
 
@@ -195,7 +199,8 @@ public class UITests
             var screen = (Framebuffer)Application.RenderTarget;
             for (int frame = 0; frame < 4; frame++)
             {
-                screen.Clear(new Float4(0, 0, 0, 1), 1);
+                // Blue beneath, which the opaque red covers however it is drawn.
+                screen.Clear(new Float4(0, 0, 1, 1), 1);
                 element.Draw(dc);
                 dc.Clear();
                 Assert.Equal(new byte[] { 255, 0, 0, 255 }, GraphicsTests.Pixel(4, 4));

@@ -155,7 +155,7 @@ namespace Uno.UI
 			switch(HorizontalAlignment)
 			{
 				case HorizontalAlignment.Center:
-					newPosition.X = position.X + (size.X - actualSize.X - Margin.Z) * 0.5f;
+					newPosition.X = position.X + Margin.X + (size.X - Margin.X - actualSize.X - Margin.Z) * 0.5f;
 					break;
 				case HorizontalAlignment.Right:
 					newPosition.X = position.X + size.X - actualSize.X - Margin.Z;
@@ -166,7 +166,7 @@ namespace Uno.UI
 			switch(VerticalAlignment)
 			{
 				case VerticalAlignment.Center:
-					newPosition.Y = position.Y + (size.Y - actualSize.Y - Margin.W) * 0.5f;
+					newPosition.Y = position.Y + Margin.Y + (size.Y - Margin.Y - actualSize.Y - Margin.W) * 0.5f;
 					break;
 				case VerticalAlignment.Bottom:
 					newPosition.Y = position.Y + size.Y - actualSize.Y - Margin.W;
@@ -267,7 +267,7 @@ namespace Uno.UI
 			draw.BlendEnabled = true;
 			// Blending keeps the cleared transparent parts of the cache from covering what is
 			// beneath.
-			draw.BlendDstRgb = Blend.OneMinusSrcColor;
+			draw.BlendDstRgb = Blend.OneMinusSrcAlpha;
 			draw.DepthTestEnabled = false;
 			draw.CullFace = PolygonFace.None;
 			draw.Uniform(draw.Program.AttributeAndUniformLocations[1], ActualSize.X);
