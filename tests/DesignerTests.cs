@@ -141,6 +141,13 @@ public class DesignerTests
             Assert.Equal(0, q.X, 4);
             Assert.Equal(0, q.Z, 4);
             AssertClose(new Float3(0), entity.Transform.Position);
+
+            // The drag's direction on the screen is taken through Helpers.ToScreenSpace, which
+            // puts the origin, in the middle of the view, at half the view's size (Y negated).
+            var context = new Context();
+            context.PushCamera(view.Eye.Camera);
+            var centre = Helpers.ToScreenSpace(context, new Float3(0));
+            ScenesTests.AssertClose(new Float3(Size / 2, -Size / 2, 0), new Float3(centre.X, centre.Y, 0), 0.01f);
         });
     }
 

@@ -172,13 +172,14 @@ namespace Uno.Scenes.Designer.Gizmos
 		}
 
 		/// <summary>
-		/// Y is negated. Example: projected (0.5, 0.5) in an 800x600 viewport gives (400, -300).
+		/// Y is negated. Example: projected (0, 0), the centre, in an 800x600 viewport gives
+		/// (400, -300).
 		/// </summary>
 		public static Float2 ToScreenSpace(Context lc, Float3 pos)
 		{
 			var projected = Vector.TransformCoordinate(pos, lc.Camera.ViewProjection);
 			var proj = new Float2(projected.X, projected.Y);
-			return new Float2((proj.X + 0.5f) * (0.5f) * lc.Viewport.Size.X, ((proj.Y + 0.5f) * -(0.5f) * lc.Viewport.Size.Y));
+			return new Float2((proj.X + 1f) * (0.5f) * lc.Viewport.Size.X, ((proj.Y + 1f) * -(0.5f) * lc.Viewport.Size.Y));
 		}
 
 		/// <summary>
