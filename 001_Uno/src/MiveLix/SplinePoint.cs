@@ -41,9 +41,9 @@ namespace MiveLix
         {
             var self = this;
             Box local;
-            // Picking uses a fixed object-space box of half size 2, so the hit volume does not
-            // follow the drawn mesh if its size or scaling changes.
-            local = new Box(new float3(-2.0f, -2.0f, -2.0f), new float3(2.0f, 2.0f, 2.0f));
+            // Picking uses a fixed object-space box of half size 1, the drawn cube's, so the hit
+            // volume does not follow the drawn mesh if its size or scaling changes.
+            local = new Box(new float3(-1.0f, -1.0f, -1.0f), new float3(1.0f, 1.0f, 1.0f));
             float intersectionDepth;
             if ((Collision.RayIntersectsBox(sc.GetObjectRay(self.Transform), local, out intersectionDepth)))
             {
