@@ -69,6 +69,31 @@ public class GraphicsTests
         });
     }
 
+    /// A program of sources no other test uses, made and let go; a weak reference to it.
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    static System.WeakReference Unreferenced(out int handle)
+    {
+        var program = OpenGL.Program.Create(VertexShader, FragmentShader + " ", 1, new[] { "pos", "color" });
+        handle = program.GLHandle;
+        return new System.WeakReference(program);
+    }
+
+    [Fact]
+    public void AProgramCollectedIsDeletedWhenItsSourcesAreCreatedAgain()
+    {
+        GLThread.Run(() =>
+        {
+            int first;
+            var weak = Unreferenced(out first);
+            System.GC.Collect();
+            System.GC.WaitForPendingFinalizers();
+            Assert.False(weak.IsAlive);
+            var second = OpenGL.Program.Create(VertexShader, FragmentShader + " ", 1, new[] { "pos", "color" });
+            // The first program's name is free again, unless GL gave it to one of the new objects.
+            Assert.True(!GL.IsProgram(first) || second.GLHandle == first, "program " + first + " is still there");
+        });
+    }
+
     [Fact]
     public void DepthTestKeepsTheNearerTriangle()
     {

@@ -620,6 +620,7 @@ namespace OpenGL
             {
                 var info = GL.GetShaderInfoLog(shader);
                 CheckError();
+                GL.DeleteShader(shader);
                 // Line breaks are added around braces and after semicolons so that source written
                 // on one line is readable in the message.
                 throw new Exception("Error compiling '" + target + "':\n\n" + info + "\n\nSource:\n\n" + source.Replace("{", "\n{\n").Replace(";", ";\n").Replace("}", "\n}\n"));
@@ -649,6 +650,7 @@ namespace OpenGL
             {
                 var info = GL.GetProgramInfoLog(program);
                 CheckError();
+                GL.DeleteProgram(program);
                 throw new Exception("Error linking shader program:\n\n" + info);
             }
             return program;

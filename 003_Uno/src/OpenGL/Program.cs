@@ -17,13 +17,16 @@ namespace OpenGL
         public int[] AttributeAndUniformLocations;
         /// <summary>
         /// Weak references let an unused Program be collected. A later Create with the same sources
-        /// then compiles again and overwrites the dead entry.
+        /// then deletes the dead entry's GL program and shaders, kept in Handles, compiles again
+        /// and overwrites the dead entry.
         /// </summary>
         private static readonly Dictionary<string, WeakReference> Programs;
+        private static readonly Dictionary<string, int[]> Handles;
 
         static Program()
         {
             Programs = new Dictionary<string, WeakReference>();
+            Handles = new Dictionary<string, int[]>();
         }
 
         private Program( int vs, int fs, int prog, int attrCount, string[] attributeAndUniformNames )
@@ -47,11 +50,21 @@ namespace OpenGL
         public static Program Create(string vs, string fs, int attrCount, string[] attributeAndUniformNames)
         {
             WeakReference result;
+            Program cached;
             // The key holds only the two sources. A cache hit therefore returns locations computed
-            // from the first caller's names and attrCount.
+            // from the first caller's names and attrCount. The target is read once, so a collection
+            // after the check cannot make it null.
             var key = vs + ":" + fs;
-            if (Programs.TryGetValue(key, out result) && result.IsAlive)
-                return (Program)result.Target;
+            if (Programs.TryGetValue(key, out result) && (cached = (Program)result.Target) != null)
+                return cached;
+            int[] dead;
+            if (Handles.TryGetValue(key, out dead))
+            {
+                OpenTK.Graphics.OpenGL.GL.DeleteProgram(dead[0]);
+                OpenTK.Graphics.OpenGL.GL.DeleteShader(dead[1]);
+                OpenTK.Graphics.OpenGL.GL.DeleteShader(dead[2]);
+                Handles.Remove(key);
+            }
 
             var vertexShader = Entrypoints.uglCompileShader(ShaderType.VertexShader, vs);
             var fragmentShader = Entrypoints.uglCompileShader(ShaderType.FragmentShader, fs);
@@ -63,6 +76,7 @@ namespace OpenGL
                 VSSource = vs,
             };
             Programs[key] = new WeakReference(p);
+            Handles[key] = new[] { program, vertexShader, fragmentShader };
             return p;
         }
     }
