@@ -29,10 +29,10 @@ namespace UnoRuntime
         {
             get { return cursor; }
             // Every value other than None is stored as Default, so only these two states are ever
-            // kept.
+            // kept. Show is called only on the change out of None, matching the one Hide.
             set
             {
-                if (value != PointerCursor.None)
+                if (value != PointerCursor.None && cursor == PointerCursor.None)
                     System.Windows.Forms.Cursor.Show();
                 switch(value)
                 {
