@@ -13,12 +13,13 @@ using HttpStatusCode = Uno.Net.HttpStatusCode;
 public class NetTests
 {
     /// An HttpListener on 127.0.0.1 at a free port that answers every request with Status,
-    /// AnswerType and Answer, and keeps what it saw of the last request.
+    /// AnswerType and Answer, after Delay milliseconds, and keeps what it saw of the last request.
     sealed class LocalServer : IDisposable
     {
         readonly HttpListener _listener = new HttpListener();
         public readonly string Url;
-        public int Status = 200;
+        public int Status = 200, Delay;
+        public bool Chunked;
         public string AnswerType = "text/plain; charset=utf-8", Answer = "";
         public string Method, Path, Query, ContentType, Body;
         public long ContentLength;
@@ -49,9 +50,12 @@ public class NetTests
             using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
                 Body = reader.ReadToEnd();
             var bytes = Encoding.UTF8.GetBytes(Answer);
+            System.Threading.Thread.Sleep(Delay);
             context.Response.StatusCode = Status;
             context.Response.ContentType = AnswerType;
-            context.Response.ContentLength64 = bytes.Length;
+            // A chunked answer comes with no length.
+            if (Chunked) context.Response.SendChunked = true;
+            else context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
         }
@@ -85,6 +89,11 @@ public class NetTests
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Equal("text/plain; charset=utf-8", response.Headers["Content-Type"]);
             Assert.Equal("héllo", response.Content);
+
+            // Of unknown length, read in 256-byte pieces: the é straddles the first two.
+            server.Chunked = true;
+            server.Answer = new string('a', 255) + "é";
+            Assert.Equal(server.Answer, new HttpClient(server.Url).Execute(request).Content);
         }
     }
 
@@ -123,6 +132,22 @@ public class NetTests
                 Assert.Equal(request.Method.ToString(), seen);
             }
             Assert.Equal("name=second", server.Body);
+
+            // One waiting for a slow answer is not let go by another client's answer.
+            using (var slow = new LocalServer { Answer = "slow", Delay = 500 })
+            {
+                string seen = null, seenOnReturn = null;
+                var waiting = new System.Threading.Thread(() =>
+                {
+                    new HttpClient(slow.Url).Execute(new HttpRequest { Resource = "/" }, response => seen = response.Content);
+                    seenOnReturn = seen;
+                });
+                waiting.Start();
+                System.Threading.Thread.Sleep(100);
+                client.Execute(new HttpRequest { Resource = "/" }, response => { });
+                waiting.Join();
+                Assert.Equal("slow", seenOnReturn);
+            }
         }
     }
 
@@ -132,6 +157,9 @@ public class NetTests
         using (var server = new LocalServer { Status = 404 })
         {
             var error = Assert.Throws<WebException>(() => new HttpClient(server.Url).Execute(new HttpRequest { Resource = "/none" }));
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, ((HttpWebResponse)error.Response).StatusCode);
+            // With a callback too, on the caller's thread, and the callback is not called.
+            error = Assert.Throws<WebException>(() => new HttpClient(server.Url).Execute(new HttpRequest { Resource = "/none" }, response => Assert.True(false, "called")));
             Assert.Equal(System.Net.HttpStatusCode.NotFound, ((HttpWebResponse)error.Response).StatusCode);
         }
     }

@@ -16,10 +16,12 @@ namespace Uno.Net
     {
         private string baseUrl_;
         /// <summary>
-        /// This is shared by every instance. The callback path blocks on it until
-        /// GetResponseCallback sets it.
+        /// Each instance has its own. The callback path blocks on it until GetResponseCallback
+        /// sets it, or until a callback that failed sets it after keeping the error in
+        /// callbackError_.
         /// </summary>
-        private static readonly ManualResetEvent AllDone = new ManualResetEvent(false);
+        private readonly ManualResetEvent AllDone = new ManualResetEvent(false);
+        private Exception callbackError_;
 
         public HttpClient() { }
 
@@ -78,13 +80,16 @@ namespace Uno.Net
             if (responseCallback != null)
             {
                 // The caller's thread waits on AllDone while the request and response callbacks
-                // run on other threads, and the method then returns null. A request without a
-                // body (GET) opens no request stream.
+                // run on other threads, and the method then returns null, or throws what ended the
+                // request, as the synchronous path does. A request without a body (GET) opens no
+                // request stream.
                 AllDone.Reset();
+                callbackError_ = null;
                 var state = Tuple.Create(http, body, responseCallback);
                 if (body != null) http.BeginGetRequestStream(GetRequestStreamCallback, state);
                 else http.BeginGetResponse(GetResponseCallback, state);
                 AllDone.WaitOne();
+                if (callbackError_ != null) throw callbackError_;
                 return null;
             }
             else
@@ -156,11 +161,19 @@ namespace Uno.Net
         {
             var tuple = (Tuple<HttpWebRequest, string, Action<HttpResponse>>)asynchronousResult.AsyncState;
             var http = tuple.Item1;
-            using (HttpWebResponse response = (HttpWebResponse)http.EndGetResponse(asynchronousResult))
+            try
             {
-                // The callback runs before AllDone is set, so the waiting caller resumes only
-                // after the callback returns.
-                tuple.Item3(Map(response));
+                using (HttpWebResponse response = (HttpWebResponse)http.EndGetResponse(asynchronousResult))
+                {
+                    // The callback runs before AllDone is set, so the waiting caller resumes only
+                    // after the callback returns.
+                    tuple.Item3(Map(response));
+                }
+            }
+            catch (Exception e)
+            {
+                // An error status or a failed connection is thrown again on the caller's thread.
+                callbackError_ = e;
             }
             AllDone.Set();
         }
@@ -169,9 +182,22 @@ namespace Uno.Net
         {
             var tuple = (Tuple<HttpWebRequest, string, Action<HttpResponse>>)asynchronousResult.AsyncState;
             var http = tuple.Item1;
-            // The body must be written before BeginGetResponse starts sending the request.
-            WriteRequestBody(http, tuple.Item2);
-            http.BeginGetResponse(GetResponseCallback, tuple);
+            try
+            {
+                // The body must be written, to the stream this request began, before
+                // BeginGetResponse starts sending the request.
+                var buffer = System.Text.Encoding.UTF8.GetBytes(tuple.Item2);
+                using (var stream = http.EndGetRequestStream(asynchronousResult))
+                {
+                    stream.Write(buffer, 0, buffer.Length);
+                }
+                http.BeginGetResponse(GetResponseCallback, tuple);
+            }
+            catch (Exception e)
+            {
+                callbackError_ = e;
+                AllDone.Set();
+            }
         }
 
         /// <summary>

@@ -86,8 +86,9 @@ namespace Uno.Net
 
         /// <summary>
         /// Decoded again on every read. A negative ContentLength means the length is unknown: bytes
-        /// are read in 256-byte chunks until an empty chunk comes back. Otherwise exactly
-        /// ContentLength bytes are read, and 0 gives "".
+        /// are read in 256-byte chunks until an empty chunk comes back, and decoded together, so
+        /// that a character split between two chunks stays whole. Otherwise exactly ContentLength
+        /// bytes are read, and 0 gives "".
         /// </summary>
         public string Content
         {
@@ -97,12 +98,14 @@ namespace Uno.Net
                 var target = "";
                 if (ContentLength < 0)
                 {
+                    var bytes = new List<byte>();
                     var chunk = bufferReader.ReadBytes(256);
                     while (chunk.Length > 0)
                     {
-                        target += Utf8.Decode(chunk);
+                        bytes.AddRange(chunk);
                         chunk = bufferReader.ReadBytes(256);
                     }
+                    target = Utf8.Decode(bytes.ToArray());
                 }
                 else
                 {
