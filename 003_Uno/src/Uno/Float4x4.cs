@@ -25,7 +25,7 @@ namespace Uno
             get { return new Float4x4(1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1); }
         }
 
-        /// Row i, from 0 to 3.
+        /// The row, from 0 to 3.
         public Float4 this[int row]
         {
             get

@@ -7,8 +7,7 @@ namespace Uno
         /// The axis need not be of unit length: it is normalized here.
         public static Float4 RotationAxis(Float3 axis, float radians)
         {
-            var a = Vector.Normalize(axis) * Math.Sin(radians * 0.5f);
-            return new Float4(a, Math.Cos(radians * 0.5f));
+            return new Float4(Vector.Normalize(axis) * Math.Sin(radians * 0.5f), Math.Cos(radians * 0.5f));
         }
 
         public static Float4 RotationX(float radians) { return RotationAxis(new Float3(1, 0, 0), radians); }
@@ -32,7 +31,7 @@ namespace Uno
         /// Rotates about X, then Y, then Z.
         public static Float4 FromEulerAngleDegrees(float x, float y, float z)
         {
-            const float toRadians = 3.14159265f / 180;
+            const float toRadians = (float)global::System.Math.PI / 180;
             return Mul(Mul(RotationAxis(new Float3(1, 0, 0), x * toRadians), RotationAxis(new Float3(0, 1, 0), y * toRadians)),
                 RotationAxis(new Float3(0, 0, 1), z * toRadians));
         }
