@@ -20,11 +20,11 @@ namespace Lorsara.WowFactory
 
 		static Float4x4 Corners(Float4x4 inverseProjection, float z)
 		{
-			var a = Vector.TransformCoordinate(new Float3(-1, 1, z), inverseProjection);
-			var b = Vector.TransformCoordinate(new Float3(1, 1, z), inverseProjection);
-			var c = Vector.TransformCoordinate(new Float3(-1, -1, z), inverseProjection);
-			var d = Vector.TransformCoordinate(new Float3(1, -1, z), inverseProjection);
-			return new Float4x4(a.X, a.Y, a.Z, 1, b.X, b.Y, b.Z, 1, c.X, c.Y, c.Z, 1, d.X, d.Y, d.Z, 1);
+			var topLeft = Vector.TransformCoordinate(new Float3(-1, 1, z), inverseProjection);
+			var topRight = Vector.TransformCoordinate(new Float3(1, 1, z), inverseProjection);
+			var bottomLeft = Vector.TransformCoordinate(new Float3(-1, -1, z), inverseProjection);
+			var bottomRight = Vector.TransformCoordinate(new Float3(1, -1, z), inverseProjection);
+			return new Float4x4(topLeft.X, topLeft.Y, topLeft.Z, 1, topRight.X, topRight.Y, topRight.Z, 1, bottomLeft.X, bottomLeft.Y, bottomLeft.Z, 1, bottomRight.X, bottomRight.Y, bottomRight.Z, 1);
 		}
 	}
 }

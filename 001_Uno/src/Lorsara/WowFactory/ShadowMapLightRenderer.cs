@@ -113,8 +113,6 @@ namespace Lorsara.WowFactory
 			
 			// Setup corners for shadow render.
 			var corners = new FrustumCorners(_cam.InverseProjection);
-			var n = corners.NearCorners;
-			var f = corners.FarCorners;
 
 			_draw.Use();
 			_draw.BlendEnabled = true;
@@ -133,8 +131,8 @@ namespace Lorsara.WowFactory
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[8], light.Color * light.Multiplier);
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[9], c.Camera.Transform.Absolute);
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[10], _cam.ViewProjection);
-			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[11], n);
-			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[12], f);
+			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[11], corners.NearCorners);
+			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[12], corners.FarCorners);
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[13], _cam.View);
 			_draw.Uniform(_draw.Program.AttributeAndUniformLocations[14], light.ShadowMapDepthBias);
 			// Light origin in the viewing camera's view space: the origin moved by light world

@@ -20,24 +20,24 @@ namespace Lorsara.WowFactory
 
         EmissivePass _emissivePass; 
 
-        IndexBuffer ClearColor_VertexData_e21ff145_6_5_2;
-        VertexBuffer ClearColor_VertexData_e21ff145_6_5_3;
-        IndexBuffer MultiplyDiffuse_VertexData_6b173bef_6_5_2;
-        VertexBuffer MultiplyDiffuse_VertexData_6b173bef_6_5_3;
-        IndexBuffer BlitBlur_VertexData_38ae3c4a_6_5_2;
-        VertexBuffer BlitBlur_VertexData_38ae3c4a_6_5_3;
-        IndexBuffer BlitBlend_VertexData_89bdb6a6_6_5_2;
-        VertexBuffer BlitBlend_VertexData_89bdb6a6_6_5_3;
-        IndexBuffer Blit_VertexData_5b1d21be_6_5_2;
-        VertexBuffer Blit_VertexData_5b1d21be_6_5_3;
-        IndexBuffer DirectionalBlur_VertexData_43ca8594_6_5_2;
-        VertexBuffer DirectionalBlur_VertexData_43ca8594_6_5_3;
-        OpenGL.DrawCall _draw_e21ff145;
-        OpenGL.DrawCall _draw_6b173bef;
-        OpenGL.DrawCall _draw_38ae3c4a;
-        OpenGL.DrawCall _draw_89bdb6a6;
-        OpenGL.DrawCall _draw_5b1d21be;
-        OpenGL.DrawCall _draw_43ca8594;
+        IndexBuffer _clearColorIndices;
+        VertexBuffer _clearColorVertices;
+        IndexBuffer _multiplyDiffuseIndices;
+        VertexBuffer _multiplyDiffuseVertices;
+        IndexBuffer _blitBlurIndices;
+        VertexBuffer _blitBlurVertices;
+        IndexBuffer _blitBlendIndices;
+        VertexBuffer _blitBlendVertices;
+        IndexBuffer _blitIndices;
+        VertexBuffer _blitVertices;
+        IndexBuffer _directionalBlurIndices;
+        VertexBuffer _directionalBlurVertices;
+        OpenGL.DrawCall _clearColorDraw;
+        OpenGL.DrawCall _multiplyDiffuseDraw;
+        OpenGL.DrawCall _blitBlurDraw;
+        OpenGL.DrawCall _blitBlendDraw;
+        OpenGL.DrawCall _blitDraw;
+        OpenGL.DrawCall _directionalBlurDraw;
 
         public bool Enabled { get { return _Enabled; } set { _Enabled = value; } }
         [Designer.Color]
@@ -343,7 +343,7 @@ namespace Lorsara.WowFactory
             rectFramebuffer.Clear(new Float4(0f, 0f, 0f, 1f), 1f);
             aoBlurBackbuffer.Clear(new Float4(0f, 0f, 0f, 1f), 1f);
             // The scene is drawn twice, once per G-buffer target. Lights, AO and the diffuse
-            // multiply all read from these, so both must be filled before line 341.
+            // multiply all read from these, so both must be filled before the AO pass below.
             _gBuffer.NormalDepth.Begin(c);
             DrawScene(c);
             _gBuffer.NormalDepth.End(c);
@@ -409,8 +409,7 @@ namespace Lorsara.WowFactory
                     front = back;
                     back = t;
                 }
-                // Alpha is not written, so the destination alpha set by the clear on line 358 is
-                // kept.
+                // Alpha is not written, so the target keeps its alpha.
                 Blit(front.ColorBuffer0, false);
             }
             c.ReleaseFramebuffer(dofFrontbuffer);
@@ -436,10 +435,8 @@ namespace Lorsara.WowFactory
             c.PushPass(_emissivePass);
             DrawScene(c);
             c.PopPass();
-            // The quarter size is taken from the current render target, which is fb here. blur2 is
-            // locked while blur1 is on top, but it requests the same quarter of fb's size because
-            // c.RenderTarget is read before blur1 would change it only if pushing updates it.
-            // blur3 uses half of whatever target is current when it is locked.
+            // Each size is taken from the current render target: blur1 is a quarter of fb, blur2 a
+            // quarter of blur1 and blur3 half of blur2.
             var blur1 = c.LockFramebuffer(c.RenderTarget.Size / 4, Format.RGBA8888, true);
             blur1.Clear(new Float4(0), 1);
             c.PushRenderTarget(blur1);
@@ -489,16 +486,14 @@ namespace Lorsara.WowFactory
         }
         void ClearColor()
         {
-            _draw_e21ff145.Use();
-            _draw_e21ff145.DepthTestEnabled = false;
-            _draw_e21ff145.WriteDepth = false;
-            _draw_e21ff145.Attrib(_draw_e21ff145.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, ClearColor_VertexData_e21ff145_6_5_3, 8, 0);
-            _draw_e21ff145.Draw(6, IndexType.UShort, ClearColor_VertexData_e21ff145_6_5_2);
+            _clearColorDraw.Use();
+            _clearColorDraw.DepthTestEnabled = false;
+            _clearColorDraw.WriteDepth = false;
+            _clearColorDraw.Attrib(_clearColorDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _clearColorVertices, 8, 0);
+            _clearColorDraw.Draw(6, IndexType.UShort, _clearColorIndices);
         }
         void DrawScene(DrawContext c)
         {
-            // The null-camera check is repeated here because the shadow renderer can call this
-            // outside Draw.
             if (c.Camera == null) return;
             base.Draw(c);
             // Flushing after each scene draw makes the batched geometry reach the current target
@@ -507,101 +502,89 @@ namespace Lorsara.WowFactory
         }
         void MultiplyDiffuse()
         {
-            _draw_6b173bef.Use();
-            _draw_6b173bef.BlendEnabled = true;
-            _draw_6b173bef.BlendSrcRgb = Blend.DstColor;
-            _draw_6b173bef.BlendSrcAlpha = Blend.DstColor;
-            _draw_6b173bef.BlendDstRgb = Blend.Zero;
-            _draw_6b173bef.BlendDstAlpha = Blend.Zero;
-            _draw_6b173bef.DepthTestEnabled = false;
-            _draw_6b173bef.Sampler(_draw_6b173bef.Program.AttributeAndUniformLocations[1], _gBuffer.DiffuseShininess.Texture);
-            _draw_6b173bef.Attrib(_draw_6b173bef.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, MultiplyDiffuse_VertexData_6b173bef_6_5_3, 8, 0);
-            _draw_6b173bef.Draw(6, IndexType.UShort, MultiplyDiffuse_VertexData_6b173bef_6_5_2);
+            _multiplyDiffuseDraw.Use();
+            _multiplyDiffuseDraw.BlendEnabled = true;
+            _multiplyDiffuseDraw.BlendSrcRgb = Blend.DstColor;
+            _multiplyDiffuseDraw.BlendSrcAlpha = Blend.DstColor;
+            _multiplyDiffuseDraw.BlendDstRgb = Blend.Zero;
+            _multiplyDiffuseDraw.BlendDstAlpha = Blend.Zero;
+            _multiplyDiffuseDraw.DepthTestEnabled = false;
+            _multiplyDiffuseDraw.Sampler(_multiplyDiffuseDraw.Program.AttributeAndUniformLocations[1], _gBuffer.DiffuseShininess.Texture);
+            _multiplyDiffuseDraw.Attrib(_multiplyDiffuseDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _multiplyDiffuseVertices, 8, 0);
+            _multiplyDiffuseDraw.Draw(6, IndexType.UShort, _multiplyDiffuseIndices);
         }
         void BlitBlur(Texture2D texture)
         {
-            _draw_38ae3c4a.Use();
+            _blitBlurDraw.Use();
             // Alpha is left untouched, so the glow chain only carries color.
-            _draw_38ae3c4a.WriteAlpha = false;
+            _blitBlurDraw.WriteAlpha = false;
             // The four uniforms are one-texel offsets toward the diagonal neighbours. For a
             // 256x128 texture they are plus or minus (1/256, 1/128).
-            _draw_38ae3c4a.Uniform(_draw_38ae3c4a.Program.AttributeAndUniformLocations[1], (new Float2(1f / texture.Size.X, 1f / texture.Size.Y)) * new Float2(-1f, 1f));
-            _draw_38ae3c4a.Uniform(_draw_38ae3c4a.Program.AttributeAndUniformLocations[2], (new Float2(1f / texture.Size.X, 1f / texture.Size.Y)) * new Float2(1f, 1f));
-            _draw_38ae3c4a.Uniform(_draw_38ae3c4a.Program.AttributeAndUniformLocations[3], (new Float2(1f / texture.Size.X, 1f / texture.Size.Y)) * new Float2(-1f, -1f));
-            _draw_38ae3c4a.Uniform(_draw_38ae3c4a.Program.AttributeAndUniformLocations[4], (new Float2(1f / texture.Size.X, 1f / texture.Size.Y)) * new Float2(1f, -1f));
-            _draw_38ae3c4a.Sampler(_draw_38ae3c4a.Program.AttributeAndUniformLocations[5], texture, SamplerState.LinearClamp);
-            _draw_38ae3c4a.Attrib(_draw_38ae3c4a.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, BlitBlur_VertexData_38ae3c4a_6_5_3, 8, 0);
-            _draw_38ae3c4a.Draw(6, IndexType.UShort, BlitBlur_VertexData_38ae3c4a_6_5_2);
+            _blitBlurDraw.Uniform(_blitBlurDraw.Program.AttributeAndUniformLocations[1], (new Float2(1f / texture.Size.X, 1f / texture.Size.Y)) * new Float2(-1f, 1f));
+            _blitBlurDraw.Uniform(_blitBlurDraw.Program.AttributeAndUniformLocations[2], (new Float2(1f / texture.Size.X, 1f / texture.Size.Y)) * new Float2(1f, 1f));
+            _blitBlurDraw.Uniform(_blitBlurDraw.Program.AttributeAndUniformLocations[3], (new Float2(1f / texture.Size.X, 1f / texture.Size.Y)) * new Float2(-1f, -1f));
+            _blitBlurDraw.Uniform(_blitBlurDraw.Program.AttributeAndUniformLocations[4], (new Float2(1f / texture.Size.X, 1f / texture.Size.Y)) * new Float2(1f, -1f));
+            _blitBlurDraw.Sampler(_blitBlurDraw.Program.AttributeAndUniformLocations[5], texture, SamplerState.LinearClamp);
+            _blitBlurDraw.Attrib(_blitBlurDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _blitBlurVertices, 8, 0);
+            _blitBlurDraw.Draw(6, IndexType.UShort, _blitBlurIndices);
         }
         void BlitBlend(Texture2D texture, float mul)
         {
-            _draw_89bdb6a6.Use();
-            _draw_89bdb6a6.BlendEnabled = true;
+            _blitBlendDraw.Use();
+            _blitBlendDraw.BlendEnabled = true;
             // Only the source factor is set here. The destination factor is whatever the draw call
             // otherwise holds. The weight mul reaches the blend as the source alpha.
-            _draw_89bdb6a6.BlendSrcRgb = Blend.SrcAlpha;
-            _draw_89bdb6a6.BlendSrcAlpha = Blend.SrcAlpha;
-            _draw_89bdb6a6.WriteAlpha = false;
-            _draw_89bdb6a6.Uniform(_draw_89bdb6a6.Program.AttributeAndUniformLocations[1], mul);
-            _draw_89bdb6a6.Sampler(_draw_89bdb6a6.Program.AttributeAndUniformLocations[2], texture, SamplerState.LinearClamp);
-            _draw_89bdb6a6.Attrib(_draw_89bdb6a6.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, BlitBlend_VertexData_89bdb6a6_6_5_3, 8, 0);
-            _draw_89bdb6a6.Draw(6, IndexType.UShort, BlitBlend_VertexData_89bdb6a6_6_5_2);
+            _blitBlendDraw.BlendSrcRgb = Blend.SrcAlpha;
+            _blitBlendDraw.BlendSrcAlpha = Blend.SrcAlpha;
+            _blitBlendDraw.WriteAlpha = false;
+            _blitBlendDraw.Uniform(_blitBlendDraw.Program.AttributeAndUniformLocations[1], mul);
+            _blitBlendDraw.Sampler(_blitBlendDraw.Program.AttributeAndUniformLocations[2], texture, SamplerState.LinearClamp);
+            _blitBlendDraw.Attrib(_blitBlendDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _blitBlendVertices, 8, 0);
+            _blitBlendDraw.Draw(6, IndexType.UShort, _blitBlendIndices);
         }
         void Blit(Texture2D texture, bool writeAlpha)
         {
-            _draw_5b1d21be.Use();
-            _draw_5b1d21be.WriteAlpha = writeAlpha;
-            _draw_5b1d21be.Sampler(_draw_5b1d21be.Program.AttributeAndUniformLocations[1], texture, SamplerState.LinearClamp);
-            _draw_5b1d21be.Attrib(_draw_5b1d21be.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, Blit_VertexData_5b1d21be_6_5_3, 8, 0);
-            _draw_5b1d21be.Draw(6, IndexType.UShort, Blit_VertexData_5b1d21be_6_5_2);
+            _blitDraw.Use();
+            _blitDraw.WriteAlpha = writeAlpha;
+            _blitDraw.Sampler(_blitDraw.Program.AttributeAndUniformLocations[1], texture, SamplerState.LinearClamp);
+            _blitDraw.Attrib(_blitDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _blitVertices, 8, 0);
+            _blitDraw.Draw(6, IndexType.UShort, _blitIndices);
         }
         void DirectionalBlur(Texture2D tex, Float2 dir)
         {
-            _draw_43ca8594.Use();
-            _draw_43ca8594.DepthTestEnabled = false;
-            _draw_43ca8594.WriteDepth = false;
+            _directionalBlurDraw.Use();
+            _directionalBlurDraw.DepthTestEnabled = false;
+            _directionalBlurDraw.WriteDepth = false;
             // The blur direction is scaled to one texel. For (1,0) on a 640-wide texture the step
             // is (1/640, 0).
-            _draw_43ca8594.Uniform(_draw_43ca8594.Program.AttributeAndUniformLocations[1], new Float2(dir.X / tex.Size.X, dir.Y / tex.Size.Y));
-            _draw_43ca8594.Sampler(_draw_43ca8594.Program.AttributeAndUniformLocations[2], tex);
-            _draw_43ca8594.Attrib(_draw_43ca8594.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, DirectionalBlur_VertexData_43ca8594_6_5_3, 8, 0);
-            _draw_43ca8594.Draw(6, IndexType.UShort, DirectionalBlur_VertexData_43ca8594_6_5_2);
+            _directionalBlurDraw.Uniform(_directionalBlurDraw.Program.AttributeAndUniformLocations[1], new Float2(dir.X / tex.Size.X, dir.Y / tex.Size.Y));
+            _directionalBlurDraw.Sampler(_directionalBlurDraw.Program.AttributeAndUniformLocations[2], tex);
+            _directionalBlurDraw.Attrib(_directionalBlurDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _directionalBlurVertices, 8, 0);
+            _directionalBlurDraw.Draw(6, IndexType.UShort, _directionalBlurIndices);
         }
         void init_DrawCalls()
         {
             // Every helper draws the same unit quad, (0,0) to (1,1), as two triangles with indices
             // 0-1-2 and 2-3-0. Hence each Draw uses 6 ushort indices with an 8-byte stride, two
             // floats per vertex.
-            var _e21ff145_160_eb_vertices = new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) };
-            var _e21ff145_160_eb_indices = new ushort[] { 0, 1, 2, 2, 3, 0 };
-            ClearColor_VertexData_e21ff145_6_5_2 = new IndexBuffer(_e21ff145_160_eb_indices.ToBuffer(), Usage.Static);
-            ClearColor_VertexData_e21ff145_6_5_3 = new VertexBuffer(_e21ff145_160_eb_vertices.ToBuffer(), Usage.Static);
-            var _6b173bef_160_eb_vertices = new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) };
-            var _6b173bef_160_eb_indices = new ushort[] { 0, 1, 2, 2, 3, 0 };
-            MultiplyDiffuse_VertexData_6b173bef_6_5_2 = new IndexBuffer(_6b173bef_160_eb_indices.ToBuffer(), Usage.Static);
-            MultiplyDiffuse_VertexData_6b173bef_6_5_3 = new VertexBuffer(_6b173bef_160_eb_vertices.ToBuffer(), Usage.Static);
-            var _38ae3c4a_160_eb_vertices = new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) };
-            var _38ae3c4a_160_eb_indices = new ushort[] { 0, 1, 2, 2, 3, 0 };
-            BlitBlur_VertexData_38ae3c4a_6_5_2 = new IndexBuffer(_38ae3c4a_160_eb_indices.ToBuffer(), Usage.Static);
-            BlitBlur_VertexData_38ae3c4a_6_5_3 = new VertexBuffer(_38ae3c4a_160_eb_vertices.ToBuffer(), Usage.Static);
-            var _89bdb6a6_160_eb_vertices = new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) };
-            var _89bdb6a6_160_eb_indices = new ushort[] { 0, 1, 2, 2, 3, 0 };
-            BlitBlend_VertexData_89bdb6a6_6_5_2 = new IndexBuffer(_89bdb6a6_160_eb_indices.ToBuffer(), Usage.Static);
-            BlitBlend_VertexData_89bdb6a6_6_5_3 = new VertexBuffer(_89bdb6a6_160_eb_vertices.ToBuffer(), Usage.Static);
-            var _5b1d21be_160_eb_vertices = new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) };
-            var _5b1d21be_160_eb_indices = new ushort[] { 0, 1, 2, 2, 3, 0 };
-            Blit_VertexData_5b1d21be_6_5_2 = new IndexBuffer(_5b1d21be_160_eb_indices.ToBuffer(), Usage.Static);
-            Blit_VertexData_5b1d21be_6_5_3 = new VertexBuffer(_5b1d21be_160_eb_vertices.ToBuffer(), Usage.Static);
-            var _43ca8594_160_eb_vertices = new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) };
-            var _43ca8594_160_eb_indices = new ushort[] { 0, 1, 2, 2, 3, 0 };
-            DirectionalBlur_VertexData_43ca8594_6_5_2 = new IndexBuffer(_43ca8594_160_eb_indices.ToBuffer(), Usage.Static);
-            DirectionalBlur_VertexData_43ca8594_6_5_3 = new VertexBuffer(_43ca8594_160_eb_vertices.ToBuffer(), Usage.Static);
-            _draw_e21ff145 = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(203));
-            _draw_6b173bef = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(204));
-            _draw_38ae3c4a = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(205));
-            _draw_89bdb6a6 = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(206));
-            _draw_5b1d21be = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(207));
-            _draw_43ca8594 = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(208));
+            _clearColorIndices = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), Usage.Static);
+            _clearColorVertices = new VertexBuffer(new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) }.ToBuffer(), Usage.Static);
+            _multiplyDiffuseIndices = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), Usage.Static);
+            _multiplyDiffuseVertices = new VertexBuffer(new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) }.ToBuffer(), Usage.Static);
+            _blitBlurIndices = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), Usage.Static);
+            _blitBlurVertices = new VertexBuffer(new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) }.ToBuffer(), Usage.Static);
+            _blitBlendIndices = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), Usage.Static);
+            _blitBlendVertices = new VertexBuffer(new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) }.ToBuffer(), Usage.Static);
+            _blitIndices = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), Usage.Static);
+            _blitVertices = new VertexBuffer(new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) }.ToBuffer(), Usage.Static);
+            _directionalBlurIndices = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), Usage.Static);
+            _directionalBlurVertices = new VertexBuffer(new [] { new Float2(0f, 0f),new Float2(1f, 0f),new Float2(1f, 1f),new Float2(0f, 1f) }.ToBuffer(), Usage.Static);
+            _clearColorDraw = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(203));
+            _multiplyDiffuseDraw = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(204));
+            _blitBlurDraw = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(205));
+            _blitBlendDraw = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(206));
+            _blitDraw = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(207));
+            _directionalBlurDraw = new OpenGL.DrawCall((OpenGL.Program)Uno.Platform.AppBundleRegistry.Get(208));
         }
     }
 }

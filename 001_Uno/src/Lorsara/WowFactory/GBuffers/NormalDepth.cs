@@ -49,7 +49,7 @@ namespace Lorsara.WowFactory.GBuffers
 		}
 		public void EndFrame (DrawContext c)
 		{
-			// Texture and Texture of the other pass stay usable only until this release.
+			// Texture stays usable only until this release.
 			c.ReleaseFramebuffer (_framebuffer);
 		} 
 	}
