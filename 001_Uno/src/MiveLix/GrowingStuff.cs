@@ -227,13 +227,13 @@ namespace MiveLix
 			for(int i = 0; i < _crystals.Count + offset; i++)
 			{
 				// Phase runs 0 to just under 1 across the 100 slots, e.g. index 50 gives 0.5.
-				float phase = (float)i / (float)_crystals.Count;
-				float pos = (float)(i) * 0.1f * Density;
+				float phase = (float)i / _crystals.Count;
+				float pos = i * 0.1f * Density;
 				Float3 p = SampleSpline(pos);
 				Float3 d = SampleSplineDelta(pos);
 				Float4 r = Quaternion.Invert(Quaternion.RotationAlignForward(d, new Float3(0,0,1)));
-				Float3 rand_rot = new Float3(0, -90, 0) + (new Float3(rand.NextFloat3()) * 2.0f - 1.0f) * RandomRot;
-				r = Quaternion.Mul(r, Quaternion.FromEulerAngleDegrees(rand_rot.X, rand_rot.Y, rand_rot.Z));
+				Float3 randomRotation = new Float3(0, -90, 0) + (rand.NextFloat3() * 2.0f - 1.0f) * RandomRot;
+				r = Quaternion.Mul(r, Quaternion.FromEulerAngleDegrees(randomRotation.X, randomRotation.Y, randomRotation.Z));
 
 				
 				
@@ -247,15 +247,15 @@ namespace MiveLix
 
 				int type = 0;
 
-				// rn always picks the mesh and, when 3, forces the leaf material; a 1-in-25 roll
+				// meshIndex always picks the mesh and, when 3, forces the leaf material; a 1-in-25 roll
 				// gives a larger crystal with the second or third material.
-				int rn = rand.NextInt(4);
+				int meshIndex = rand.NextInt(4);
 				
-				if (rand.NextInt(25) == 0 && rn != 3) {
+				if (rand.NextInt(25) == 0 && meshIndex != 3) {
 					scale *= 2.5f;
 					type = rand.NextInt(2) + 1;
 				}
-				else if (rn == 3) {
+				else if (meshIndex == 3) {
 					type = 3;
 					scale /= 2;
 				}
@@ -270,7 +270,7 @@ namespace MiveLix
 					
 					// The draw order above must stay fixed, otherwise the per-index appearance
 					// changes.
-					switch(rn) {
+					switch(meshIndex) {
 						case 0 : { ent.MeshRenderer.Mesh = CrystalMesh; break;}
 						case 1 : { ent.MeshRenderer.Mesh = CrystalMesh2; break;}
 						case 2 : { ent.MeshRenderer.Mesh = CrystalMesh3; break;}

@@ -27,7 +27,7 @@ namespace MiveLix
 			// Early exit avoids rewriting the position on frames with no key held.
 			if (!(_isWDown || _isADown || _isSDown || _isDDown))
 				return;
-			var t = Transform.AbsolutePosition;
+			var position = Transform.AbsolutePosition;
 			var forward = Transform.AbsoluteForward;
 			var right = Transform.AbsoluteRight;
 			// Speed scales with frame time, 100 units per second; at 0.016 s a frame that is 1.6
@@ -36,14 +36,14 @@ namespace MiveLix
 			// Opposite keys cancel, and diagonals move faster by about 1.41 since the vector is
 			// not normalised.
 			if (_isWDown)
-				t += forward * factor;
+				position += forward * factor;
 			if (_isADown)
-				t -= right * factor;
+				position -= right * factor;
 			if (_isSDown)
-				t -= forward * factor;
+				position -= forward * factor;
 			if (_isDDown)
-				t += right * factor;
-			Transform.AbsolutePosition = t;
+				position += right * factor;
+			Transform.AbsolutePosition = position;
 		}
 		bool OnKeyDown(Context e)
 		{

@@ -38,11 +38,10 @@ namespace MiveLix
 			if (_isRotating)
 			{
 				// 0.0025 radians per pixel; a 400 pixel drag turns 1 radian.
-				var p = 0.0025f;
-				var mouse = e.PointCoord;
-				var diff = mouse - _capturedMousePos;
-				var turn = Quaternion.RotationAxis(new Float3(0, 0, 1), -diff.X * p);
-				var pitch = Quaternion.RotationAxis(new Float3(1, 0, 0), -diff.Y * p);
+				var radiansPerPixel = 0.0025f;
+				var diff = e.PointCoord - _capturedMousePos;
+				var turn = Quaternion.RotationAxis(new Float3(0, 0, 1), -diff.X * radiansPerPixel);
+				var pitch = Quaternion.RotationAxis(new Float3(1, 0, 0), -diff.Y * radiansPerPixel);
 				// Pitch is applied before the captured rotation and turn after it, so the two axes
 				// sit on different sides of the start rotation.
 				Transform.RotationQuaternion = Quaternion.Mul(Quaternion.Mul(pitch, _capturedRot), turn);

@@ -6,8 +6,8 @@ namespace MiveLix
 {
 	/// <summary>
 	/// Pebbles: five rigid pieces of slots 62-82 moved by baked frames (340 matrices each) and a
-	/// still heap of thirty more (slots 83-86, 6120 = 30 x 204 vertices), all sharing one uv
-	/// buffer. AnimationTime is seconds along the frames; nothing glows.
+	/// still heap of thirty more (slots 83-86, 6120 = 30 x 204 vertices); the five pieces share
+	/// one uv buffer. AnimationTime is seconds along the frames; nothing glows.
 	/// </summary>
 	public class PebblesRenderer : PieceRenderer
 	{

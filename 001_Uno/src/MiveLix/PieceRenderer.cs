@@ -11,8 +11,8 @@ namespace MiveLix
 	/// Base of PebblesRenderer and SpikesRenderer: draws rigid pieces, each placed inside the
 	/// entity by a matrix of its own, in every pass. A piece is four vertex buffers without an
 	/// index buffer (uv Float2, position Float3, normal Float3, tangent Float4 with the bitangent
-	/// sign in w) drawn as triangles with the textured programs of slots 169-172 and 174 and the
-	/// default-pass program the subclass names.
+	/// sign in w) drawn as triangles with the textured programs of slots 169-172, the black program of slot 174
+	/// and the default-pass program the subclass names.
 	/// </summary>
 	public abstract class PieceRenderer : AnimatedObject
 	{
@@ -183,13 +183,13 @@ namespace MiveLix
 		internal static Float4x4 Lerp(Float4x4 a, Float4x4 b, float t)
 		{
 			return new Float4x4(
-				L(a.M11, b.M11, t), L(a.M12, b.M12, t), L(a.M13, b.M13, t), L(a.M14, b.M14, t),
-				L(a.M21, b.M21, t), L(a.M22, b.M22, t), L(a.M23, b.M23, t), L(a.M24, b.M24, t),
-				L(a.M31, b.M31, t), L(a.M32, b.M32, t), L(a.M33, b.M33, t), L(a.M34, b.M34, t),
-				L(a.M41, b.M41, t), L(a.M42, b.M42, t), L(a.M43, b.M43, t), L(a.M44, b.M44, t));
+				Lerp(a.M11, b.M11, t), Lerp(a.M12, b.M12, t), Lerp(a.M13, b.M13, t), Lerp(a.M14, b.M14, t),
+				Lerp(a.M21, b.M21, t), Lerp(a.M22, b.M22, t), Lerp(a.M23, b.M23, t), Lerp(a.M24, b.M24, t),
+				Lerp(a.M31, b.M31, t), Lerp(a.M32, b.M32, t), Lerp(a.M33, b.M33, t), Lerp(a.M34, b.M34, t),
+				Lerp(a.M41, b.M41, t), Lerp(a.M42, b.M42, t), Lerp(a.M43, b.M43, t), Lerp(a.M44, b.M44, t));
 		}
 
-		static float L(float a, float b, float t)
+		static float Lerp(float a, float b, float t)
 		{
 			return a + (b - a) * t;
 		}

@@ -7,8 +7,6 @@ using Uno.Scenes.Designer;
 using Uno.Content;
 using Uno.Content.Models;
 using OpenGL;
-using float3 = Uno.Float3;
-using float4x4 = Uno.Float4x4;
 namespace MiveLix
 {
     /// <summary>
@@ -19,33 +17,30 @@ namespace MiveLix
     {
         void init_DrawCalls()
         {
-            DesignerDraw_ScalingMatrix_1d23c1a4_6_43_6 = Matrix.Scaling(new float3(2.0f));
-            DesignerDraw_Mesh_1d23c1a4_14_0_7 = new Mesh(MeshGenerator.CreateCube(new float3(0.0f), 0.5f));
-            _draw_1d23c1a4 = new global::OpenGL.DrawCall((global::OpenGL.Program)(AppBundleRegistry.Get(216)));
+            _scalingMatrix = Matrix.Scaling(new Float3(2.0f));
+            _mesh = new Mesh(MeshGenerator.CreateCube(new Float3(0.0f), 0.5f));
+            _draw = new global::OpenGL.DrawCall((global::OpenGL.Program)(AppBundleRegistry.Get(216)));
         }
-        float4x4 DesignerDraw_ScalingMatrix_1d23c1a4_6_43_6;
-        Mesh DesignerDraw_Mesh_1d23c1a4_14_0_7;
-        global::OpenGL.DrawCall _draw_1d23c1a4;
+        Float4x4 _scalingMatrix;
+        Mesh _mesh;
+        global::OpenGL.DrawCall _draw;
         public virtual void DesignerDraw(DrawContext dc)
         {
-            var self = this;
-            _draw_1d23c1a4.Use();
+            _draw.Use();
             // Scale is applied first, then the entity's absolute transform, then view-projection;
             // the 0.5 cube scaled by 2 fills the same extent the pick box tests.
-            _draw_1d23c1a4.Uniform(_draw_1d23c1a4.Program.AttributeAndUniformLocations[1], (Matrix.Mul(Matrix.Mul(self.DesignerDraw_ScalingMatrix_1d23c1a4_6_43_6, self.Transform.Absolute), dc.Camera.ViewProjection)));
-            _draw_1d23c1a4.Attrib(_draw_1d23c1a4.Program.AttributeAndUniformLocations[0], DesignerDraw_Mesh_1d23c1a4_14_0_7.FirstBatch.Positions.DataType, DesignerDraw_Mesh_1d23c1a4_14_0_7.FirstBatch.Positions.VertexBuffer, DesignerDraw_Mesh_1d23c1a4_14_0_7.FirstBatch.Positions.StrideInBytes, 0);
-            _draw_1d23c1a4.Draw(DesignerDraw_Mesh_1d23c1a4_14_0_7.FirstBatch.VertexCount, DesignerDraw_Mesh_1d23c1a4_14_0_7.FirstBatch.Indices.DataType, DesignerDraw_Mesh_1d23c1a4_14_0_7.FirstBatch.Indices.IndexBuffer);
+            _draw.Uniform(_draw.Program.AttributeAndUniformLocations[1], (Matrix.Mul(Matrix.Mul(_scalingMatrix, Transform.Absolute), dc.Camera.ViewProjection)));
+            _draw.Attrib(_draw.Program.AttributeAndUniformLocations[0], _mesh.FirstBatch.Positions.DataType, _mesh.FirstBatch.Positions.VertexBuffer, _mesh.FirstBatch.Positions.StrideInBytes, 0);
+            _draw.Draw(_mesh.FirstBatch.VertexCount, _mesh.FirstBatch.Indices.DataType, _mesh.FirstBatch.Indices.IndexBuffer);
         }
         // Implementation of IHandleEvent
         public virtual bool HandleEvent(Context sc)
         {
-            var self = this;
-            Box local;
             // Picking uses a fixed object-space box of half size 1, the drawn cube's, so the hit
             // volume does not follow the drawn mesh if its size or scaling changes.
-            local = new Box(new float3(-1.0f, -1.0f, -1.0f), new float3(1.0f, 1.0f, 1.0f));
+            var pickBox = new Box(new Float3(-1.0f, -1.0f, -1.0f), new Float3(1.0f, 1.0f, 1.0f));
             float intersectionDepth;
-            if ((Collision.RayIntersectsBox(sc.GetObjectRay(self.Transform), local, out intersectionDepth)))
+            if ((Collision.RayIntersectsBox(sc.GetObjectRay(Transform), pickBox, out intersectionDepth)))
             {
                 sc.Hit(this);
             }
@@ -55,8 +50,7 @@ namespace MiveLix
         }
         public SplinePoint()
         {
-            var self = this;
-            self.init_DrawCalls();
+            init_DrawCalls();
         }
     }
 }

@@ -162,7 +162,8 @@ namespace Uno.Scenes
 		}
 
 		/// <summary>
-		/// Back to a new context's state, except that a capture lasts until it is released.
+		/// Empties the stacks, the hits and the selection and resets the design-mode state; a capture
+		/// lasts until it is released.
 		/// </summary>
 		public virtual void Clear()
 		{
