@@ -5,8 +5,8 @@ using Uno.Text;
 namespace OpenGL
 {
     /// <summary>
-    /// Each wrapper casts the framework enum to the OpenTK enum by numeric value, so both must hold
-    /// the same GL constants. Calls are followed by CheckError, which throws on a pending GL error.
+    /// Wrappers that take this namespace's enums (Enums.cs) cast them to OpenTK's by numeric value,
+    /// so both must hold the same GL constants; the others take OpenTK's enums as they are. Calls are followed by CheckError, which throws on a pending GL error.
     /// </summary>
     public static class Entrypoints
     {
@@ -89,19 +89,19 @@ namespace OpenGL
 
         public static void glActiveTexture(TextureUnit texture)
         {
-            GL.ActiveTexture((OpenTK.Graphics.OpenGL.TextureUnit)texture);
+            GL.ActiveTexture(texture);
             CheckError();
         }
 
         public static void glBindTexture(TextureTarget target, int texture)
         {
-            GL.BindTexture((OpenTK.Graphics.OpenGL.TextureTarget)target, texture);
+            GL.BindTexture(target, texture);
             CheckError();
         }
 
         public static void glTexParameteri(TextureTarget target, TextureParameterName pname, TextureParameterValue param)
         {
-            GL.TexParameter((OpenTK.Graphics.OpenGL.TextureTarget)target, (OpenTK.Graphics.OpenGL.TextureParameterName)pname, (int)param);
+            GL.TexParameter(target, pname, (int)param);
             CheckError();
         }
 
@@ -117,14 +117,14 @@ namespace OpenGL
                 unsafe
                 {
                     System.Runtime.InteropServices.GCHandle hnd;
-                    GL.TexImage2D((OpenTK.Graphics.OpenGL.TextureTarget)target, level, (OpenTK.Graphics.OpenGL.PixelInternalFormat)internalFormat, width, height, border, (OpenTK.Graphics.OpenGL.PixelFormat)format, (OpenTK.Graphics.OpenGL.PixelType)type, Uno.BufferAccessor.PinPtr(data, out hnd));
+                    GL.TexImage2D(target, level, (OpenTK.Graphics.OpenGL.PixelInternalFormat)internalFormat, width, height, border, format, type, Uno.BufferAccessor.PinPtr(data, out hnd));
                     hnd.Free();
                     CheckError();
                 }
             }
             else
             {
-                GL.TexImage2D((OpenTK.Graphics.OpenGL.TextureTarget)target, level, (OpenTK.Graphics.OpenGL.PixelInternalFormat)internalFormat, width, height, border, (OpenTK.Graphics.OpenGL.PixelFormat)format, (OpenTK.Graphics.OpenGL.PixelType)type, IntPtr.Zero);
+                GL.TexImage2D(target, level, (OpenTK.Graphics.OpenGL.PixelInternalFormat)internalFormat, width, height, border, format, type, IntPtr.Zero);
                 CheckError();
             }
         }
@@ -145,13 +145,13 @@ namespace OpenGL
 
         public static void glBindRenderbuffer(RenderbufferTarget target, int renderbuffer)
         {
-            GL.BindRenderbuffer((OpenTK.Graphics.OpenGL.RenderbufferTarget)target, renderbuffer);
+            GL.BindRenderbuffer(target, renderbuffer);
             CheckError();
         }
 
         public static void glRenderbufferStorage(RenderbufferTarget target, RenderbufferStorage internalFormat, int width, int height)
         {
-            GL.RenderbufferStorage((OpenTK.Graphics.OpenGL.RenderbufferTarget)target, (OpenTK.Graphics.OpenGL.RenderbufferStorage)internalFormat, width, height);
+            GL.RenderbufferStorage(target, internalFormat, width, height);
             CheckError();
         }
 
@@ -177,13 +177,13 @@ namespace OpenGL
 
         public static void glFramebufferTexture2D(FramebufferTarget target, FramebufferAttachment attachment, TextureTarget textarget, int texture, int level)
         {
-            GL.FramebufferTexture2D((OpenTK.Graphics.OpenGL.FramebufferTarget)target, (OpenTK.Graphics.OpenGL.FramebufferAttachment)attachment, (OpenTK.Graphics.OpenGL.TextureTarget)textarget, texture, level);
+            GL.FramebufferTexture2D((OpenTK.Graphics.OpenGL.FramebufferTarget)target, attachment, textarget, texture, level);
             CheckError();
         }
 
         public static void glFramebufferRenderbuffer(FramebufferTarget target, FramebufferAttachment attachment, RenderbufferTarget renderbuffertarget, int renderbuffer)
         {
-            GL.FramebufferRenderbuffer((OpenTK.Graphics.OpenGL.FramebufferTarget)target, (OpenTK.Graphics.OpenGL.FramebufferAttachment)attachment, (OpenTK.Graphics.OpenGL.RenderbufferTarget)renderbuffertarget, renderbuffer);
+            GL.FramebufferRenderbuffer((OpenTK.Graphics.OpenGL.FramebufferTarget)target, attachment, renderbuffertarget, renderbuffer);
             CheckError();
         }
 
@@ -196,7 +196,7 @@ namespace OpenGL
         /// <summary>
         /// The binding takes effect only when the program is next linked.
         /// </summary>
-        public static void glBindArribLocation(int program, int index, string name)
+        public static void glBindAttribLocation(int program, int index, string name)
         {
             GL.BindAttribLocation(program, index, name);
             CheckError();
@@ -473,7 +473,7 @@ namespace OpenGL
 
         public static void glBindBuffer(BufferTarget target, int buffer)
         {
-            GL.BindBuffer((OpenTK.Graphics.OpenGL.BufferTarget)target, buffer);
+            GL.BindBuffer(target, buffer);
             CheckError();
         }
 
@@ -481,7 +481,7 @@ namespace OpenGL
         {
             // A null data pointer reserves size bytes with undefined contents, which
             // glBufferSubData can fill later.
-            GL.BufferData((OpenTK.Graphics.OpenGL.BufferTarget)target, (IntPtr)size, IntPtr.Zero, (OpenTK.Graphics.OpenGL.BufferUsageHint)usage);
+            GL.BufferData(target, (IntPtr)size, IntPtr.Zero, (OpenTK.Graphics.OpenGL.BufferUsageHint)usage);
             CheckError();
         }
 
@@ -492,7 +492,7 @@ namespace OpenGL
                 System.Runtime.InteropServices.GCHandle hnd;
                 // GL copies the pinned bytes during the call, so the handle is freed straight
                 // after.
-                GL.BufferData((OpenTK.Graphics.OpenGL.BufferTarget)target, (IntPtr)data.SizeInBytes, Uno.BufferAccessor.PinPtr(data, out hnd), (OpenTK.Graphics.OpenGL.BufferUsageHint)usage);
+                GL.BufferData(target, (IntPtr)data.SizeInBytes, Uno.BufferAccessor.PinPtr(data, out hnd), (OpenTK.Graphics.OpenGL.BufferUsageHint)usage);
                 hnd.Free();
             }
             CheckError();
@@ -505,7 +505,7 @@ namespace OpenGL
                 System.Runtime.InteropServices.GCHandle hnd;
                 // offset + SizeInBytes must fit inside the buffer's store. Otherwise GL raises
                 // InvalidValue and CheckError throws.
-                GL.BufferSubData((OpenTK.Graphics.OpenGL.BufferTarget)target, (IntPtr)offset, (IntPtr)data.SizeInBytes, Uno.BufferAccessor.PinPtr(data, out hnd));
+                GL.BufferSubData(target, (IntPtr)offset, (IntPtr)data.SizeInBytes, Uno.BufferAccessor.PinPtr(data, out hnd));
                 hnd.Free();
             }
             CheckError();
@@ -513,13 +513,13 @@ namespace OpenGL
 
         public static void glEnable(EnableCap cap)
         {
-            GL.Enable((OpenTK.Graphics.OpenGL.EnableCap)cap);
+            GL.Enable(cap);
             CheckError();
         }
 
         public static void glDisable(EnableCap cap)
         {
-            GL.Disable((OpenTK.Graphics.OpenGL.EnableCap)cap);
+            GL.Disable(cap);
             CheckError();
         }
 
@@ -549,13 +549,13 @@ namespace OpenGL
 
         public static void glCullFace(CullFaceMode mode)
         {
-            GL.CullFace((OpenTK.Graphics.OpenGL.CullFaceMode)mode);
+            GL.CullFace(mode);
             CheckError();
         }
 
         public static void glFrontFace(FrontFaceDirection mode)
         {
-            GL.FrontFace((OpenTK.Graphics.OpenGL.FrontFaceDirection)mode);
+            GL.FrontFace(mode);
             CheckError();
         }
 
@@ -579,7 +579,7 @@ namespace OpenGL
 
         public static void glDepthFunc(DepthFunction depthFunc)
         {
-            GL.DepthFunc((OpenTK.Graphics.OpenGL.DepthFunction)depthFunc);
+            GL.DepthFunc(depthFunc);
             CheckError();
         }
 

@@ -560,7 +560,7 @@ namespace UnoRuntime
             }
         }
 
-        bool Uno.Platform.Window.IWindowImpl.Fullsceen
+        bool Uno.Platform.Window.IWindowImpl.Fullscreen
         {
             get { return fullscreen; }
             // Leaving fullscreen sets a fixed single border, so afterwards the window can't be

@@ -55,8 +55,7 @@ namespace Uno.Net
 
                 // ContentLength counts the UTF-8 bytes of the body that is sent, not characters.
                 // For example, "héllo" is 5 characters but 6 bytes.
-                var bodyBytes = Utf8.Encode(body);
-                request.ContentLength = bodyBytes.Length;
+                request.ContentLength = Utf8.Encode(body).Length;
             }
 
             return Execute(url, method, request.Headers, body, responseCallback);
@@ -74,9 +73,6 @@ namespace Uno.Net
             http.Method = method;
             Map(http, headers);
 
-            // If a callback has been provided we can execute the
-            // request asynchronously. Otherwise we execute synchronously
-            // and wait for a response.
             if (responseCallback != null)
             {
                 // The caller's thread waits on AllDone while the request and response callbacks
@@ -141,7 +137,7 @@ namespace Uno.Net
 
                 // ContentLength is -1 when the server sends no length. HttpResponse.Content then
                 // reads until the buffer runs out.
-                var target = new HttpResponse
+                return new HttpResponse
                 {
                     ContentBytes = new Buffer(new ByteArrayBufferHandle(bytes)),
                     ContentLength = (int)response.ContentLength,
@@ -152,18 +148,15 @@ namespace Uno.Net
                     StatusDescription = response.StatusDescription,
                     Headers = Map(response.Headers),
                 };
-
-                return target;
             }
         }
 
         private void GetResponseCallback(IAsyncResult asynchronousResult)
         {
             var tuple = (Tuple<HttpWebRequest, string, Action<HttpResponse>>)asynchronousResult.AsyncState;
-            var http = tuple.Item1;
             try
             {
-                using (HttpWebResponse response = (HttpWebResponse)http.EndGetResponse(asynchronousResult))
+                using (HttpWebResponse response = (HttpWebResponse)tuple.Item1.EndGetResponse(asynchronousResult))
                 {
                     // The callback runs before AllDone is set, so the waiting caller resumes only
                     // after the callback returns.
@@ -209,13 +202,11 @@ namespace Uno.Net
         {
             foreach (var header in headers)
             {
-                var key = header.Key.ToLowerInvariant();
-                switch (key)
+                switch (header.Key.ToLowerInvariant())
                 {
                     // The request fills in Date and Host itself, so they are dropped here.
                     case "date":
                     case "host":
-                        // This values are specified automatically by the WebRequest.
                         break;
                     case "accept": request.Accept = header.Value; break;
                     case "connection":
@@ -254,13 +245,9 @@ namespace Uno.Net
 
         private void MapHeaders(HttpResponse response, string headers)
         {
-            string[] headersData = null;
-            var i = 0;
-            var n = 0;
-            headersData = headers.Split(new char[] { '\n' });
-            i = 0;
-            n = headersData.Length;
-            for (; i < n; i++)
+            var headersData = headers.Split(new char[] { '\n' });
+            var n = headersData.Length;
+            for (var i = 0; i < n; i++)
             {
                 var header = headersData[i];
                 // Splits at the first ':' only, so "X-Time: 10:30" gives name "X-Time" and value "

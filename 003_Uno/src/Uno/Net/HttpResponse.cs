@@ -95,7 +95,7 @@ namespace Uno.Net
             get
             {
                 var bufferReader = new BufferReader(ContentBytes);
-                var target = "";
+                string target;
                 if (ContentLength < 0)
                 {
                     var bytes = new List<byte>();
@@ -109,8 +109,7 @@ namespace Uno.Net
                 }
                 else
                 {
-                    byte[] value = bufferReader.ReadBytes(ContentLength);
-                    target = Utf8.Decode(value);
+                    target = Utf8.Decode(bufferReader.ReadBytes(ContentLength));
                 }
                 return target;
             }

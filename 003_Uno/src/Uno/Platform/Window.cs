@@ -12,7 +12,7 @@ namespace Uno.Platform
         public interface IWindowImpl
         {
             Int2 Size { get; set; }
-            bool Fullsceen { get; set; }
+            bool Fullscreen { get; set; }
             PointerCursor Cursor { get; set; }
             string Title { get; set; }
             void Close();
@@ -55,8 +55,8 @@ namespace Uno.Platform
 
         public bool Fullscreen
         {
-            get { return Impl.Fullsceen; }
-            set { Impl.Fullsceen = value; }
+            get { return Impl.Fullscreen; }
+            set { Impl.Fullscreen = value; }
         }
 
         public PointerCursor Cursor
