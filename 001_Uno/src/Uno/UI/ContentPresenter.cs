@@ -82,7 +82,7 @@ namespace Uno.UI {
 	    protected override Float2 MeasureOverride(Float2 availableSize) {
 	        // Measuring lays the content out at the origin, so the desired size is the presented
 	        // size plus the left/top (X, Y) and right/bottom (Z, W) margins.
-	        InvalidatePresentCoords(new Float2(0f), availableSize);
+	        UpdatePresentCoords(new Float2(0f), availableSize);
 	        return PresentSize + new Float2(Margin.X, Margin.Y) + new Float2(Margin.Z, Margin.W);
 	    }
 
@@ -90,7 +90,7 @@ namespace Uno.UI {
 	    /// An explicit Width or Height only narrows the space and never widens it. The Present
 	    /// values are written together at the end, so they always come from the same pass.
 	    /// </summary>
-	    protected void InvalidatePresentCoords(Float2 origin, Float2 size) {
+	    protected void UpdatePresentCoords(Float2 origin, Float2 size) {
 	        var fit = FitMode;
 	        if (HasValue<UIElement, float>(WidthProperty))
 	            size.X = Math.Min(size.X, Width);

@@ -32,23 +32,23 @@ namespace Uno.UI {
 
 	        if (HasChildren) {
 	            for (int i = 0; i < Children.Count; i++) {
-	                var x = Children[i];
+	                var child = Children[i];
 	                // With LastChildFill, the last child is measured against the leftover space
 	                // and takes no more from it.
 	                if (LastChildFill && i >= Children.Count - 1) {
-	                    x.Measure(availableSize);
+	                    child.Measure(availableSize);
 	                    continue;
 	                }
-	                var dock = x.GetValue(Dock);
-	                x.Measure(availableSize);
+	                var dock = child.GetValue(Dock);
+	                child.Measure(availableSize);
 	                switch (dock) {
 	                    case Uno.UI.Dock.Left:
 	                    case Uno.UI.Dock.Right:
-	                        availableSize.X -= x.DesiredSize.X;
+	                        availableSize.X -= child.DesiredSize.X;
 	                        break;
 	                    case Uno.UI.Dock.Top:
 	                    case Uno.UI.Dock.Bottom:
-	                        availableSize.Y -= x.DesiredSize.Y;
+	                        availableSize.Y -= child.DesiredSize.Y;
 	                        break;
 	                }
 	            }
@@ -58,49 +58,49 @@ namespace Uno.UI {
 	    }
 
 	    /// <summary>
-	    /// Children are placed in order. accumulatedSize is the top-left corner of the free area
+	    /// Children are placed in order. freeAreaPosition is the top-left corner of the free area
 	    /// and remainingSpace is its size. Desired sizes are clamped to the free space, so the free
 	    /// area never goes negative.
 	    /// </summary>
 	    protected override Float2 ArrangeOverride(Float2 finalSize) {
 	        if (HasChildren) {
-	            var accumulatedSize = new Float2(0f, 0f);
+	            var freeAreaPosition = new Float2(0f, 0f);
 	            var remainingSpace = finalSize;
 
 	            for (int i = 0; i < Children.Count; i++) {
-	                var x = Children[i];
+	                var child = Children[i];
 	                // The last child gets the whole free rectangle that is left, whatever its own
 	                // desired size.
 	                if (LastChildFill && i >= Children.Count - 1) {
-	                    x.Arrange(accumulatedSize, remainingSpace);
+	                    child.Arrange(freeAreaPosition, remainingSpace);
 	                    continue;
 	                }
 
-	                var dock = x.GetValue(Dock);
-	                var desiredSize = x.DesiredSize;
+	                var dock = child.GetValue(Dock);
+	                var desiredSize = child.DesiredSize;
 	                var boundedDesiredWidth = Math.Min(desiredSize.X, remainingSpace.X);
 	                var boundedDesiredHeight = Math.Min(desiredSize.Y, remainingSpace.Y);
 
 	                switch (dock) {
 	                    case Uno.UI.Dock.Left:
-	                        x.Arrange(accumulatedSize, new Float2(boundedDesiredWidth, remainingSpace.Y));
-	                        accumulatedSize.X += boundedDesiredWidth;
+	                        child.Arrange(freeAreaPosition, new Float2(boundedDesiredWidth, remainingSpace.Y));
+	                        freeAreaPosition.X += boundedDesiredWidth;
 	                        remainingSpace.X -= boundedDesiredWidth;
 	                        break;
 	                    // Right and Bottom take space from the far edge, so the corner does not
 	                    // move and only the remaining space shrinks.
 	                    case Uno.UI.Dock.Right:
-	                        x.Arrange(new Float2(accumulatedSize.X + remainingSpace.X - boundedDesiredWidth, accumulatedSize.Y),
+	                        child.Arrange(new Float2(freeAreaPosition.X + remainingSpace.X - boundedDesiredWidth, freeAreaPosition.Y),
 	                            new Float2(boundedDesiredWidth, remainingSpace.Y));
 	                        remainingSpace.X -= boundedDesiredWidth;
 	                        break;
 	                    case Uno.UI.Dock.Top:
-	                        x.Arrange(accumulatedSize, new Float2(remainingSpace.X, boundedDesiredHeight));
-	                        accumulatedSize.Y += boundedDesiredHeight;
+	                        child.Arrange(freeAreaPosition, new Float2(remainingSpace.X, boundedDesiredHeight));
+	                        freeAreaPosition.Y += boundedDesiredHeight;
 	                        remainingSpace.Y -= boundedDesiredHeight;
 	                        break;
 	                    case Uno.UI.Dock.Bottom:
-	                        x.Arrange(new Float2(accumulatedSize.X, accumulatedSize.Y + remainingSpace.Y - boundedDesiredHeight), new Float2(remainingSpace.X, boundedDesiredHeight));
+	                        child.Arrange(new Float2(freeAreaPosition.X, freeAreaPosition.Y + remainingSpace.Y - boundedDesiredHeight), new Float2(remainingSpace.X, boundedDesiredHeight));
 	                        remainingSpace.Y -= boundedDesiredHeight;
 	                        break;
 	                }

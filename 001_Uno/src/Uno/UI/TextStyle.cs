@@ -112,7 +112,7 @@ namespace Uno.UI
 			_size = 12f;
 			_maxCharCount = 100;
 
-			renderer = new TextRenderer(100, new BitmapFontShader(), null);
+			renderer = new TextRenderer(_maxCharCount, new BitmapFontShader(), null);
 		}
 	}
 }

@@ -148,8 +148,7 @@ namespace Uno.UI
 			_slotPosition = position;
 			_slotSize = size;
 			var newPosition = position + new Float2(Margin.X, Margin.Y);
-			var availableSize = size - new Float2(Margin.X, Margin.Y);
-			var actualSize = ArrangeOverride(availableSize - new Float2(Margin.Z, Margin.W));
+			var actualSize = ArrangeOverride(size - new Float2(Margin.X, Margin.Y) - new Float2(Margin.Z, Margin.W));
 
 			if (HasValue(HorizontalAlignmentProperty))
 			switch(HorizontalAlignment)
@@ -257,11 +256,11 @@ namespace Uno.UI
 			}
 			_visualDirty = false;
 		}
-		void CompositVisualCache(DrawContext dc,Float2 position)
+		void CompositeVisualCache(DrawContext dc,Float2 position)
 		{
 			// The uniform slots receive the element size, its position and the viewport size per
 			// axis, plus the cached colour buffer.
-			var draw = _compositDrawCall;
+			var draw = _compositeDrawCall;
 
 			draw.Use();
 			draw.BlendEnabled = true;
@@ -277,8 +276,8 @@ namespace Uno.UI
 			draw.Uniform(draw.Program.AttributeAndUniformLocations[5], position.Y);
 			draw.Uniform(draw.Program.AttributeAndUniformLocations[6], (float)dc.Viewport.Size.Y);
 			draw.Sampler(draw.Program.AttributeAndUniformLocations[7], _visualCache.Object.ColorBuffer0, SamplerState.NearestClamp);
-			draw.Attrib(draw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _compositCoordBuffer, 8, 0);
-			draw.DrawArrays(_compositVertices.Length);
+			draw.Attrib(draw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _compositeCoordBuffer, 8, 0);
+			draw.DrawArrays(_compositeVertices.Length);
 
 		}
 		public virtual void DrawCacheable(DrawContext dc, Float2 origin, bool caching)
@@ -294,7 +293,7 @@ namespace Uno.UI
 			if (caching == false && _visualValidFrames > 1 && PrefersCaching == true)
 			{
 				ValidateVisualCache(dc);
-				CompositVisualCache(dc,origin + ActualPosition);
+				CompositeVisualCache(dc,origin + ActualPosition);
 			}
 			else
 			{
@@ -448,9 +447,9 @@ namespace Uno.UI
 				{ return true; }
 			return false;
 		}
-		VertexBuffer _compositCoordBuffer;
-		Float2[] _compositVertices;
-		OpenGL.DrawCall _compositDrawCall;
+		VertexBuffer _compositeCoordBuffer;
+		Float2[] _compositeVertices;
+		OpenGL.DrawCall _compositeDrawCall;
 		void init_DrawCalls () {
 			var vertices = new[] { new Float2(0.0f,0.0f),
 				new Float2(0.0f,1.0f),
@@ -460,9 +459,9 @@ namespace Uno.UI
 				new Float2(1.0f,0.0f)};
 			// The six unit-square vertices form two triangles, which the composite shader scales
 			// by the element size.
-			_compositCoordBuffer = new VertexBuffer( BufferConverters.ToBuffer(vertices), Usage.Static);
-			_compositVertices = vertices;
-			_compositDrawCall = new OpenGL.DrawCall((OpenGL.Program)AppBundleRegistry.Get(193));
+			_compositeCoordBuffer = new VertexBuffer( BufferConverters.ToBuffer(vertices), Usage.Static);
+			_compositeVertices = vertices;
+			_compositeDrawCall = new OpenGL.DrawCall((OpenGL.Program)AppBundleRegistry.Get(193));
 		}
 		public UIElement()
 		{

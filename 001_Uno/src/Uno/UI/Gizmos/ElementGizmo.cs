@@ -29,115 +29,115 @@ namespace Uno.UI.Gizmos
         /// </summary>
         public virtual void DesignerDraw(DrawContext c, Float2 origin)
         {
-            _draw_b21af630.Use();
-            _draw_b21af630.BlendEnabled = true;
+            _handleDraw.Use();
+            _handleDraw.BlendEnabled = true;
             // Source One with destination Zero makes the colour replace what is under it instead
             // of mixing with it.
-            _draw_b21af630.BlendSrcRgb = Blend.One;
-            _draw_b21af630.BlendDstRgb = Blend.Zero;
-            _draw_b21af630.BlendDstAlpha = Blend.Zero;
+            _handleDraw.BlendSrcRgb = Blend.One;
+            _handleDraw.BlendDstRgb = Blend.Zero;
+            _handleDraw.BlendDstAlpha = Blend.Zero;
             // Handles are drawn over the element whatever its depth.
-            _draw_b21af630.DepthTestEnabled = false;
-            _draw_b21af630.CullFace = PolygonFace.None;
+            _handleDraw.DepthTestEnabled = false;
+            _handleDraw.CullFace = PolygonFace.None;
             // The five-vertex square is drawn as a line strip, so the handle is an outline. The
             // fifth vertex repeats the first to close it.
-            _draw_b21af630.PrimitiveType = PrimitiveType.LineStrip;
+            _handleDraw.PrimitiveType = PrimitiveType.LineStrip;
             // Scale uniform: 6 pixels converted to clip-space units, where the full target spans 2
             // units. On an 800x600 target that gives (6*2/800, 6*2/600) = (0.015, 0.02).
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
             // Offset uniform: the handle point is local to the element. Subtracting 3 centres the
             // 6 pixel square on it, then the element position and origin are added. Scaling by
             // 2/size and subtracting 1 maps pixels 0..size to -1..1; x=400 on an 800 wide target
             // becomes 0.
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[2], (((TopLeft(c) - 3f + new Float2(Elm(c).ActualPosition.X, Elm(c).ActualPosition.Y)) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[2], (((TopLeft(c) - 3f + Elm(c).ActualPosition) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
             // The stride of 8 bytes is two 4-byte floats, one Float2 per vertex.
-            _draw_b21af630.Attrib(_draw_b21af630.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, DesignerDraw_ClipPosition_b21af630_4_1_1, 8, 0);
+            _handleDraw.Attrib(_handleDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _topLeftHandleVertices, 8, 0);
             // The count of 5 must match the number of vertices in the square buffer.
-            _draw_b21af630.DrawArrays(5);
-            _draw_b21af630.Use();
-            _draw_b21af630.BlendEnabled = true;
-            _draw_b21af630.BlendSrcRgb = Blend.One;
-            _draw_b21af630.BlendDstRgb = Blend.Zero;
-            _draw_b21af630.BlendDstAlpha = Blend.Zero;
-            _draw_b21af630.DepthTestEnabled = false;
-            _draw_b21af630.CullFace = PolygonFace.None;
-            _draw_b21af630.PrimitiveType = PrimitiveType.LineStrip;
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[2], (((Top(c) - 3f + new Float2(Elm(c).ActualPosition.X, Elm(c).ActualPosition.Y)) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
-            _draw_b21af630.Attrib(_draw_b21af630.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, DesignerDraw_ClipPosition_54c26acb_4_1_1, 8, 0);
-            _draw_b21af630.DrawArrays(5);
-            _draw_b21af630.Use();
-            _draw_b21af630.BlendEnabled = true;
-            _draw_b21af630.BlendSrcRgb = Blend.One;
-            _draw_b21af630.BlendDstRgb = Blend.Zero;
-            _draw_b21af630.BlendDstAlpha = Blend.Zero;
-            _draw_b21af630.DepthTestEnabled = false;
-            _draw_b21af630.CullFace = PolygonFace.None;
-            _draw_b21af630.PrimitiveType = PrimitiveType.LineStrip;
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[2], (((TopRight(c) - 3f + new Float2(Elm(c).ActualPosition.X, Elm(c).ActualPosition.Y)) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
-            _draw_b21af630.Attrib(_draw_b21af630.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, DesignerDraw_ClipPosition_6ccc0cfa_4_1_1, 8, 0);
-            _draw_b21af630.DrawArrays(5);
-            _draw_b21af630.Use();
-            _draw_b21af630.BlendEnabled = true;
-            _draw_b21af630.BlendSrcRgb = Blend.One;
-            _draw_b21af630.BlendDstRgb = Blend.Zero;
-            _draw_b21af630.BlendDstAlpha = Blend.Zero;
-            _draw_b21af630.DepthTestEnabled = false;
-            _draw_b21af630.CullFace = PolygonFace.None;
-            _draw_b21af630.PrimitiveType = PrimitiveType.LineStrip;
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[2], (((MiddleLeft(c) - 3f + new Float2(Elm(c).ActualPosition.X, Elm(c).ActualPosition.Y)) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
-            _draw_b21af630.Attrib(_draw_b21af630.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, DesignerDraw_ClipPosition_f738195_4_1_1, 8, 0);
-            _draw_b21af630.DrawArrays(5);
-            _draw_b21af630.Use();
-            _draw_b21af630.BlendEnabled = true;
-            _draw_b21af630.BlendSrcRgb = Blend.One;
-            _draw_b21af630.BlendDstRgb = Blend.Zero;
-            _draw_b21af630.BlendDstAlpha = Blend.Zero;
-            _draw_b21af630.DepthTestEnabled = false;
-            _draw_b21af630.CullFace = PolygonFace.None;
-            _draw_b21af630.PrimitiveType = PrimitiveType.LineStrip;
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[2], (((MiddleRight(c) - 3f + new Float2(Elm(c).ActualPosition.X, Elm(c).ActualPosition.Y)) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
-            _draw_b21af630.Attrib(_draw_b21af630.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, DesignerDraw_ClipPosition_3cb8c89c_4_1_1, 8, 0);
-            _draw_b21af630.DrawArrays(5);
-            _draw_b21af630.Use();
-            _draw_b21af630.BlendEnabled = true;
-            _draw_b21af630.BlendSrcRgb = Blend.One;
-            _draw_b21af630.BlendDstRgb = Blend.Zero;
-            _draw_b21af630.BlendDstAlpha = Blend.Zero;
-            _draw_b21af630.DepthTestEnabled = false;
-            _draw_b21af630.CullFace = PolygonFace.None;
-            _draw_b21af630.PrimitiveType = PrimitiveType.LineStrip;
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[2], (((BottomLeft(c) - 3f + new Float2(Elm(c).ActualPosition.X, Elm(c).ActualPosition.Y)) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
-            _draw_b21af630.Attrib(_draw_b21af630.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, DesignerDraw_ClipPosition_df603d37_4_1_1, 8, 0);
-            _draw_b21af630.DrawArrays(5);
-            _draw_b21af630.Use();
-            _draw_b21af630.BlendEnabled = true;
-            _draw_b21af630.BlendSrcRgb = Blend.One;
-            _draw_b21af630.BlendDstRgb = Blend.Zero;
-            _draw_b21af630.BlendDstAlpha = Blend.Zero;
-            _draw_b21af630.DepthTestEnabled = false;
-            _draw_b21af630.CullFace = PolygonFace.None;
-            _draw_b21af630.PrimitiveType = PrimitiveType.LineStrip;
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[2], (((Bottom(c) - 3f + new Float2(Elm(c).ActualPosition.X, Elm(c).ActualPosition.Y)) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
-            _draw_b21af630.Attrib(_draw_b21af630.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, DesignerDraw_ClipPosition_f769df66_4_1_1, 8, 0);
-            _draw_b21af630.DrawArrays(5);
-            _draw_b21af630.Use();
-            _draw_b21af630.BlendEnabled = true;
-            _draw_b21af630.BlendSrcRgb = Blend.One;
-            _draw_b21af630.BlendDstRgb = Blend.Zero;
-            _draw_b21af630.BlendDstAlpha = Blend.Zero;
-            _draw_b21af630.DepthTestEnabled = false;
-            _draw_b21af630.CullFace = PolygonFace.None;
-            _draw_b21af630.PrimitiveType = PrimitiveType.LineStrip;
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
-            _draw_b21af630.Uniform(_draw_b21af630.Program.AttributeAndUniformLocations[2], (((BottomRight(c) - 3f + new Float2(Elm(c).ActualPosition.X, Elm(c).ActualPosition.Y)) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
-            _draw_b21af630.Attrib(_draw_b21af630.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, DesignerDraw_ClipPosition_9a115401_4_1_1, 8, 0);
-            _draw_b21af630.DrawArrays(5);
+            _handleDraw.DrawArrays(5);
+            _handleDraw.Use();
+            _handleDraw.BlendEnabled = true;
+            _handleDraw.BlendSrcRgb = Blend.One;
+            _handleDraw.BlendDstRgb = Blend.Zero;
+            _handleDraw.BlendDstAlpha = Blend.Zero;
+            _handleDraw.DepthTestEnabled = false;
+            _handleDraw.CullFace = PolygonFace.None;
+            _handleDraw.PrimitiveType = PrimitiveType.LineStrip;
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[2], (((Top(c) - 3f + Elm(c).ActualPosition) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
+            _handleDraw.Attrib(_handleDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _topHandleVertices, 8, 0);
+            _handleDraw.DrawArrays(5);
+            _handleDraw.Use();
+            _handleDraw.BlendEnabled = true;
+            _handleDraw.BlendSrcRgb = Blend.One;
+            _handleDraw.BlendDstRgb = Blend.Zero;
+            _handleDraw.BlendDstAlpha = Blend.Zero;
+            _handleDraw.DepthTestEnabled = false;
+            _handleDraw.CullFace = PolygonFace.None;
+            _handleDraw.PrimitiveType = PrimitiveType.LineStrip;
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[2], (((TopRight(c) - 3f + Elm(c).ActualPosition) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
+            _handleDraw.Attrib(_handleDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _topRightHandleVertices, 8, 0);
+            _handleDraw.DrawArrays(5);
+            _handleDraw.Use();
+            _handleDraw.BlendEnabled = true;
+            _handleDraw.BlendSrcRgb = Blend.One;
+            _handleDraw.BlendDstRgb = Blend.Zero;
+            _handleDraw.BlendDstAlpha = Blend.Zero;
+            _handleDraw.DepthTestEnabled = false;
+            _handleDraw.CullFace = PolygonFace.None;
+            _handleDraw.PrimitiveType = PrimitiveType.LineStrip;
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[2], (((MiddleLeft(c) - 3f + Elm(c).ActualPosition) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
+            _handleDraw.Attrib(_handleDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _middleLeftHandleVertices, 8, 0);
+            _handleDraw.DrawArrays(5);
+            _handleDraw.Use();
+            _handleDraw.BlendEnabled = true;
+            _handleDraw.BlendSrcRgb = Blend.One;
+            _handleDraw.BlendDstRgb = Blend.Zero;
+            _handleDraw.BlendDstAlpha = Blend.Zero;
+            _handleDraw.DepthTestEnabled = false;
+            _handleDraw.CullFace = PolygonFace.None;
+            _handleDraw.PrimitiveType = PrimitiveType.LineStrip;
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[2], (((MiddleRight(c) - 3f + Elm(c).ActualPosition) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
+            _handleDraw.Attrib(_handleDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _middleRightHandleVertices, 8, 0);
+            _handleDraw.DrawArrays(5);
+            _handleDraw.Use();
+            _handleDraw.BlendEnabled = true;
+            _handleDraw.BlendSrcRgb = Blend.One;
+            _handleDraw.BlendDstRgb = Blend.Zero;
+            _handleDraw.BlendDstAlpha = Blend.Zero;
+            _handleDraw.DepthTestEnabled = false;
+            _handleDraw.CullFace = PolygonFace.None;
+            _handleDraw.PrimitiveType = PrimitiveType.LineStrip;
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[2], (((BottomLeft(c) - 3f + Elm(c).ActualPosition) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
+            _handleDraw.Attrib(_handleDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _bottomLeftHandleVertices, 8, 0);
+            _handleDraw.DrawArrays(5);
+            _handleDraw.Use();
+            _handleDraw.BlendEnabled = true;
+            _handleDraw.BlendSrcRgb = Blend.One;
+            _handleDraw.BlendDstRgb = Blend.Zero;
+            _handleDraw.BlendDstAlpha = Blend.Zero;
+            _handleDraw.DepthTestEnabled = false;
+            _handleDraw.CullFace = PolygonFace.None;
+            _handleDraw.PrimitiveType = PrimitiveType.LineStrip;
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[2], (((Bottom(c) - 3f + Elm(c).ActualPosition) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
+            _handleDraw.Attrib(_handleDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _bottomHandleVertices, 8, 0);
+            _handleDraw.DrawArrays(5);
+            _handleDraw.Use();
+            _handleDraw.BlendEnabled = true;
+            _handleDraw.BlendSrcRgb = Blend.One;
+            _handleDraw.BlendDstRgb = Blend.Zero;
+            _handleDraw.BlendDstAlpha = Blend.Zero;
+            _handleDraw.DepthTestEnabled = false;
+            _handleDraw.CullFace = PolygonFace.None;
+            _handleDraw.PrimitiveType = PrimitiveType.LineStrip;
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[1], new Float2(6f) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)));
+            _handleDraw.Uniform(_handleDraw.Program.AttributeAndUniformLocations[2], (((BottomRight(c) - 3f + Elm(c).ActualPosition) + origin) * (new Float2(2) / new Float2(c.RenderTarget.Size.X, c.RenderTarget.Size.Y)) - 1f));
+            _handleDraw.Attrib(_handleDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _bottomRightHandleVertices, 8, 0);
+            _handleDraw.DrawArrays(5);
         }
         /// <summary>
         /// Every helper below reads the active element through this cast and does not check the
@@ -216,13 +216,13 @@ namespace Uno.UI.Gizmos
         /// the handle tried first. For a zero-size element every handle sits at 0,0, so TopLeft
         /// wins.
         /// </summary>
-        static void Try(Context c, Float2 p, PointerCursor mc, ref PointerCursor result, ref float bestDist)
+        static void Try(Context c, Float2 p, PointerCursor cursor, ref PointerCursor result, ref float bestDist)
         {
             var dist = Dist(c.PointCoord, p);
             if (dist < bestDist)
             {
                 bestDist = dist;
-                result = mc;
+                result = cursor;
             }
         }
         /// <summary>
@@ -282,10 +282,10 @@ namespace Uno.UI.Gizmos
             {
                 // Anchor for the first drag delta. Moves and scales measure from this absolute
                 // point.
-                _p = c.AbsolutePointCoord;
+                _lastPointerCoord = c.AbsolutePointCoord;
                 // The cursor chosen here also decides which edges HandleScaling changes.
-                _corner = FindHandle(c);
-                switch (_corner)
+                _grabbedHandle = FindHandle(c);
+                switch (_grabbedHandle)
                 {
                     case PointerCursor.Arrow:
                         if ((c.ActiveUIElement as UIElement).ContainsPoint(c.PointCoord))
@@ -317,10 +317,10 @@ namespace Uno.UI.Gizmos
             }
             else if (et == EventType.PointerMove)
             {
-                var d = c.AbsolutePointCoord - _p;
-                _p = c.AbsolutePointCoord;
+                var d = c.AbsolutePointCoord - _lastPointerCoord;
+                _lastPointerCoord = c.AbsolutePointCoord;
                 var p = el.GetValue(Canvas.Position);
-                p = p + new Float2(d.X, d.Y);
+                p = p + d;
                 el.SetValue(Canvas.Position, p);
                 return true;
             }
@@ -341,8 +341,8 @@ namespace Uno.UI.Gizmos
             }
             else if (et == EventType.PointerMove)
             {
-                var d = c.AbsolutePointCoord - _p;
-                _p = c.AbsolutePointCoord;
+                var d = c.AbsolutePointCoord - _lastPointerCoord;
+                _lastPointerCoord = c.AbsolutePointCoord;
                 var el = c.ActiveUIElement as UIElement;
                 var p = el.GetValue(Canvas.Position);
                 var s = el.ActualSize;
@@ -354,64 +354,64 @@ namespace Uno.UI.Gizmos
                     s.Y = el.Height;
                 // The width flag and the height flag decide which of Width and Height are written.
                 // A handle on one edge leaves the other dimension unset.
-                bool changed = false;
-                bool changedh = false;
-                switch (_corner)
+                bool widthChanged = false;
+                bool heightChanged = false;
+                switch (_grabbedHandle)
                 {
                     case PointerCursor.SizeNS:
                         p.Y += d.Y;
                         s.Y -= d.Y;
-                        changedh = true;
+                        heightChanged = true;
                         break;
                     case PointerCursor.SizeNWSE:
                         p.X += d.X;
                         p.Y += d.Y;
                         s.Y -= d.Y;
                         s.X -= d.X;
-                        changedh = true;
-                        changed = true;
+                        heightChanged = true;
+                        widthChanged = true;
                         break;
                     case PointerCursor.SizeNESW:
                         s.X += d.X;
                         p.Y += d.Y;
                         s.Y -= d.Y;
-                        changedh = true;
-                        changed = true;
+                        heightChanged = true;
+                        widthChanged = true;
                         break;
                     case PointerCursor.SizeWE:
                         p.X += d.X;
                         s.X -= d.X;
-                        changed = true;
+                        widthChanged = true;
                         break;
                     case PointerCursor.SizeEW:
                         s.X += d.X;
-                        changed = true;
+                        widthChanged = true;
                         break;
                     case PointerCursor.SizeSN:
                         s.Y += d.Y;
-                        changedh = true;
+                        heightChanged = true;
                         break;
                     case PointerCursor.SizeSWNE:
                         p.X += d.X;
                         s.Y += d.Y;
                         s.X -= d.X;
-                        changedh = true;
-                        changed = true;
+                        heightChanged = true;
+                        widthChanged = true;
                         break;
                     case PointerCursor.SizeSENW:
                         s.X += d.X;
                         s.Y += d.Y;
-                        changedh = true;
-                        changed = true;
+                        heightChanged = true;
+                        widthChanged = true;
                         break;
                     // A corner value not listed above ends this event without a change and leaves
                     // the mode as it is.
                     default:
                         return false;
                 }
-                if (changed)
+                if (widthChanged)
                     el.Width = s.X;
-                if (changedh)
+                if (heightChanged)
                     el.Height = s.Y;
                 el.SetValue(Canvas.Position, p);
                 return true;
@@ -424,20 +424,20 @@ namespace Uno.UI.Gizmos
         /// <summary>
         /// Arrow means no handle is grabbed.
         /// </summary>
-        PointerCursor _corner = PointerCursor.Arrow;
+        PointerCursor _grabbedHandle = PointerCursor.Arrow;
         /// <summary>
         /// Last absolute pointer position, used as the base for the next delta.
         /// </summary>
-        Float2 _p;
-        Uno.Graphics.VertexBuffer DesignerDraw_ClipPosition_b21af630_4_1_1;
-        Uno.Graphics.VertexBuffer DesignerDraw_ClipPosition_54c26acb_4_1_1;
-        Uno.Graphics.VertexBuffer DesignerDraw_ClipPosition_6ccc0cfa_4_1_1;
-        Uno.Graphics.VertexBuffer DesignerDraw_ClipPosition_f738195_4_1_1;
-        Uno.Graphics.VertexBuffer DesignerDraw_ClipPosition_3cb8c89c_4_1_1;
-        Uno.Graphics.VertexBuffer DesignerDraw_ClipPosition_df603d37_4_1_1;
-        Uno.Graphics.VertexBuffer DesignerDraw_ClipPosition_f769df66_4_1_1;
-        Uno.Graphics.VertexBuffer DesignerDraw_ClipPosition_9a115401_4_1_1;
-        OpenGL.DrawCall _draw_b21af630;
+        Float2 _lastPointerCoord;
+        Uno.Graphics.VertexBuffer _topLeftHandleVertices;
+        Uno.Graphics.VertexBuffer _topHandleVertices;
+        Uno.Graphics.VertexBuffer _topRightHandleVertices;
+        Uno.Graphics.VertexBuffer _middleLeftHandleVertices;
+        Uno.Graphics.VertexBuffer _middleRightHandleVertices;
+        Uno.Graphics.VertexBuffer _bottomLeftHandleVertices;
+        Uno.Graphics.VertexBuffer _bottomHandleVertices;
+        Uno.Graphics.VertexBuffer _bottomRightHandleVertices;
+        OpenGL.DrawCall _handleDraw;
         void init_DrawCalls()
         {
             // Unit square outline in handle space. The shaders scale it by 6 pixels and offset it.
@@ -449,22 +449,22 @@ namespace Uno.UI.Gizmos
                 new Float2(0f, 1f), 
                 new Float2(0f, 0f)
             };
-            DesignerDraw_ClipPosition_b21af630_4_1_1 = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
-            DesignerDraw_ClipPosition_54c26acb_4_1_1 = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
-            DesignerDraw_ClipPosition_6ccc0cfa_4_1_1 = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
-            DesignerDraw_ClipPosition_f738195_4_1_1 = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
-            DesignerDraw_ClipPosition_3cb8c89c_4_1_1 = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
-            DesignerDraw_ClipPosition_df603d37_4_1_1 = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
-            DesignerDraw_ClipPosition_f769df66_4_1_1 = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
-            DesignerDraw_ClipPosition_9a115401_4_1_1 = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
-            _draw_b21af630 = new OpenGL.DrawCall((OpenGL.Program)AppBundleRegistry.Get(192));
+            _topLeftHandleVertices = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
+            _topHandleVertices = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
+            _topRightHandleVertices = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
+            _middleLeftHandleVertices = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
+            _middleRightHandleVertices = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
+            _bottomLeftHandleVertices = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
+            _bottomHandleVertices = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
+            _bottomRightHandleVertices = new Uno.Graphics.VertexBuffer(Uno.Compiler.Internal.BufferConverters.ToBuffer(square), Uno.Graphics.Usage.Static);
+            _handleDraw = new OpenGL.DrawCall((OpenGL.Program)AppBundleRegistry.Get(192));
         }
         /// <summary>
-        /// Sets up the vertex buffers and the draw call once, so each draw only sets uniforms.
+        /// Sets up the vertex buffers and the draw call once.
         /// </summary>
         public ElementGizmo()
         {
-            _corner = PointerCursor.Arrow;
+            _grabbedHandle = PointerCursor.Arrow;
             init_DrawCalls();
         }
     }
