@@ -15,8 +15,6 @@ public partial class FlowerScene: Scene, IUpdate
     /// </summary>
     public virtual void Update()
     {
-        // The effect factory advances before the timeline animation, so Animation1 sees this
-        // frame's factory state rather than the previous frame's.
         WowFactory1.Update();
         Animation1.Update();
         GrowingStuff1.Update();

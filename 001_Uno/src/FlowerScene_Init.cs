@@ -9,11 +9,9 @@ using Lorsara.WowFactory;
 using MiveLix;
 
 /// <summary>
-/// The scene's instance set-up, the part its UX compiler generated. The authored content (where
-/// walls, planks and rocks stand, the key values) is not in the tree, so this creates the objects
-/// the scene's own code reads and the parts those need, joined the way their names and the order
-/// of their declarations imply, and gives every animation track one key at time 0 that holds the
-/// value its property has after construction.
+/// The scene's instance set-up: creates the objects the scene's code reads and the parts those
+/// need, joins them, and gives every animation track one key at time 0 that holds the value its
+/// property has after construction.
 /// </summary>
 public partial class FlowerScene
 {
@@ -59,7 +57,7 @@ public partial class FlowerScene
         Spline2.Children.Add(Spline2Point4 = Make(Transform182 = new Transform(), SplinePoint4SplinePoint2 = new SplinePoint()));
         Spline2.Children.Add(Spline2Point5 = Make(Transform183 = new Transform(), SplinePoint4SplinePoint3 = new SplinePoint()));
         Spline2.Children.Add(Spline2Point6 = Make(Transform184 = new Transform(), SplinePoint4SplinePoint4 = new SplinePoint()));
-        Spline2.Children.Add(Splint2Point7 = Make(Transform185 = new Transform(), SplinePoint4SplinePoint5 = new SplinePoint()));
+        Spline2.Children.Add(Spline2Point7 = Make(Transform185 = new Transform(), SplinePoint4SplinePoint5 = new SplinePoint()));
         Spline2.Children.Add(Spline2Point8 = Make(Transform186 = new Transform(), SplinePoint4SplinePoint6 = new SplinePoint()));
 
         // The growth effects lay the crystal and leaf meshes along their splines.
@@ -176,7 +174,7 @@ public partial class FlowerScene
         return entity;
     }
 
-    // The placeholder models have no meshes, and a renderer without a mesh draws nothing.
+    // A model may have no meshes, and a renderer without a mesh draws nothing.
     static Mesh FirstMesh(Model model)
     {
         return model.Meshes.Length > 0 ? new Mesh(model.Meshes[0]) : null;

@@ -25,24 +25,20 @@ public partial class FlowerScene : Uno.Scenes.Scene, Uno.Scenes.IUpdate
         // from N+1 and z from N+2. Here tracks 3, 4 and 5 give the rotation in degrees about the
         // x, y and z axes. The curves are keyed per axis, so animating one axis leaves the other
         // two on their own curves.
-        float x = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_3_time, this.Animation1_anim_3_left, this.Animation1_anim_3_right, this.Animation1_anim_3_easing, this.Animation1_anim_3_leftTangents, this.Animation1_anim_3_rightTangents, this.Animation1.CurrentTime);
-        float y = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_4_time, this.Animation1_anim_4_left, this.Animation1_anim_4_right, this.Animation1_anim_4_easing, this.Animation1_anim_4_leftTangents, this.Animation1_anim_4_rightTangents, this.Animation1.CurrentTime);
-        float z = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_5_time, this.Animation1_anim_5_left, this.Animation1_anim_5_right, this.Animation1_anim_5_easing, this.Animation1_anim_5_leftTangents, this.Animation1_anim_5_rightTangents, this.Animation1.CurrentTime);
-        // The previous value is read before the new one is written. It is not combined with the
-        // new value, so the result depends only on the sampled curves and never on the last frame.
-        Uno.Float3 __temp1 = this.Transform12.RotationDegrees;
         // A whole new Float3 is built, so all three components change in one assignment. Any
         // property setter therefore runs once per frame with a complete vector, not three times
         // with a partly updated one.
-        this.Transform12.RotationDegrees = new Uno.Float3(x, y, z);
+        this.Transform12.RotationDegrees = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_3_time, this.Animation1_anim_3_left, this.Animation1_anim_3_right, this.Animation1_anim_3_easing, this.Animation1_anim_3_leftTangents, this.Animation1_anim_3_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_4_time, this.Animation1_anim_4_left, this.Animation1_anim_4_right, this.Animation1_anim_4_easing, this.Animation1_anim_4_leftTangents, this.Animation1_anim_4_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_5_time, this.Animation1_anim_5_left, this.Animation1_anim_5_right, this.Animation1_anim_5_easing, this.Animation1_anim_5_leftTangents, this.Animation1_anim_5_rightTangents, this.Animation1.CurrentTime));
         // Tracks 6 to 8 set Transform12's position. Rotation is written before position here, but
         // both are replaced outright, so swapping these two blocks changes no result within this
         // method.
-        float x_1 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_6_time, this.Animation1_anim_6_left, this.Animation1_anim_6_right, this.Animation1_anim_6_easing, this.Animation1_anim_6_leftTangents, this.Animation1_anim_6_rightTangents, this.Animation1.CurrentTime);
-        float y_1 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_7_time, this.Animation1_anim_7_left, this.Animation1_anim_7_right, this.Animation1_anim_7_easing, this.Animation1_anim_7_leftTangents, this.Animation1_anim_7_rightTangents, this.Animation1.CurrentTime);
-        float z_1 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_8_time, this.Animation1_anim_8_left, this.Animation1_anim_8_right, this.Animation1_anim_8_easing, this.Animation1_anim_8_leftTangents, this.Animation1_anim_8_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp2 = this.Transform12.Position;
-        this.Transform12.Position = new Uno.Float3(x_1, y_1, z_1);
+        this.Transform12.Position = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_6_time, this.Animation1_anim_6_left, this.Animation1_anim_6_right, this.Animation1_anim_6_easing, this.Animation1_anim_6_leftTangents, this.Animation1_anim_6_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_7_time, this.Animation1_anim_7_left, this.Animation1_anim_7_right, this.Animation1_anim_7_easing, this.Animation1_anim_7_leftTangents, this.Animation1_anim_7_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_8_time, this.Animation1_anim_8_left, this.Animation1_anim_8_right, this.Animation1_anim_8_easing, this.Animation1_anim_8_leftTangents, this.Animation1_anim_8_rightTangents, this.Animation1.CurrentTime));
         // Growth, Offset and RandomScale for GrowingStuff1 use tracks 9, 10 and 11. The values are
         // passed through as sampled, and no range is enforced here, so any clamping is up to the
         // receiving object.
@@ -56,25 +52,22 @@ public partial class FlowerScene : Uno.Scenes.Scene, Uno.Scenes.IUpdate
         this.FlowerRenderer1.AnimationTime = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_12_time, this.Animation1_anim_12_left, this.Animation1_anim_12_right, this.Animation1_anim_12_easing, this.Animation1_anim_12_leftTangents, this.Animation1_anim_12_rightTangents, this.Animation1.CurrentTime);
         // Tracks 13 to 15 set the red, green and blue parts of the emissive colour. Values above 1
         // are not clamped here.
-        float x_2 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_13_time, this.Animation1_anim_13_left, this.Animation1_anim_13_right, this.Animation1_anim_13_easing, this.Animation1_anim_13_leftTangents, this.Animation1_anim_13_rightTangents, this.Animation1.CurrentTime);
-        float y_2 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_14_time, this.Animation1_anim_14_left, this.Animation1_anim_14_right, this.Animation1_anim_14_easing, this.Animation1_anim_14_leftTangents, this.Animation1_anim_14_rightTangents, this.Animation1.CurrentTime);
-        float z_2 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_15_time, this.Animation1_anim_15_left, this.Animation1_anim_15_right, this.Animation1_anim_15_easing, this.Animation1_anim_15_leftTangents, this.Animation1_anim_15_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp3 = this.FlowerRenderer1.EmissiveColor;
-        this.FlowerRenderer1.EmissiveColor = new Uno.Float3(x_2, y_2, z_2);
+        this.FlowerRenderer1.EmissiveColor = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_13_time, this.Animation1_anim_13_left, this.Animation1_anim_13_right, this.Animation1_anim_13_easing, this.Animation1_anim_13_leftTangents, this.Animation1_anim_13_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_14_time, this.Animation1_anim_14_left, this.Animation1_anim_14_right, this.Animation1_anim_14_easing, this.Animation1_anim_14_leftTangents, this.Animation1_anim_14_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_15_time, this.Animation1_anim_15_left, this.Animation1_anim_15_right, this.Animation1_anim_15_easing, this.Animation1_anim_15_leftTangents, this.Animation1_anim_15_rightTangents, this.Animation1.CurrentTime));
         // AnimationIndex is fed the sampled curve value directly, with no rounding in this method.
         // Between keys the value can therefore fall between whole numbers, depending on the
         // track's easing.
         this.FlowerRenderer1.AnimationIndex = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_16_time, this.Animation1_anim_16_left, this.Animation1_anim_16_right, this.Animation1_anim_16_easing, this.Animation1_anim_16_leftTangents, this.Animation1_anim_16_rightTangents, this.Animation1.CurrentTime);
-        float x_3 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_17_time, this.Animation1_anim_17_left, this.Animation1_anim_17_right, this.Animation1_anim_17_easing, this.Animation1_anim_17_leftTangents, this.Animation1_anim_17_rightTangents, this.Animation1.CurrentTime);
-        float y_3 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_18_time, this.Animation1_anim_18_left, this.Animation1_anim_18_right, this.Animation1_anim_18_easing, this.Animation1_anim_18_leftTangents, this.Animation1_anim_18_rightTangents, this.Animation1.CurrentTime);
-        float z_3 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_19_time, this.Animation1_anim_19_left, this.Animation1_anim_19_right, this.Animation1_anim_19_easing, this.Animation1_anim_19_leftTangents, this.Animation1_anim_19_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp4 = this.FlowerRenderer1.DiffuseColor;
-        this.FlowerRenderer1.DiffuseColor = new Uno.Float3(x_3, y_3, z_3);
-        float x_4 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_20_time, this.Animation1_anim_20_left, this.Animation1_anim_20_right, this.Animation1_anim_20_easing, this.Animation1_anim_20_leftTangents, this.Animation1_anim_20_rightTangents, this.Animation1.CurrentTime);
-        float y_4 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_21_time, this.Animation1_anim_21_left, this.Animation1_anim_21_right, this.Animation1_anim_21_easing, this.Animation1_anim_21_leftTangents, this.Animation1_anim_21_rightTangents, this.Animation1.CurrentTime);
-        float z_4 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_22_time, this.Animation1_anim_22_left, this.Animation1_anim_22_right, this.Animation1_anim_22_easing, this.Animation1_anim_22_leftTangents, this.Animation1_anim_22_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp5 = this.FlowerRenderer1.SpecularColor;
-        this.FlowerRenderer1.SpecularColor = new Uno.Float3(x_4, y_4, z_4);
+        this.FlowerRenderer1.DiffuseColor = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_17_time, this.Animation1_anim_17_left, this.Animation1_anim_17_right, this.Animation1_anim_17_easing, this.Animation1_anim_17_leftTangents, this.Animation1_anim_17_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_18_time, this.Animation1_anim_18_left, this.Animation1_anim_18_right, this.Animation1_anim_18_easing, this.Animation1_anim_18_leftTangents, this.Animation1_anim_18_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_19_time, this.Animation1_anim_19_left, this.Animation1_anim_19_right, this.Animation1_anim_19_easing, this.Animation1_anim_19_leftTangents, this.Animation1_anim_19_rightTangents, this.Animation1.CurrentTime));
+        this.FlowerRenderer1.SpecularColor = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_20_time, this.Animation1_anim_20_left, this.Animation1_anim_20_right, this.Animation1_anim_20_easing, this.Animation1_anim_20_leftTangents, this.Animation1_anim_20_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_21_time, this.Animation1_anim_21_left, this.Animation1_anim_21_right, this.Animation1_anim_21_easing, this.Animation1_anim_21_leftTangents, this.Animation1_anim_21_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_22_time, this.Animation1_anim_22_left, this.Animation1_anim_22_right, this.Animation1_anim_22_easing, this.Animation1_anim_22_leftTangents, this.Animation1_anim_22_rightTangents, this.Animation1.CurrentTime));
         // GrowingStuff2 receives the same three growth tracks as GrowingStuff1, plus PulseAmp on
         // track 26. Its tracks are separate (23 to 26), so the two growth objects animate
         // independently.
@@ -91,115 +84,99 @@ public partial class FlowerScene : Uno.Scenes.Scene, Uno.Scenes.IUpdate
         this.WowFactory1.DOFFocusOffset = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_30_time, this.Animation1_anim_30_left, this.Animation1_anim_30_right, this.Animation1_anim_30_easing, this.Animation1_anim_30_leftTangents, this.Animation1_anim_30_rightTangents, this.Animation1.CurrentTime);
         // Tracks 31 to 33 give the ambient-occlusion colour as x, y and z, meaning red, green and
         // blue.
-        float x_5 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_31_time, this.Animation1_anim_31_left, this.Animation1_anim_31_right, this.Animation1_anim_31_easing, this.Animation1_anim_31_leftTangents, this.Animation1_anim_31_rightTangents, this.Animation1.CurrentTime);
-        float y_5 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_32_time, this.Animation1_anim_32_left, this.Animation1_anim_32_right, this.Animation1_anim_32_easing, this.Animation1_anim_32_leftTangents, this.Animation1_anim_32_rightTangents, this.Animation1.CurrentTime);
-        float z_5 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_33_time, this.Animation1_anim_33_left, this.Animation1_anim_33_right, this.Animation1_anim_33_easing, this.Animation1_anim_33_leftTangents, this.Animation1_anim_33_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp6 = this.WowFactory1.AOColor;
-        this.WowFactory1.AOColor = new Uno.Float3(x_5, y_5, z_5);
-        // Tracks 36 to 38 belong to SpikesRenderer1, not Transform20. Transform20's position uses
-        // tracks 34 to 36.
-        float x_6 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_34_time, this.Animation1_anim_34_left, this.Animation1_anim_34_right, this.Animation1_anim_34_easing, this.Animation1_anim_34_leftTangents, this.Animation1_anim_34_rightTangents, this.Animation1.CurrentTime);
-        float y_6 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_35_time, this.Animation1_anim_35_left, this.Animation1_anim_35_right, this.Animation1_anim_35_easing, this.Animation1_anim_35_leftTangents, this.Animation1_anim_35_rightTangents, this.Animation1.CurrentTime);
-        float z_6 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_36_time, this.Animation1_anim_36_left, this.Animation1_anim_36_right, this.Animation1_anim_36_easing, this.Animation1_anim_36_leftTangents, this.Animation1_anim_36_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp7 = this.Transform20.Position;
-        this.Transform20.Position = new Uno.Float3(x_6, y_6, z_6);
+        this.WowFactory1.AOColor = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_31_time, this.Animation1_anim_31_left, this.Animation1_anim_31_right, this.Animation1_anim_31_easing, this.Animation1_anim_31_leftTangents, this.Animation1_anim_31_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_32_time, this.Animation1_anim_32_left, this.Animation1_anim_32_right, this.Animation1_anim_32_easing, this.Animation1_anim_32_leftTangents, this.Animation1_anim_32_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_33_time, this.Animation1_anim_33_left, this.Animation1_anim_33_right, this.Animation1_anim_33_easing, this.Animation1_anim_33_leftTangents, this.Animation1_anim_33_rightTangents, this.Animation1.CurrentTime));
+        // Tracks 34 to 36 set Transform20's position.
+        this.Transform20.Position = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_34_time, this.Animation1_anim_34_left, this.Animation1_anim_34_right, this.Animation1_anim_34_easing, this.Animation1_anim_34_leftTangents, this.Animation1_anim_34_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_35_time, this.Animation1_anim_35_left, this.Animation1_anim_35_right, this.Animation1_anim_35_easing, this.Animation1_anim_35_leftTangents, this.Animation1_anim_35_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_36_time, this.Animation1_anim_36_left, this.Animation1_anim_36_right, this.Animation1_anim_36_easing, this.Animation1_anim_36_leftTangents, this.Animation1_anim_36_rightTangents, this.Animation1.CurrentTime));
         // SpikesRenderer1 receives shininess, animation time, emissive colour, diffuse colour and
         // animation index from tracks 37 to 45, in that order.
         this.SpikesRenderer1.Shininess = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_37_time, this.Animation1_anim_37_left, this.Animation1_anim_37_right, this.Animation1_anim_37_easing, this.Animation1_anim_37_leftTangents, this.Animation1_anim_37_rightTangents, this.Animation1.CurrentTime);
         this.SpikesRenderer1.AnimationTime = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_38_time, this.Animation1_anim_38_left, this.Animation1_anim_38_right, this.Animation1_anim_38_easing, this.Animation1_anim_38_leftTangents, this.Animation1_anim_38_rightTangents, this.Animation1.CurrentTime);
-        float x_7 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_39_time, this.Animation1_anim_39_left, this.Animation1_anim_39_right, this.Animation1_anim_39_easing, this.Animation1_anim_39_leftTangents, this.Animation1_anim_39_rightTangents, this.Animation1.CurrentTime);
-        float y_7 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_40_time, this.Animation1_anim_40_left, this.Animation1_anim_40_right, this.Animation1_anim_40_easing, this.Animation1_anim_40_leftTangents, this.Animation1_anim_40_rightTangents, this.Animation1.CurrentTime);
-        float z_7 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_41_time, this.Animation1_anim_41_left, this.Animation1_anim_41_right, this.Animation1_anim_41_easing, this.Animation1_anim_41_leftTangents, this.Animation1_anim_41_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp8 = this.SpikesRenderer1.EmissiveColor;
-        this.SpikesRenderer1.EmissiveColor = new Uno.Float3(x_7, y_7, z_7);
-        float x_8 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_42_time, this.Animation1_anim_42_left, this.Animation1_anim_42_right, this.Animation1_anim_42_easing, this.Animation1_anim_42_leftTangents, this.Animation1_anim_42_rightTangents, this.Animation1.CurrentTime);
-        float y_8 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_43_time, this.Animation1_anim_43_left, this.Animation1_anim_43_right, this.Animation1_anim_43_easing, this.Animation1_anim_43_leftTangents, this.Animation1_anim_43_rightTangents, this.Animation1.CurrentTime);
-        float z_8 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_44_time, this.Animation1_anim_44_left, this.Animation1_anim_44_right, this.Animation1_anim_44_easing, this.Animation1_anim_44_leftTangents, this.Animation1_anim_44_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp9 = this.SpikesRenderer1.DiffuseColor;
-        this.SpikesRenderer1.DiffuseColor = new Uno.Float3(x_8, y_8, z_8);
+        this.SpikesRenderer1.EmissiveColor = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_39_time, this.Animation1_anim_39_left, this.Animation1_anim_39_right, this.Animation1_anim_39_easing, this.Animation1_anim_39_leftTangents, this.Animation1_anim_39_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_40_time, this.Animation1_anim_40_left, this.Animation1_anim_40_right, this.Animation1_anim_40_easing, this.Animation1_anim_40_leftTangents, this.Animation1_anim_40_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_41_time, this.Animation1_anim_41_left, this.Animation1_anim_41_right, this.Animation1_anim_41_easing, this.Animation1_anim_41_leftTangents, this.Animation1_anim_41_rightTangents, this.Animation1.CurrentTime));
+        this.SpikesRenderer1.DiffuseColor = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_42_time, this.Animation1_anim_42_left, this.Animation1_anim_42_right, this.Animation1_anim_42_easing, this.Animation1_anim_42_leftTangents, this.Animation1_anim_42_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_43_time, this.Animation1_anim_43_left, this.Animation1_anim_43_right, this.Animation1_anim_43_easing, this.Animation1_anim_43_leftTangents, this.Animation1_anim_43_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_44_time, this.Animation1_anim_44_left, this.Animation1_anim_44_right, this.Animation1_anim_44_easing, this.Animation1_anim_44_leftTangents, this.Animation1_anim_44_rightTangents, this.Animation1.CurrentTime));
         this.SpikesRenderer1.AnimationIndex = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_45_time, this.Animation1_anim_45_left, this.Animation1_anim_45_right, this.Animation1_anim_45_easing, this.Animation1_anim_45_leftTangents, this.Animation1_anim_45_rightTangents, this.Animation1.CurrentTime);
         // Tracks 46 to 48 set the colour of PointLight4PointLight, and track 49 sets its
         // multiplier. The two are keyed apart, so the perceived brightness comes from colour and
         // multiplier together.
-        float x_9 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_46_time, this.Animation1_anim_46_left, this.Animation1_anim_46_right, this.Animation1_anim_46_easing, this.Animation1_anim_46_leftTangents, this.Animation1_anim_46_rightTangents, this.Animation1.CurrentTime);
-        float y_9 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_47_time, this.Animation1_anim_47_left, this.Animation1_anim_47_right, this.Animation1_anim_47_easing, this.Animation1_anim_47_leftTangents, this.Animation1_anim_47_rightTangents, this.Animation1.CurrentTime);
-        float z_9 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_48_time, this.Animation1_anim_48_left, this.Animation1_anim_48_right, this.Animation1_anim_48_easing, this.Animation1_anim_48_leftTangents, this.Animation1_anim_48_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp10 = this.PointLight4PointLight.Color;
-        this.PointLight4PointLight.Color = new Uno.Float3(x_9, y_9, z_9);
+        this.PointLight4PointLight.Color = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_46_time, this.Animation1_anim_46_left, this.Animation1_anim_46_right, this.Animation1_anim_46_easing, this.Animation1_anim_46_leftTangents, this.Animation1_anim_46_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_47_time, this.Animation1_anim_47_left, this.Animation1_anim_47_right, this.Animation1_anim_47_easing, this.Animation1_anim_47_leftTangents, this.Animation1_anim_47_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_48_time, this.Animation1_anim_48_left, this.Animation1_anim_48_right, this.Animation1_anim_48_easing, this.Animation1_anim_48_leftTangents, this.Animation1_anim_48_rightTangents, this.Animation1.CurrentTime));
         this.PointLight4PointLight.Multiplier = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_49_time, this.Animation1_anim_49_left, this.Animation1_anim_49_right, this.Animation1_anim_49_easing, this.Animation1_anim_49_leftTangents, this.Animation1_anim_49_rightTangents, this.Animation1.CurrentTime);
         // SpotLight2SpotLight uses tracks 50 to 55: three for colour, then Extent, Range and
         // Multiplier. SpotLight3SpotLight further down lists Multiplier before Extent, so the
         // track order differs between the two lights.
-        float x_10 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_50_time, this.Animation1_anim_50_left, this.Animation1_anim_50_right, this.Animation1_anim_50_easing, this.Animation1_anim_50_leftTangents, this.Animation1_anim_50_rightTangents, this.Animation1.CurrentTime);
-        float y_10 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_51_time, this.Animation1_anim_51_left, this.Animation1_anim_51_right, this.Animation1_anim_51_easing, this.Animation1_anim_51_leftTangents, this.Animation1_anim_51_rightTangents, this.Animation1.CurrentTime);
-        float z_10 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_52_time, this.Animation1_anim_52_left, this.Animation1_anim_52_right, this.Animation1_anim_52_easing, this.Animation1_anim_52_leftTangents, this.Animation1_anim_52_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp11 = this.SpotLight2SpotLight.Color;
-        this.SpotLight2SpotLight.Color = new Uno.Float3(x_10, y_10, z_10);
+        this.SpotLight2SpotLight.Color = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_50_time, this.Animation1_anim_50_left, this.Animation1_anim_50_right, this.Animation1_anim_50_easing, this.Animation1_anim_50_leftTangents, this.Animation1_anim_50_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_51_time, this.Animation1_anim_51_left, this.Animation1_anim_51_right, this.Animation1_anim_51_easing, this.Animation1_anim_51_leftTangents, this.Animation1_anim_51_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_52_time, this.Animation1_anim_52_left, this.Animation1_anim_52_right, this.Animation1_anim_52_easing, this.Animation1_anim_52_leftTangents, this.Animation1_anim_52_rightTangents, this.Animation1.CurrentTime));
         this.SpotLight2SpotLight.Extent = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_53_time, this.Animation1_anim_53_left, this.Animation1_anim_53_right, this.Animation1_anim_53_easing, this.Animation1_anim_53_leftTangents, this.Animation1_anim_53_rightTangents, this.Animation1.CurrentTime);
         this.SpotLight2SpotLight.Range = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_54_time, this.Animation1_anim_54_left, this.Animation1_anim_54_right, this.Animation1_anim_54_easing, this.Animation1_anim_54_leftTangents, this.Animation1_anim_54_rightTangents, this.Animation1.CurrentTime);
         this.SpotLight2SpotLight.Multiplier = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_55_time, this.Animation1_anim_55_left, this.Animation1_anim_55_right, this.Animation1_anim_55_easing, this.Animation1_anim_55_leftTangents, this.Animation1_anim_55_rightTangents, this.Animation1.CurrentTime);
         // Tracks 56 to 61 set Transform29's position and then its rotation. Both are fully
         // replaced each frame.
-        float x_11 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_56_time, this.Animation1_anim_56_left, this.Animation1_anim_56_right, this.Animation1_anim_56_easing, this.Animation1_anim_56_leftTangents, this.Animation1_anim_56_rightTangents, this.Animation1.CurrentTime);
-        float y_11 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_57_time, this.Animation1_anim_57_left, this.Animation1_anim_57_right, this.Animation1_anim_57_easing, this.Animation1_anim_57_leftTangents, this.Animation1_anim_57_rightTangents, this.Animation1.CurrentTime);
-        float z_11 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_58_time, this.Animation1_anim_58_left, this.Animation1_anim_58_right, this.Animation1_anim_58_easing, this.Animation1_anim_58_leftTangents, this.Animation1_anim_58_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp12 = this.Transform29.Position;
-        this.Transform29.Position = new Uno.Float3(x_11, y_11, z_11);
-        float x_12 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_59_time, this.Animation1_anim_59_left, this.Animation1_anim_59_right, this.Animation1_anim_59_easing, this.Animation1_anim_59_leftTangents, this.Animation1_anim_59_rightTangents, this.Animation1.CurrentTime);
-        float y_12 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_60_time, this.Animation1_anim_60_left, this.Animation1_anim_60_right, this.Animation1_anim_60_easing, this.Animation1_anim_60_leftTangents, this.Animation1_anim_60_rightTangents, this.Animation1.CurrentTime);
-        float z_12 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_61_time, this.Animation1_anim_61_left, this.Animation1_anim_61_right, this.Animation1_anim_61_easing, this.Animation1_anim_61_leftTangents, this.Animation1_anim_61_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp13 = this.Transform29.RotationDegrees;
-        this.Transform29.RotationDegrees = new Uno.Float3(x_12, y_12, z_12);
+        this.Transform29.Position = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_56_time, this.Animation1_anim_56_left, this.Animation1_anim_56_right, this.Animation1_anim_56_easing, this.Animation1_anim_56_leftTangents, this.Animation1_anim_56_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_57_time, this.Animation1_anim_57_left, this.Animation1_anim_57_right, this.Animation1_anim_57_easing, this.Animation1_anim_57_leftTangents, this.Animation1_anim_57_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_58_time, this.Animation1_anim_58_left, this.Animation1_anim_58_right, this.Animation1_anim_58_easing, this.Animation1_anim_58_leftTangents, this.Animation1_anim_58_rightTangents, this.Animation1.CurrentTime));
+        this.Transform29.RotationDegrees = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_59_time, this.Animation1_anim_59_left, this.Animation1_anim_59_right, this.Animation1_anim_59_easing, this.Animation1_anim_59_leftTangents, this.Animation1_anim_59_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_60_time, this.Animation1_anim_60_left, this.Animation1_anim_60_right, this.Animation1_anim_60_easing, this.Animation1_anim_60_leftTangents, this.Animation1_anim_60_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_61_time, this.Animation1_anim_61_left, this.Animation1_anim_61_right, this.Animation1_anim_61_easing, this.Animation1_anim_61_leftTangents, this.Animation1_anim_61_rightTangents, this.Animation1.CurrentTime));
         // Tracks 62 to 66 drive SpotLight3SpotLight: colour first, then Multiplier on 65 and
         // Extent on 66.
-        float x_13 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_62_time, this.Animation1_anim_62_left, this.Animation1_anim_62_right, this.Animation1_anim_62_easing, this.Animation1_anim_62_leftTangents, this.Animation1_anim_62_rightTangents, this.Animation1.CurrentTime);
-        float y_13 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_63_time, this.Animation1_anim_63_left, this.Animation1_anim_63_right, this.Animation1_anim_63_easing, this.Animation1_anim_63_leftTangents, this.Animation1_anim_63_rightTangents, this.Animation1.CurrentTime);
-        float z_13 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_64_time, this.Animation1_anim_64_left, this.Animation1_anim_64_right, this.Animation1_anim_64_easing, this.Animation1_anim_64_leftTangents, this.Animation1_anim_64_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp14 = this.SpotLight3SpotLight.Color;
-        this.SpotLight3SpotLight.Color = new Uno.Float3(x_13, y_13, z_13);
+        this.SpotLight3SpotLight.Color = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_62_time, this.Animation1_anim_62_left, this.Animation1_anim_62_right, this.Animation1_anim_62_easing, this.Animation1_anim_62_leftTangents, this.Animation1_anim_62_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_63_time, this.Animation1_anim_63_left, this.Animation1_anim_63_right, this.Animation1_anim_63_easing, this.Animation1_anim_63_leftTangents, this.Animation1_anim_63_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_64_time, this.Animation1_anim_64_left, this.Animation1_anim_64_right, this.Animation1_anim_64_easing, this.Animation1_anim_64_leftTangents, this.Animation1_anim_64_rightTangents, this.Animation1.CurrentTime));
         this.SpotLight3SpotLight.Multiplier = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_65_time, this.Animation1_anim_65_left, this.Animation1_anim_65_right, this.Animation1_anim_65_easing, this.Animation1_anim_65_leftTangents, this.Animation1_anim_65_rightTangents, this.Animation1.CurrentTime);
         this.SpotLight3SpotLight.Extent = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_66_time, this.Animation1_anim_66_left, this.Animation1_anim_66_right, this.Animation1_anim_66_easing, this.Animation1_anim_66_leftTangents, this.Animation1_anim_66_rightTangents, this.Animation1.CurrentTime);
         // Transform30 receives position, rotation and scaling from tracks 67 to 75. Scaling is
         // keyed per axis, so unequal key values stretch the object unevenly. A component sampled
         // at 0 collapses the object along that axis.
-        float x_14 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_67_time, this.Animation1_anim_67_left, this.Animation1_anim_67_right, this.Animation1_anim_67_easing, this.Animation1_anim_67_leftTangents, this.Animation1_anim_67_rightTangents, this.Animation1.CurrentTime);
-        float y_14 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_68_time, this.Animation1_anim_68_left, this.Animation1_anim_68_right, this.Animation1_anim_68_easing, this.Animation1_anim_68_leftTangents, this.Animation1_anim_68_rightTangents, this.Animation1.CurrentTime);
-        float z_14 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_69_time, this.Animation1_anim_69_left, this.Animation1_anim_69_right, this.Animation1_anim_69_easing, this.Animation1_anim_69_leftTangents, this.Animation1_anim_69_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp15 = this.Transform30.Position;
-        this.Transform30.Position = new Uno.Float3(x_14, y_14, z_14);
-        float x_15 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_70_time, this.Animation1_anim_70_left, this.Animation1_anim_70_right, this.Animation1_anim_70_easing, this.Animation1_anim_70_leftTangents, this.Animation1_anim_70_rightTangents, this.Animation1.CurrentTime);
-        float y_15 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_71_time, this.Animation1_anim_71_left, this.Animation1_anim_71_right, this.Animation1_anim_71_easing, this.Animation1_anim_71_leftTangents, this.Animation1_anim_71_rightTangents, this.Animation1.CurrentTime);
-        float z_15 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_72_time, this.Animation1_anim_72_left, this.Animation1_anim_72_right, this.Animation1_anim_72_easing, this.Animation1_anim_72_leftTangents, this.Animation1_anim_72_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp16 = this.Transform30.RotationDegrees;
-        this.Transform30.RotationDegrees = new Uno.Float3(x_15, y_15, z_15);
-        float x_16 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_73_time, this.Animation1_anim_73_left, this.Animation1_anim_73_right, this.Animation1_anim_73_easing, this.Animation1_anim_73_leftTangents, this.Animation1_anim_73_rightTangents, this.Animation1.CurrentTime);
-        float y_16 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_74_time, this.Animation1_anim_74_left, this.Animation1_anim_74_right, this.Animation1_anim_74_easing, this.Animation1_anim_74_leftTangents, this.Animation1_anim_74_rightTangents, this.Animation1.CurrentTime);
-        float z_16 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_75_time, this.Animation1_anim_75_left, this.Animation1_anim_75_right, this.Animation1_anim_75_easing, this.Animation1_anim_75_leftTangents, this.Animation1_anim_75_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp17 = this.Transform30.Scaling;
-        this.Transform30.Scaling = new Uno.Float3(x_16, y_16, z_16);
+        this.Transform30.Position = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_67_time, this.Animation1_anim_67_left, this.Animation1_anim_67_right, this.Animation1_anim_67_easing, this.Animation1_anim_67_leftTangents, this.Animation1_anim_67_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_68_time, this.Animation1_anim_68_left, this.Animation1_anim_68_right, this.Animation1_anim_68_easing, this.Animation1_anim_68_leftTangents, this.Animation1_anim_68_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_69_time, this.Animation1_anim_69_left, this.Animation1_anim_69_right, this.Animation1_anim_69_easing, this.Animation1_anim_69_leftTangents, this.Animation1_anim_69_rightTangents, this.Animation1.CurrentTime));
+        this.Transform30.RotationDegrees = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_70_time, this.Animation1_anim_70_left, this.Animation1_anim_70_right, this.Animation1_anim_70_easing, this.Animation1_anim_70_leftTangents, this.Animation1_anim_70_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_71_time, this.Animation1_anim_71_left, this.Animation1_anim_71_right, this.Animation1_anim_71_easing, this.Animation1_anim_71_leftTangents, this.Animation1_anim_71_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_72_time, this.Animation1_anim_72_left, this.Animation1_anim_72_right, this.Animation1_anim_72_easing, this.Animation1_anim_72_leftTangents, this.Animation1_anim_72_rightTangents, this.Animation1.CurrentTime));
+        this.Transform30.Scaling = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_73_time, this.Animation1_anim_73_left, this.Animation1_anim_73_right, this.Animation1_anim_73_easing, this.Animation1_anim_73_leftTangents, this.Animation1_anim_73_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_74_time, this.Animation1_anim_74_left, this.Animation1_anim_74_right, this.Animation1_anim_74_easing, this.Animation1_anim_74_leftTangents, this.Animation1_anim_74_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_75_time, this.Animation1_anim_75_left, this.Animation1_anim_75_right, this.Animation1_anim_75_easing, this.Animation1_anim_75_leftTangents, this.Animation1_anim_75_rightTangents, this.Animation1.CurrentTime));
         // For PointLight2PointLight_Copy the multiplier (track 76) is set before the colour (77 to
         // 79). Each property is written independently, so this order has no effect on the result.
         this.PointLight2PointLight_Copy.Multiplier = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_76_time, this.Animation1_anim_76_left, this.Animation1_anim_76_right, this.Animation1_anim_76_easing, this.Animation1_anim_76_leftTangents, this.Animation1_anim_76_rightTangents, this.Animation1.CurrentTime);
-        float x_17 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_77_time, this.Animation1_anim_77_left, this.Animation1_anim_77_right, this.Animation1_anim_77_easing, this.Animation1_anim_77_leftTangents, this.Animation1_anim_77_rightTangents, this.Animation1.CurrentTime);
-        float y_17 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_78_time, this.Animation1_anim_78_left, this.Animation1_anim_78_right, this.Animation1_anim_78_easing, this.Animation1_anim_78_leftTangents, this.Animation1_anim_78_rightTangents, this.Animation1.CurrentTime);
-        float z_17 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_79_time, this.Animation1_anim_79_left, this.Animation1_anim_79_right, this.Animation1_anim_79_easing, this.Animation1_anim_79_leftTangents, this.Animation1_anim_79_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp18 = this.PointLight2PointLight_Copy.Color;
-        this.PointLight2PointLight_Copy.Color = new Uno.Float3(x_17, y_17, z_17);
+        this.PointLight2PointLight_Copy.Color = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_77_time, this.Animation1_anim_77_left, this.Animation1_anim_77_right, this.Animation1_anim_77_easing, this.Animation1_anim_77_leftTangents, this.Animation1_anim_77_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_78_time, this.Animation1_anim_78_left, this.Animation1_anim_78_right, this.Animation1_anim_78_easing, this.Animation1_anim_78_leftTangents, this.Animation1_anim_78_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_79_time, this.Animation1_anim_79_left, this.Animation1_anim_79_right, this.Animation1_anim_79_easing, this.Animation1_anim_79_leftTangents, this.Animation1_anim_79_rightTangents, this.Animation1.CurrentTime));
         // PointLight2PointLight2 follows the same multiplier-then-colour pattern on tracks 80 to
         // 83.
         this.PointLight2PointLight2.Multiplier = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_80_time, this.Animation1_anim_80_left, this.Animation1_anim_80_right, this.Animation1_anim_80_easing, this.Animation1_anim_80_leftTangents, this.Animation1_anim_80_rightTangents, this.Animation1.CurrentTime);
-        float x_18 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_81_time, this.Animation1_anim_81_left, this.Animation1_anim_81_right, this.Animation1_anim_81_easing, this.Animation1_anim_81_leftTangents, this.Animation1_anim_81_rightTangents, this.Animation1.CurrentTime);
-        float y_18 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_82_time, this.Animation1_anim_82_left, this.Animation1_anim_82_right, this.Animation1_anim_82_easing, this.Animation1_anim_82_leftTangents, this.Animation1_anim_82_rightTangents, this.Animation1.CurrentTime);
-        float z_18 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_83_time, this.Animation1_anim_83_left, this.Animation1_anim_83_right, this.Animation1_anim_83_easing, this.Animation1_anim_83_leftTangents, this.Animation1_anim_83_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp19 = this.PointLight2PointLight2.Color;
-        this.PointLight2PointLight2.Color = new Uno.Float3(x_18, y_18, z_18);
+        this.PointLight2PointLight2.Color = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_81_time, this.Animation1_anim_81_left, this.Animation1_anim_81_right, this.Animation1_anim_81_easing, this.Animation1_anim_81_leftTangents, this.Animation1_anim_81_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_82_time, this.Animation1_anim_82_left, this.Animation1_anim_82_right, this.Animation1_anim_82_easing, this.Animation1_anim_82_leftTangents, this.Animation1_anim_82_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_83_time, this.Animation1_anim_83_left, this.Animation1_anim_83_right, this.Animation1_anim_83_easing, this.Animation1_anim_83_leftTangents, this.Animation1_anim_83_rightTangents, this.Animation1.CurrentTime));
         // PointLight2PointLight has its colour animated here (tracks 84 to 86) but no multiplier
         // track.
-        float x_19 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_84_time, this.Animation1_anim_84_left, this.Animation1_anim_84_right, this.Animation1_anim_84_easing, this.Animation1_anim_84_leftTangents, this.Animation1_anim_84_rightTangents, this.Animation1.CurrentTime);
-        float y_19 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_85_time, this.Animation1_anim_85_left, this.Animation1_anim_85_right, this.Animation1_anim_85_easing, this.Animation1_anim_85_leftTangents, this.Animation1_anim_85_rightTangents, this.Animation1.CurrentTime);
-        float z_19 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_86_time, this.Animation1_anim_86_left, this.Animation1_anim_86_right, this.Animation1_anim_86_easing, this.Animation1_anim_86_leftTangents, this.Animation1_anim_86_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp20 = this.PointLight2PointLight.Color;
-        this.PointLight2PointLight.Color = new Uno.Float3(x_19, y_19, z_19);
+        this.PointLight2PointLight.Color = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_84_time, this.Animation1_anim_84_left, this.Animation1_anim_84_right, this.Animation1_anim_84_easing, this.Animation1_anim_84_leftTangents, this.Animation1_anim_84_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_85_time, this.Animation1_anim_85_left, this.Animation1_anim_85_right, this.Animation1_anim_85_easing, this.Animation1_anim_85_leftTangents, this.Animation1_anim_85_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_86_time, this.Animation1_anim_86_left, this.Animation1_anim_86_right, this.Animation1_anim_86_easing, this.Animation1_anim_86_leftTangents, this.Animation1_anim_86_rightTangents, this.Animation1.CurrentTime));
         // Shaker1's positional amount and rotation amount come from tracks 87 and 88. Keying
         // either to zero removes that part of the shake.
         this.Shaker1.Amount = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_87_time, this.Animation1_anim_87_left, this.Animation1_anim_87_right, this.Animation1_anim_87_easing, this.Animation1_anim_87_leftTangents, this.Animation1_anim_87_rightTangents, this.Animation1.CurrentTime);
@@ -207,21 +184,18 @@ public partial class FlowerScene : Uno.Scenes.Scene, Uno.Scenes.IUpdate
         // Transform33, Transform332 and Transform34 each get a position from three consecutive
         // tracks: 89 to 91, 92 to 94 and 95 to 97. The similar names Transform33 and Transform332
         // refer to different fields.
-        float x_20 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_89_time, this.Animation1_anim_89_left, this.Animation1_anim_89_right, this.Animation1_anim_89_easing, this.Animation1_anim_89_leftTangents, this.Animation1_anim_89_rightTangents, this.Animation1.CurrentTime);
-        float y_20 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_90_time, this.Animation1_anim_90_left, this.Animation1_anim_90_right, this.Animation1_anim_90_easing, this.Animation1_anim_90_leftTangents, this.Animation1_anim_90_rightTangents, this.Animation1.CurrentTime);
-        float z_20 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_91_time, this.Animation1_anim_91_left, this.Animation1_anim_91_right, this.Animation1_anim_91_easing, this.Animation1_anim_91_leftTangents, this.Animation1_anim_91_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp21 = this.Transform33.Position;
-        this.Transform33.Position = new Uno.Float3(x_20, y_20, z_20);
-        float x_21 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_92_time, this.Animation1_anim_92_left, this.Animation1_anim_92_right, this.Animation1_anim_92_easing, this.Animation1_anim_92_leftTangents, this.Animation1_anim_92_rightTangents, this.Animation1.CurrentTime);
-        float y_21 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_93_time, this.Animation1_anim_93_left, this.Animation1_anim_93_right, this.Animation1_anim_93_easing, this.Animation1_anim_93_leftTangents, this.Animation1_anim_93_rightTangents, this.Animation1.CurrentTime);
-        float z_21 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_94_time, this.Animation1_anim_94_left, this.Animation1_anim_94_right, this.Animation1_anim_94_easing, this.Animation1_anim_94_leftTangents, this.Animation1_anim_94_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp22 = this.Transform332.Position;
-        this.Transform332.Position = new Uno.Float3(x_21, y_21, z_21);
-        float x_22 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_95_time, this.Animation1_anim_95_left, this.Animation1_anim_95_right, this.Animation1_anim_95_easing, this.Animation1_anim_95_leftTangents, this.Animation1_anim_95_rightTangents, this.Animation1.CurrentTime);
-        float y_22 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_96_time, this.Animation1_anim_96_left, this.Animation1_anim_96_right, this.Animation1_anim_96_easing, this.Animation1_anim_96_leftTangents, this.Animation1_anim_96_rightTangents, this.Animation1.CurrentTime);
-        float z_22 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_97_time, this.Animation1_anim_97_left, this.Animation1_anim_97_right, this.Animation1_anim_97_easing, this.Animation1_anim_97_leftTangents, this.Animation1_anim_97_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp23 = this.Transform34.Position;
-        this.Transform34.Position = new Uno.Float3(x_22, y_22, z_22);
+        this.Transform33.Position = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_89_time, this.Animation1_anim_89_left, this.Animation1_anim_89_right, this.Animation1_anim_89_easing, this.Animation1_anim_89_leftTangents, this.Animation1_anim_89_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_90_time, this.Animation1_anim_90_left, this.Animation1_anim_90_right, this.Animation1_anim_90_easing, this.Animation1_anim_90_leftTangents, this.Animation1_anim_90_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_91_time, this.Animation1_anim_91_left, this.Animation1_anim_91_right, this.Animation1_anim_91_easing, this.Animation1_anim_91_leftTangents, this.Animation1_anim_91_rightTangents, this.Animation1.CurrentTime));
+        this.Transform332.Position = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_92_time, this.Animation1_anim_92_left, this.Animation1_anim_92_right, this.Animation1_anim_92_easing, this.Animation1_anim_92_leftTangents, this.Animation1_anim_92_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_93_time, this.Animation1_anim_93_left, this.Animation1_anim_93_right, this.Animation1_anim_93_easing, this.Animation1_anim_93_leftTangents, this.Animation1_anim_93_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_94_time, this.Animation1_anim_94_left, this.Animation1_anim_94_right, this.Animation1_anim_94_easing, this.Animation1_anim_94_leftTangents, this.Animation1_anim_94_rightTangents, this.Animation1.CurrentTime));
+        this.Transform34.Position = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_95_time, this.Animation1_anim_95_left, this.Animation1_anim_95_right, this.Animation1_anim_95_easing, this.Animation1_anim_95_leftTangents, this.Animation1_anim_95_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_96_time, this.Animation1_anim_96_left, this.Animation1_anim_96_right, this.Animation1_anim_96_easing, this.Animation1_anim_96_leftTangents, this.Animation1_anim_96_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_97_time, this.Animation1_anim_97_left, this.Animation1_anim_97_right, this.Animation1_anim_97_easing, this.Animation1_anim_97_leftTangents, this.Animation1_anim_97_rightTangents, this.Animation1.CurrentTime));
         // Only the multiplier of PointLight3PointLight is animated, on track 98.
         this.PointLight3PointLight.Multiplier = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_98_time, this.Animation1_anim_98_left, this.Animation1_anim_98_right, this.Animation1_anim_98_easing, this.Animation1_anim_98_leftTangents, this.Animation1_anim_98_rightTangents, this.Animation1.CurrentTime);
         // TextStuff1 gets Index, Alpha, Flicker and Black from tracks 99 to 102. Index receives
@@ -231,27 +205,23 @@ public partial class FlowerScene : Uno.Scenes.Scene, Uno.Scenes.IUpdate
         this.TextStuff1.Flicker = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_101_time, this.Animation1_anim_101_left, this.Animation1_anim_101_right, this.Animation1_anim_101_easing, this.Animation1_anim_101_leftTangents, this.Animation1_anim_101_rightTangents, this.Animation1.CurrentTime);
         this.TextStuff1.Black = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_102_time, this.Animation1_anim_102_left, this.Animation1_anim_102_right, this.Animation1_anim_102_easing, this.Animation1_anim_102_leftTangents, this.Animation1_anim_102_rightTangents, this.Animation1.CurrentTime);
         // Tracks 103 to 108 set Transform37's position and scaling.
-        float x_23 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_103_time, this.Animation1_anim_103_left, this.Animation1_anim_103_right, this.Animation1_anim_103_easing, this.Animation1_anim_103_leftTangents, this.Animation1_anim_103_rightTangents, this.Animation1.CurrentTime);
-        float y_23 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_104_time, this.Animation1_anim_104_left, this.Animation1_anim_104_right, this.Animation1_anim_104_easing, this.Animation1_anim_104_leftTangents, this.Animation1_anim_104_rightTangents, this.Animation1.CurrentTime);
-        float z_23 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_105_time, this.Animation1_anim_105_left, this.Animation1_anim_105_right, this.Animation1_anim_105_easing, this.Animation1_anim_105_leftTangents, this.Animation1_anim_105_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp24 = this.Transform37.Position;
-        this.Transform37.Position = new Uno.Float3(x_23, y_23, z_23);
-        float x_24 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_106_time, this.Animation1_anim_106_left, this.Animation1_anim_106_right, this.Animation1_anim_106_easing, this.Animation1_anim_106_leftTangents, this.Animation1_anim_106_rightTangents, this.Animation1.CurrentTime);
-        float y_24 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_107_time, this.Animation1_anim_107_left, this.Animation1_anim_107_right, this.Animation1_anim_107_easing, this.Animation1_anim_107_leftTangents, this.Animation1_anim_107_rightTangents, this.Animation1.CurrentTime);
-        float z_24 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_108_time, this.Animation1_anim_108_left, this.Animation1_anim_108_right, this.Animation1_anim_108_easing, this.Animation1_anim_108_leftTangents, this.Animation1_anim_108_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp25 = this.Transform37.Scaling;
-        this.Transform37.Scaling = new Uno.Float3(x_24, y_24, z_24);
+        this.Transform37.Position = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_103_time, this.Animation1_anim_103_left, this.Animation1_anim_103_right, this.Animation1_anim_103_easing, this.Animation1_anim_103_leftTangents, this.Animation1_anim_103_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_104_time, this.Animation1_anim_104_left, this.Animation1_anim_104_right, this.Animation1_anim_104_easing, this.Animation1_anim_104_leftTangents, this.Animation1_anim_104_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_105_time, this.Animation1_anim_105_left, this.Animation1_anim_105_right, this.Animation1_anim_105_easing, this.Animation1_anim_105_leftTangents, this.Animation1_anim_105_rightTangents, this.Animation1.CurrentTime));
+        this.Transform37.Scaling = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_106_time, this.Animation1_anim_106_left, this.Animation1_anim_106_right, this.Animation1_anim_106_easing, this.Animation1_anim_106_leftTangents, this.Animation1_anim_106_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_107_time, this.Animation1_anim_107_left, this.Animation1_anim_107_right, this.Animation1_anim_107_easing, this.Animation1_anim_107_leftTangents, this.Animation1_anim_107_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_108_time, this.Animation1_anim_108_left, this.Animation1_anim_108_right, this.Animation1_anim_108_easing, this.Animation1_anim_108_leftTangents, this.Animation1_anim_108_rightTangents, this.Animation1.CurrentTime));
         // EmissiveMaterial2 receives a diffuse colour (109 to 111) and an emissive colour (112 to
         // 114). Track 114 is the last one, so the next new track would take index 115.
-        float x_25 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_109_time, this.Animation1_anim_109_left, this.Animation1_anim_109_right, this.Animation1_anim_109_easing, this.Animation1_anim_109_leftTangents, this.Animation1_anim_109_rightTangents, this.Animation1.CurrentTime);
-        float y_25 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_110_time, this.Animation1_anim_110_left, this.Animation1_anim_110_right, this.Animation1_anim_110_easing, this.Animation1_anim_110_leftTangents, this.Animation1_anim_110_rightTangents, this.Animation1.CurrentTime);
-        float z_25 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_111_time, this.Animation1_anim_111_left, this.Animation1_anim_111_right, this.Animation1_anim_111_easing, this.Animation1_anim_111_leftTangents, this.Animation1_anim_111_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp26 = this.EmissiveMaterial2.DiffuseColor;
-        this.EmissiveMaterial2.DiffuseColor = new Uno.Float3(x_25, y_25, z_25);
-        float x_26 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_112_time, this.Animation1_anim_112_left, this.Animation1_anim_112_right, this.Animation1_anim_112_easing, this.Animation1_anim_112_leftTangents, this.Animation1_anim_112_rightTangents, this.Animation1.CurrentTime);
-        float y_26 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_113_time, this.Animation1_anim_113_left, this.Animation1_anim_113_right, this.Animation1_anim_113_easing, this.Animation1_anim_113_leftTangents, this.Animation1_anim_113_rightTangents, this.Animation1.CurrentTime);
-        float z_26 = Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_114_time, this.Animation1_anim_114_left, this.Animation1_anim_114_right, this.Animation1_anim_114_easing, this.Animation1_anim_114_leftTangents, this.Animation1_anim_114_rightTangents, this.Animation1.CurrentTime);
-        Uno.Float3 __temp27 = this.EmissiveMaterial2.EmissiveColor;
-        this.EmissiveMaterial2.EmissiveColor = new Uno.Float3(x_26, y_26, z_26);
+        this.EmissiveMaterial2.DiffuseColor = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_109_time, this.Animation1_anim_109_left, this.Animation1_anim_109_right, this.Animation1_anim_109_easing, this.Animation1_anim_109_leftTangents, this.Animation1_anim_109_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_110_time, this.Animation1_anim_110_left, this.Animation1_anim_110_right, this.Animation1_anim_110_easing, this.Animation1_anim_110_leftTangents, this.Animation1_anim_110_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_111_time, this.Animation1_anim_111_left, this.Animation1_anim_111_right, this.Animation1_anim_111_easing, this.Animation1_anim_111_leftTangents, this.Animation1_anim_111_rightTangents, this.Animation1.CurrentTime));
+        this.EmissiveMaterial2.EmissiveColor = new Uno.Float3(
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_112_time, this.Animation1_anim_112_left, this.Animation1_anim_112_right, this.Animation1_anim_112_easing, this.Animation1_anim_112_leftTangents, this.Animation1_anim_112_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_113_time, this.Animation1_anim_113_left, this.Animation1_anim_113_right, this.Animation1_anim_113_easing, this.Animation1_anim_113_leftTangents, this.Animation1_anim_113_rightTangents, this.Animation1.CurrentTime),
+            Uno.Scenes.Designer.AnimationHelpers.Sample(this.Animation1_anim_114_time, this.Animation1_anim_114_left, this.Animation1_anim_114_right, this.Animation1_anim_114_easing, this.Animation1_anim_114_leftTangents, this.Animation1_anim_114_rightTangents, this.Animation1.CurrentTime));
     }
 }

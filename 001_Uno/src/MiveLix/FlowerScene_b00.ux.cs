@@ -1016,11 +1016,7 @@ using MiveLix;
         internal Uno.Scenes.Entity Spline2Point6;
         private MiveLix.SplinePoint SplinePoint4SplinePoint4;
         private Uno.Scenes.Transform Transform184;
-        /// <summary>
-        /// The field name is spelled Splint2Point7. Any code that refers to this field must use
-        /// that exact spelling.
-        /// </summary>
-        internal Uno.Scenes.Entity Splint2Point7;
+        internal Uno.Scenes.Entity Spline2Point7;
         private MiveLix.SplinePoint SplinePoint4SplinePoint5;
         private Uno.Scenes.Transform Transform185;
         internal Uno.Scenes.Entity Spline1Point7;
@@ -1164,7 +1160,7 @@ using MiveLix;
         private MiveLix.Sky Sky2Sky;
         private Uno.Scenes.Transform Transform35;
         /// <summary>
-        /// WallPart and its copies each contain seven sub-entities of the same shape: an entity, a
+        /// WallPart and its copies each contain eight sub-entities of the same shape: an entity, a
         /// colored material, two mesh renderers, a transform, a mesh and two more entities. The
         /// suffixes keep the copies' fields apart.
         /// </summary>
