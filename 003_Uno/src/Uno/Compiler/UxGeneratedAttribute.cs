@@ -1,7 +1,7 @@
 namespace Uno.Compiler
 {
     /// <summary>
-    /// Marks a class the UX compiler generated (the scene's .ux.cs half).
+    /// Marks a class the UX compiler generated.
     /// </summary>
     public class UxGeneratedAttribute : System.Attribute
     {
