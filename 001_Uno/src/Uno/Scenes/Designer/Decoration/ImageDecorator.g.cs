@@ -23,37 +23,37 @@ namespace Uno.Scenes.Designer.Decoration
         {
             _texture = texture;
         }
-        Uno.Graphics.IndexBuffer Draw_VertexData_5baff87a_4_5_2;
-        Uno.Graphics.VertexBuffer Draw_VertexData_5baff87a_4_5_3;
-        Uno.Graphics.IndexBuffer Draw_VertexData_fe576d15_4_5_2;
-        Uno.Graphics.VertexBuffer Draw_VertexData_fe576d15_4_5_3;
-        OpenGL.DrawCall _draw_5baff87a;
-        OpenGL.DrawCall _draw_fe576d15;
+        Uno.Graphics.IndexBuffer _blankIndices;
+        Uno.Graphics.VertexBuffer _blankVertices;
+        Uno.Graphics.IndexBuffer _imageIndices;
+        Uno.Graphics.VertexBuffer _imageVertices;
+        OpenGL.DrawCall _blankDraw;
+        OpenGL.DrawCall _imageDraw;
         public void Draw()
         {
             Uno.Graphics.Texture2D texture = _texture;
             if (texture == null)
             {
-                _draw_5baff87a.Use();
-                _draw_5baff87a.BlendEnabled = true;
-                _draw_5baff87a.BlendSrcRgb = (global::Uno.Graphics.Blend)2;
-                _draw_5baff87a.BlendSrcAlpha = (global::Uno.Graphics.Blend)2;
-                _draw_5baff87a.BlendDstRgb = (global::Uno.Graphics.Blend)3;
-                _draw_5baff87a.BlendDstAlpha = (global::Uno.Graphics.Blend)3;
-                _draw_5baff87a.Attrib(_draw_5baff87a.Program.AttributeAndUniformLocations[0], (global::Uno.Graphics.VertexAttributeType)2, Draw_VertexData_5baff87a_4_5_3, 8, 0);
-                _draw_5baff87a.Draw(6, (global::Uno.Graphics.IndexType)2, Draw_VertexData_5baff87a_4_5_2);
+                _blankDraw.Use();
+                _blankDraw.BlendEnabled = true;
+                _blankDraw.BlendSrcRgb = global::Uno.Graphics.Blend.SrcAlpha;
+                _blankDraw.BlendSrcAlpha = global::Uno.Graphics.Blend.SrcAlpha;
+                _blankDraw.BlendDstRgb = global::Uno.Graphics.Blend.OneMinusSrcAlpha;
+                _blankDraw.BlendDstAlpha = global::Uno.Graphics.Blend.OneMinusSrcAlpha;
+                _blankDraw.Attrib(_blankDraw.Program.AttributeAndUniformLocations[0], global::Uno.Graphics.VertexAttributeType.Float2, _blankVertices, 8, 0);
+                _blankDraw.Draw(6, global::Uno.Graphics.IndexType.UShort, _blankIndices);
             }
             else
             {
-                _draw_fe576d15.Use();
-                _draw_fe576d15.BlendEnabled = true;
-                _draw_fe576d15.BlendSrcRgb = (global::Uno.Graphics.Blend)2;
-                _draw_fe576d15.BlendSrcAlpha = (global::Uno.Graphics.Blend)2;
-                _draw_fe576d15.BlendDstRgb = (global::Uno.Graphics.Blend)3;
-                _draw_fe576d15.BlendDstAlpha = (global::Uno.Graphics.Blend)3;
-                _draw_fe576d15.Sampler(_draw_fe576d15.Program.AttributeAndUniformLocations[1], texture);
-                _draw_fe576d15.Attrib(_draw_fe576d15.Program.AttributeAndUniformLocations[0], (global::Uno.Graphics.VertexAttributeType)2, Draw_VertexData_fe576d15_4_5_3, 8, 0);
-                _draw_fe576d15.Draw(6, (global::Uno.Graphics.IndexType)2, Draw_VertexData_fe576d15_4_5_2);
+                _imageDraw.Use();
+                _imageDraw.BlendEnabled = true;
+                _imageDraw.BlendSrcRgb = global::Uno.Graphics.Blend.SrcAlpha;
+                _imageDraw.BlendSrcAlpha = global::Uno.Graphics.Blend.SrcAlpha;
+                _imageDraw.BlendDstRgb = global::Uno.Graphics.Blend.OneMinusSrcAlpha;
+                _imageDraw.BlendDstAlpha = global::Uno.Graphics.Blend.OneMinusSrcAlpha;
+                _imageDraw.Sampler(_imageDraw.Program.AttributeAndUniformLocations[1], texture);
+                _imageDraw.Attrib(_imageDraw.Program.AttributeAndUniformLocations[0], global::Uno.Graphics.VertexAttributeType.Float2, _imageVertices, 8, 0);
+                _imageDraw.Draw(6, global::Uno.Graphics.IndexType.UShort, _imageIndices);
             }
         }
         void init_DrawCalls()
@@ -74,17 +74,16 @@ namespace Uno.Scenes.Designer.Decoration
                 3,
                 0
             };
-            Draw_VertexData_5baff87a_4_5_2 = new Uno.Graphics.IndexBuffer(global::Uno.Compiler.Internal.BufferConverters.ToBuffer(indexData), (global::Uno.Graphics.Usage)0);
-            Draw_VertexData_5baff87a_4_5_3 = new Uno.Graphics.VertexBuffer(global::Uno.Compiler.Internal.BufferConverters.ToBuffer(vertexData), (global::Uno.Graphics.Usage)0);
-            Draw_VertexData_fe576d15_4_5_2 = new Uno.Graphics.IndexBuffer(global::Uno.Compiler.Internal.BufferConverters.ToBuffer(indexData), (global::Uno.Graphics.Usage)0);
-            Draw_VertexData_fe576d15_4_5_3 = new Uno.Graphics.VertexBuffer(global::Uno.Compiler.Internal.BufferConverters.ToBuffer(vertexData), (global::Uno.Graphics.Usage)0);
-            _draw_5baff87a = new global::OpenGL.DrawCall((global::OpenGL.Program)global::Uno.Platform.AppBundleRegistry.Get(147));
-            _draw_fe576d15 = new global::OpenGL.DrawCall((global::OpenGL.Program)global::Uno.Platform.AppBundleRegistry.Get(148));
+            _blankIndices = new Uno.Graphics.IndexBuffer(global::Uno.Compiler.Internal.BufferConverters.ToBuffer(indexData), global::Uno.Graphics.Usage.None);
+            _blankVertices = new Uno.Graphics.VertexBuffer(global::Uno.Compiler.Internal.BufferConverters.ToBuffer(vertexData), global::Uno.Graphics.Usage.None);
+            _imageIndices = new Uno.Graphics.IndexBuffer(global::Uno.Compiler.Internal.BufferConverters.ToBuffer(indexData), global::Uno.Graphics.Usage.None);
+            _imageVertices = new Uno.Graphics.VertexBuffer(global::Uno.Compiler.Internal.BufferConverters.ToBuffer(vertexData), global::Uno.Graphics.Usage.None);
+            _blankDraw = new global::OpenGL.DrawCall((global::OpenGL.Program)global::Uno.Platform.AppBundleRegistry.Get(147));
+            _imageDraw = new global::OpenGL.DrawCall((global::OpenGL.Program)global::Uno.Platform.AppBundleRegistry.Get(148));
         }
         public ImageDecorator()
         {
-            var __this = this;
-            __this.init_DrawCalls();
+            init_DrawCalls();
         }
     }
 }

@@ -32,52 +32,52 @@ public class Cones
     /// drawing.
     /// </summary>
     protected readonly ModelMesh coneMesh;
-    DrawCall _draw_3fd92d92;
-    DrawCall _draw_88246fc3;
-    DrawCall _draw_88256fc3;
-    DrawCall _draw_88266fc3;
-    DrawCall _draw_d4ce3fca;
-    DrawCall _draw_49693fca;
-    DrawCall _draw_be043fca;
+    DrawCall _singleConeDraw;
+    DrawCall _xConeDraw;
+    DrawCall _yConeDraw;
+    DrawCall _zConeDraw;
+    DrawCall _xColoredConeDraw;
+    DrawCall _yColoredConeDraw;
+    DrawCall _zColoredConeDraw;
     void init_DrawCalls()
     {
         // Every buffer pair below is built from the same cone mesh, so all seven draw paths share
         // one index count; the "as" casts yield null if the mesh data is not ushort indices and
         // Float3 positions.
-        DrawSingleCone_VertexPosition_3fd92d92_18_3_0 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
-        DrawSingleCone_VertexPosition_3fd92d92_18_3_1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
-        DrawSingleCone_VertexPosition_cb3e2d92_18_3_0 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
-        DrawSingleCone_VertexPosition_cb3e2d92_18_3_1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
-        DrawSingleCone_VertexPosition_290f2d92_18_3_0 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
-        DrawSingleCone_VertexPosition_290f2d92_18_3_1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
-        Draw_VertexPosition_88246fc3_6_0_0 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
-        Draw_VertexPosition_88246fc3_6_0_1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
-        Draw_VertexPosition_88256fc3_7_0_0 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
-        Draw_VertexPosition_88256fc3_7_0_1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
-        Draw_VertexPosition_88266fc3_8_0_0 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
-        Draw_VertexPosition_88266fc3_8_0_1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
-        Draw_VertexPosition_d4ce3fca_6_0_0 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
-        Draw_VertexPosition_d4ce3fca_6_0_1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
-        Draw_VertexPosition_49693fca_7_0_0 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
-        Draw_VertexPosition_49693fca_7_0_1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
-        Draw_VertexPosition_be043fca_8_0_0 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
-        Draw_VertexPosition_be043fca_8_0_1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
+        _singleConeIndices1 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
+        _singleConeVertices1 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
+        _singleConeIndices2 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
+        _singleConeVertices2 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
+        _singleConeIndices3 = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
+        _singleConeVertices3 = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
+        _xConeIndices = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
+        _xConeVertices = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
+        _yConeIndices = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
+        _yConeVertices = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
+        _zConeIndices = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
+        _zConeVertices = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
+        _xColoredConeIndices = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
+        _xColoredConeVertices = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
+        _yColoredConeIndices = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
+        _yColoredConeVertices = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
+        _zColoredConeIndices = new IndexBuffer(BufferConverters.ToBuffer(coneMesh.Indices.Data as ushort[]), Usage.Immutable);
+        _zColoredConeVertices = new VertexBuffer(BufferConverters.ToBuffer(coneMesh.Positions.Data as Float3[]), Usage.Immutable);
         // Each draw call binds a program looked up by a fixed index in the app bundle; index and
         // program must stay paired with the attribute and uniform slots used in the draw methods.
-        _draw_3fd92d92 = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(131));
-        _draw_88246fc3 = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(132));
-        _draw_88256fc3 = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(133));
-        _draw_88266fc3 = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(134));
-        _draw_d4ce3fca = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(135));
-        _draw_49693fca = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(136));
-        _draw_be043fca = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(137));
+        _singleConeDraw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(131));
+        _xConeDraw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(132));
+        _yConeDraw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(133));
+        _zConeDraw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(134));
+        _xColoredConeDraw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(135));
+        _yColoredConeDraw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(136));
+        _zColoredConeDraw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(137));
     }
-    IndexBuffer DrawSingleCone_VertexPosition_3fd92d92_18_3_0;
-    VertexBuffer DrawSingleCone_VertexPosition_3fd92d92_18_3_1;
-    IndexBuffer DrawSingleCone_VertexPosition_cb3e2d92_18_3_0;
-    VertexBuffer DrawSingleCone_VertexPosition_cb3e2d92_18_3_1;
-    IndexBuffer DrawSingleCone_VertexPosition_290f2d92_18_3_0;
-    VertexBuffer DrawSingleCone_VertexPosition_290f2d92_18_3_1;
+    IndexBuffer _singleConeIndices1;
+    VertexBuffer _singleConeVertices1;
+    IndexBuffer _singleConeIndices2;
+    VertexBuffer _singleConeVertices2;
+    IndexBuffer _singleConeIndices3;
+    VertexBuffer _singleConeVertices3;
     /// <summary>
     /// Draws the cone mesh three times in wireframe with one shared program, scaled per axis by
     /// (radius, radius, extent) and transformed by matrix then the camera's view-projection.
@@ -89,51 +89,51 @@ public class Cones
         Wireframe.Enable();
         // Row-vector order: the model matrix is applied first, then view-projection.
         var vp = Matrix.Mul(matrix, dc.Camera.ViewProjection);
-        _draw_3fd92d92.Use();
-        _draw_3fd92d92.BlendEnabled = true;
-        _draw_3fd92d92.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_3fd92d92.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_3fd92d92.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_3fd92d92.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _singleConeDraw.Use();
+        _singleConeDraw.BlendEnabled = true;
+        _singleConeDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _singleConeDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _singleConeDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _singleConeDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
         // Slot 1 is the scale, slot 2 the color, slot 3 the combined matrix, slot 0 the position
         // attribute; these indices must match program 131.
-        _draw_3fd92d92.Uniform(_draw_3fd92d92.Program.AttributeAndUniformLocations[1], new Float3(radius, radius, extent));
-        _draw_3fd92d92.Uniform(_draw_3fd92d92.Program.AttributeAndUniformLocations[2], color);
-        _draw_3fd92d92.Uniform(_draw_3fd92d92.Program.AttributeAndUniformLocations[3], vp);
+        _singleConeDraw.Uniform(_singleConeDraw.Program.AttributeAndUniformLocations[1], new Float3(radius, radius, extent));
+        _singleConeDraw.Uniform(_singleConeDraw.Program.AttributeAndUniformLocations[2], color);
+        _singleConeDraw.Uniform(_singleConeDraw.Program.AttributeAndUniformLocations[3], vp);
         // Stride 12 is one Float3 of three 4-byte floats per vertex.
-        _draw_3fd92d92.Attrib(_draw_3fd92d92.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, DrawSingleCone_VertexPosition_3fd92d92_18_3_1, 12, 0);
-        _draw_3fd92d92.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, DrawSingleCone_VertexPosition_3fd92d92_18_3_0);
+        _singleConeDraw.Attrib(_singleConeDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, _singleConeVertices1, 12, 0);
+        _singleConeDraw.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, _singleConeIndices1);
         // State is set again before each pass because Use() is called anew each time.
-        _draw_3fd92d92.Use();
-        _draw_3fd92d92.BlendEnabled = true;
-        _draw_3fd92d92.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_3fd92d92.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_3fd92d92.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_3fd92d92.BlendDstAlpha = Blend.OneMinusSrcAlpha;
-        _draw_3fd92d92.Uniform(_draw_3fd92d92.Program.AttributeAndUniformLocations[1], new Float3(radius, radius, extent));
-        _draw_3fd92d92.Uniform(_draw_3fd92d92.Program.AttributeAndUniformLocations[2], color);
-        _draw_3fd92d92.Uniform(_draw_3fd92d92.Program.AttributeAndUniformLocations[3], vp);
-        _draw_3fd92d92.Attrib(_draw_3fd92d92.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, DrawSingleCone_VertexPosition_cb3e2d92_18_3_1, 12, 0);
-        _draw_3fd92d92.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, DrawSingleCone_VertexPosition_cb3e2d92_18_3_0);
-        _draw_3fd92d92.Use();
-        _draw_3fd92d92.BlendEnabled = true;
-        _draw_3fd92d92.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_3fd92d92.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_3fd92d92.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_3fd92d92.BlendDstAlpha = Blend.OneMinusSrcAlpha;
-        _draw_3fd92d92.Uniform(_draw_3fd92d92.Program.AttributeAndUniformLocations[1], new Float3(radius, radius, extent));
-        _draw_3fd92d92.Uniform(_draw_3fd92d92.Program.AttributeAndUniformLocations[2], color);
-        _draw_3fd92d92.Uniform(_draw_3fd92d92.Program.AttributeAndUniformLocations[3], vp);
-        _draw_3fd92d92.Attrib(_draw_3fd92d92.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, DrawSingleCone_VertexPosition_290f2d92_18_3_1, 12, 0);
-        _draw_3fd92d92.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, DrawSingleCone_VertexPosition_290f2d92_18_3_0);
+        _singleConeDraw.Use();
+        _singleConeDraw.BlendEnabled = true;
+        _singleConeDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _singleConeDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _singleConeDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _singleConeDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _singleConeDraw.Uniform(_singleConeDraw.Program.AttributeAndUniformLocations[1], new Float3(radius, radius, extent));
+        _singleConeDraw.Uniform(_singleConeDraw.Program.AttributeAndUniformLocations[2], color);
+        _singleConeDraw.Uniform(_singleConeDraw.Program.AttributeAndUniformLocations[3], vp);
+        _singleConeDraw.Attrib(_singleConeDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, _singleConeVertices2, 12, 0);
+        _singleConeDraw.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, _singleConeIndices2);
+        _singleConeDraw.Use();
+        _singleConeDraw.BlendEnabled = true;
+        _singleConeDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _singleConeDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _singleConeDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _singleConeDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _singleConeDraw.Uniform(_singleConeDraw.Program.AttributeAndUniformLocations[1], new Float3(radius, radius, extent));
+        _singleConeDraw.Uniform(_singleConeDraw.Program.AttributeAndUniformLocations[2], color);
+        _singleConeDraw.Uniform(_singleConeDraw.Program.AttributeAndUniformLocations[3], vp);
+        _singleConeDraw.Attrib(_singleConeDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, _singleConeVertices3, 12, 0);
+        _singleConeDraw.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, _singleConeIndices3);
         Wireframe.Disable();
     }
-    IndexBuffer Draw_VertexPosition_88246fc3_6_0_0;
-    VertexBuffer Draw_VertexPosition_88246fc3_6_0_1;
-    IndexBuffer Draw_VertexPosition_88256fc3_7_0_0;
-    VertexBuffer Draw_VertexPosition_88256fc3_7_0_1;
-    IndexBuffer Draw_VertexPosition_88266fc3_8_0_0;
-    VertexBuffer Draw_VertexPosition_88266fc3_8_0_1;
+    IndexBuffer _xConeIndices;
+    VertexBuffer _xConeVertices;
+    IndexBuffer _yConeIndices;
+    VertexBuffer _yConeVertices;
+    IndexBuffer _zConeIndices;
+    VertexBuffer _zConeVertices;
     /// <summary>
     /// Draws the three axis cones with their own programs; the transform comes only from the gizmo
     /// matrix stored in the draw context, and colors are whatever the programs hold.
@@ -143,75 +143,75 @@ public class Cones
         // GetValue reads the gizmo matrix that GizmoInstance places in the context; drawing
         // outside that setup has no such value.
         var wvp = Matrix.Mul(dc.GetValue<Context, Float4x4>(GizmoInstance.GizmoMatrix), dc.Camera.ViewProjection);
-        _draw_88246fc3.Use();
+        _xConeDraw.Use();
         // Blend factors are set here but BlendEnabled is not, so blending depends on each draw
         // call's default.
-        _draw_88246fc3.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_88246fc3.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_88246fc3.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_88246fc3.BlendDstAlpha = Blend.OneMinusSrcAlpha;
-        _draw_88246fc3.Uniform(_draw_88246fc3.Program.AttributeAndUniformLocations[1], wvp);
-        _draw_88246fc3.Attrib(_draw_88246fc3.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, Draw_VertexPosition_88246fc3_6_0_1, 12, 0);
-        _draw_88246fc3.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, Draw_VertexPosition_88246fc3_6_0_0);
-        _draw_88256fc3.Use();
-        _draw_88256fc3.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_88256fc3.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_88256fc3.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_88256fc3.BlendDstAlpha = Blend.OneMinusSrcAlpha;
-        _draw_88256fc3.Uniform(_draw_88256fc3.Program.AttributeAndUniformLocations[1], wvp);
-        _draw_88256fc3.Attrib(_draw_88256fc3.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, Draw_VertexPosition_88256fc3_7_0_1, 12, 0);
-        _draw_88256fc3.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, Draw_VertexPosition_88256fc3_7_0_0);
-        _draw_88266fc3.Use();
-        _draw_88266fc3.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_88266fc3.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_88266fc3.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_88266fc3.BlendDstAlpha = Blend.OneMinusSrcAlpha;
-        _draw_88266fc3.Uniform(_draw_88266fc3.Program.AttributeAndUniformLocations[1], wvp);
-        _draw_88266fc3.Attrib(_draw_88266fc3.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, Draw_VertexPosition_88266fc3_8_0_1, 12, 0);
-        _draw_88266fc3.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, Draw_VertexPosition_88266fc3_8_0_0);
+        _xConeDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _xConeDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _xConeDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _xConeDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _xConeDraw.Uniform(_xConeDraw.Program.AttributeAndUniformLocations[1], wvp);
+        _xConeDraw.Attrib(_xConeDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, _xConeVertices, 12, 0);
+        _xConeDraw.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, _xConeIndices);
+        _yConeDraw.Use();
+        _yConeDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _yConeDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _yConeDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _yConeDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _yConeDraw.Uniform(_yConeDraw.Program.AttributeAndUniformLocations[1], wvp);
+        _yConeDraw.Attrib(_yConeDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, _yConeVertices, 12, 0);
+        _yConeDraw.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, _yConeIndices);
+        _zConeDraw.Use();
+        _zConeDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _zConeDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _zConeDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _zConeDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _zConeDraw.Uniform(_zConeDraw.Program.AttributeAndUniformLocations[1], wvp);
+        _zConeDraw.Attrib(_zConeDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, _zConeVertices, 12, 0);
+        _zConeDraw.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, _zConeIndices);
     }
-    IndexBuffer Draw_VertexPosition_d4ce3fca_6_0_0;
-    VertexBuffer Draw_VertexPosition_d4ce3fca_6_0_1;
-    IndexBuffer Draw_VertexPosition_49693fca_7_0_0;
-    VertexBuffer Draw_VertexPosition_49693fca_7_0_1;
-    IndexBuffer Draw_VertexPosition_be043fca_8_0_0;
-    VertexBuffer Draw_VertexPosition_be043fca_8_0_1;
+    IndexBuffer _xColoredConeIndices;
+    VertexBuffer _xColoredConeVertices;
+    IndexBuffer _yColoredConeIndices;
+    VertexBuffer _yColoredConeVertices;
+    IndexBuffer _zColoredConeIndices;
+    VertexBuffer _zColoredConeVertices;
     /// <summary>
-    /// Same as the parameterless Draw but with per-axis colors; transform is accepted yet ignored,
+    /// Same as Draw(dc) but with per-axis colors; transform is accepted yet ignored,
     /// the gizmo matrix from the context is used instead.
     /// </summary>
     public void Draw(DrawContext dc, Transform transform, Float4 xColor, Float4 yColor, Float4 zColor)
     {
         var wvp = Matrix.Mul(dc.GetValue<Context, Float4x4>(GizmoInstance.GizmoMatrix), dc.Camera.ViewProjection);
-        _draw_d4ce3fca.Use();
-        _draw_d4ce3fca.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_d4ce3fca.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_d4ce3fca.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_d4ce3fca.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _xColoredConeDraw.Use();
+        _xColoredConeDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _xColoredConeDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _xColoredConeDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _xColoredConeDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
         // Slot 1 is color and slot 2 the matrix for programs 135 to 137, unlike the other
         // overload's slot 1 matrix.
-        _draw_d4ce3fca.Uniform(_draw_d4ce3fca.Program.AttributeAndUniformLocations[1], xColor);
-        _draw_d4ce3fca.Uniform(_draw_d4ce3fca.Program.AttributeAndUniformLocations[2], wvp);
-        _draw_d4ce3fca.Attrib(_draw_d4ce3fca.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, Draw_VertexPosition_d4ce3fca_6_0_1, 12, 0);
-        _draw_d4ce3fca.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, Draw_VertexPosition_d4ce3fca_6_0_0);
-        _draw_49693fca.Use();
-        _draw_49693fca.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_49693fca.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_49693fca.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_49693fca.BlendDstAlpha = Blend.OneMinusSrcAlpha;
-        _draw_49693fca.Uniform(_draw_49693fca.Program.AttributeAndUniformLocations[1], yColor);
-        _draw_49693fca.Uniform(_draw_49693fca.Program.AttributeAndUniformLocations[2], wvp);
-        _draw_49693fca.Attrib(_draw_49693fca.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, Draw_VertexPosition_49693fca_7_0_1, 12, 0);
-        _draw_49693fca.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, Draw_VertexPosition_49693fca_7_0_0);
-        _draw_be043fca.Use();
-        _draw_be043fca.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_be043fca.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_be043fca.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_be043fca.BlendDstAlpha = Blend.OneMinusSrcAlpha;
-        _draw_be043fca.Uniform(_draw_be043fca.Program.AttributeAndUniformLocations[1], zColor);
-        _draw_be043fca.Uniform(_draw_be043fca.Program.AttributeAndUniformLocations[2], wvp);
-        _draw_be043fca.Attrib(_draw_be043fca.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, Draw_VertexPosition_be043fca_8_0_1, 12, 0);
-        _draw_be043fca.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, Draw_VertexPosition_be043fca_8_0_0);
+        _xColoredConeDraw.Uniform(_xColoredConeDraw.Program.AttributeAndUniformLocations[1], xColor);
+        _xColoredConeDraw.Uniform(_xColoredConeDraw.Program.AttributeAndUniformLocations[2], wvp);
+        _xColoredConeDraw.Attrib(_xColoredConeDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, _xColoredConeVertices, 12, 0);
+        _xColoredConeDraw.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, _xColoredConeIndices);
+        _yColoredConeDraw.Use();
+        _yColoredConeDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _yColoredConeDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _yColoredConeDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _yColoredConeDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _yColoredConeDraw.Uniform(_yColoredConeDraw.Program.AttributeAndUniformLocations[1], yColor);
+        _yColoredConeDraw.Uniform(_yColoredConeDraw.Program.AttributeAndUniformLocations[2], wvp);
+        _yColoredConeDraw.Attrib(_yColoredConeDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, _yColoredConeVertices, 12, 0);
+        _yColoredConeDraw.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, _yColoredConeIndices);
+        _zColoredConeDraw.Use();
+        _zColoredConeDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _zColoredConeDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _zColoredConeDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _zColoredConeDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _zColoredConeDraw.Uniform(_zColoredConeDraw.Program.AttributeAndUniformLocations[1], zColor);
+        _zColoredConeDraw.Uniform(_zColoredConeDraw.Program.AttributeAndUniformLocations[2], wvp);
+        _zColoredConeDraw.Attrib(_zColoredConeDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float3, _zColoredConeVertices, 12, 0);
+        _zColoredConeDraw.Draw((coneMesh.Indices.Data as ushort[]).Length, IndexType.UShort, _zColoredConeIndices);
     }
     public Cones()
     {

@@ -49,10 +49,10 @@ namespace Uno.Scenes.Designer.Gizmos
         }
         public bool IntersectWorldRay(global::Uno.Geometry.Ray worldRay, out Float3 wPos)
         {
-            float _t0;
-            if (global::Uno.Geometry.Collision.RayIntersectsPlane(worldRay, Helpers.GetPlane(HitPlane, Absolute), out _t0))
+            float distance;
+            if (global::Uno.Geometry.Collision.RayIntersectsPlane(worldRay, Helpers.GetPlane(HitPlane, Absolute), out distance))
             {
-                wPos = worldRay.Position + (worldRay.Direction * _t0);
+                wPos = worldRay.Position + (worldRay.Direction * distance);
                 return true;
             }
             else
@@ -145,20 +145,20 @@ namespace Uno.Scenes.Designer.Gizmos
             {
                 var rotation =
                     global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals(this.CurrentlyHovering.HitPlane, Part.XZ)
-                    ? global::Uno.Quaternion.RotationX((float)(1.5707963705062866f))
+                    ? global::Uno.Quaternion.RotationX((float)(global::System.Math.PI / 2))
                     : (
                         global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals(this.CurrentlyHovering.HitPlane, Part.YZ)
-                        ? global::Uno.Quaternion.RotationY((float)(1.5707963705062866f))
+                        ? global::Uno.Quaternion.RotationY((float)(global::System.Math.PI / 2))
                         : new Float4(0.0f, 0.0f, 0.0f, 1.0f));
-                var _t0 = global::Uno.Quaternion.Mul(rotation, (lc.TransformGizmoSpace == TransformGizmoSpace.World) ? new Float4(0.0f, 0.0f, 0.0f, 1.0f) : (Transform.AbsoluteRotationQuaternion));
-                this.planeMatrix = Matrix.Mul(Matrix.RotationQuaternion(_t0), Matrix.Translation(this.Transform.AbsolutePosition));
+                var planeRotation = global::Uno.Quaternion.Mul(rotation, (lc.TransformGizmoSpace == TransformGizmoSpace.World) ? new Float4(0.0f, 0.0f, 0.0f, 1.0f) : (Transform.AbsoluteRotationQuaternion));
+                this.planeMatrix = Matrix.Mul(Matrix.RotationQuaternion(planeRotation), Matrix.Translation(this.Transform.AbsolutePosition));
                 this.wOffset = (this.Transform.AbsolutePosition - wCurrent);
             }
             protected override void OnOnPointerMove(Context lc, Float2 ssCurrent, Float3 absCurrent, global::Uno.Geometry.Ray absCurrentRay, Float2 ssLast, Float3 absLast)
             {
-                Float3 _t1 = (absCurrent + this.wOffset);
-                if (TranslationGizmo.Moving.IsWithinViewDistance(lc, _t1))
-                    TranslationGizmo.Moving.MoveEntities(lc.Selection, (_t1 - this.Transform.AbsolutePosition));
+                Float3 wNewPosition = (absCurrent + this.wOffset);
+                if (TranslationGizmo.Moving.IsWithinViewDistance(lc, wNewPosition))
+                    TranslationGizmo.Moving.MoveEntities(lc.Selection, (wNewPosition - this.Transform.AbsolutePosition));
             }
             public MovingOnPlane(Transform transform, HitResult hit)
                 : base(transform, hit)
@@ -183,9 +183,9 @@ namespace Uno.Scenes.Designer.Gizmos
                 Float3 absOffsetOnAxis;
                 if (Helpers.FindOffsetOnAxis(wPos, absCurrentRay, wAxis, wAxisPlane, out absOffsetOnAxis))
                 {
-                    Float3 _t1 = ((wPos + absOffsetOnAxis) + this.wOffset);
-                    if (TranslationGizmo.Moving.IsWithinViewDistance(lc, _t1))
-                        TranslationGizmo.Moving.MoveEntities(lc.Selection, (_t1 - this.Transform.AbsolutePosition));
+                    Float3 wNewPosition = ((wPos + absOffsetOnAxis) + this.wOffset);
+                    if (TranslationGizmo.Moving.IsWithinViewDistance(lc, wNewPosition))
+                        TranslationGizmo.Moving.MoveEntities(lc.Selection, (wNewPosition - this.Transform.AbsolutePosition));
                 }
             }
             public MovingOnAxis(Transform transform, HitResult hit)
@@ -197,8 +197,8 @@ namespace Uno.Scenes.Designer.Gizmos
         {
             protected override Part Hit(Float3 gizmoPos, Part plane)
             {
-                Float3 _t0 = Helpers.GetPartComponents(gizmoPos, plane);
-                if ((_t0.X < 0.4f) && ((_t0.Y < 0.4f) && ((_t0.X >= 0.0f) && (_t0.Y >= 0.0f))))
+                Float3 components = Helpers.GetPartComponents(gizmoPos, plane);
+                if ((components.X < 0.4f) && ((components.Y < 0.4f) && ((components.X >= 0.0f) && (components.Y >= 0.0f))))
                     return plane;
                 return base.Hit(gizmoPos, plane);
             }
@@ -209,12 +209,12 @@ namespace Uno.Scenes.Designer.Gizmos
         }
         static void Draw(DrawContext dc, Transform t, HitResult CurrentlyHovering)
         {
-            Float4 _t0 = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.X), Part.X) ? new Float4(1.0f, 1.0f, 0.0f, 1.0f) : new Float4(1.0f, 0.0f, 0.0f, 1.0f));
-            Float4 _t1 = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.Y), Part.Y) ? new Float4(1.0f, 1.0f, 0.0f, 1.0f) : new Float4(0.0f, 1.0f, 0.0f, 1.0f));
-            Float4 _t2 = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.Z), Part.Z) ? new Float4(1.0f, 1.0f, 0.0f, 1.0f) : new Float4(0.0f, 0.0f, 1.0f, 1.0f));
+            Float4 xColor = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.X), Part.X) ? new Float4(1.0f, 1.0f, 0.0f, 1.0f) : new Float4(1.0f, 0.0f, 0.0f, 1.0f));
+            Float4 yColor = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.Y), Part.Y) ? new Float4(1.0f, 1.0f, 0.0f, 1.0f) : new Float4(0.0f, 1.0f, 0.0f, 1.0f));
+            Float4 zColor = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.Z), Part.Z) ? new Float4(1.0f, 1.0f, 0.0f, 1.0f) : new Float4(0.0f, 0.0f, 1.0f, 1.0f));
 
-            Cones.Instance.Draw(dc, t, _t0, _t1, _t2);
-            TranslateLines.Instance.Draw(dc, _t0, _t1, _t2);
+            Cones.Instance.Draw(dc, t, xColor, yColor, zColor);
+            TranslateLines.Instance.Draw(dc, xColor, yColor, zColor);
             TranslateQuads.Instance.Draw(dc, CurrentlyHovering.HitPart);
         }
     }
@@ -265,24 +265,19 @@ namespace Uno.Scenes.Designer.Gizmos
             protected override void OnOnPointerDown(Context lc, Float2 ssCurrent, Float3 wCurrent)
             {
                 wRotationAxis = CurrentlyHovering.AbsoluteHitAxis;
-                Float3 _t0;
-                var _t1 = Transform.AbsolutePosition;
-                var _t2 = (wCurrent - _t1);
-                var D = Vector.Normalize(Vector.Cross(wRotationAxis, _t2));
-                wInitialVector = (Vector.Normalize(_t2) * Helpers.GetGizmoScale(lc, Transform));
+                var wFromCenter = (wCurrent - Transform.AbsolutePosition);
+                var wTangent = Vector.Normalize(Vector.Cross(wRotationAxis, wFromCenter));
+                wInitialVector = (Vector.Normalize(wFromCenter) * Helpers.GetGizmoScale(lc, Transform));
                 wRot = new Float4(0.0f, 0.0f, 0.0f, 1.0f);
-                _t0 = wCurrent;
-                Float3 _t3 = (new Float3(_t0.X, _t0.Y, _t0.Z) + D);
                 this.ssPoint = ssCurrent;
-                this.ssTangent = Vector.Normalize((Helpers.ToScreenSpace(lc, _t3) - Helpers.ToScreenSpace(lc, new Float3(_t0.X, _t0.Y, _t0.Z))));
+                this.ssTangent = Vector.Normalize((Helpers.ToScreenSpace(lc, wCurrent + wTangent) - Helpers.ToScreenSpace(lc, wCurrent)));
             }
             protected override void OnOnPointerMove(Context lc, Float2 ssCurrent, Float3 absCurrent, global::Uno.Geometry.Ray absCurrentRay, Float2 ssLast, Float3 absLast)
             {
                 Float2 dragVec = ssCurrent - ssLast;
                 float angle = (Vector.Dot((dragVec * 0.01f), this.ssTangent));
-                Float3 _t4 = this.Transform.AbsolutePosition;
                 Float4 deltaRot = Quaternion.RotationAxis(wRotationAxis, angle);
-                RotateEntities(lc.Selection, deltaRot, _t4);
+                RotateEntities(lc.Selection, deltaRot, this.Transform.AbsolutePosition);
                 this.wRot = Quaternion.Mul(this.wRot, deltaRot);
             }
             static void RotateEntities(object[] selection, Float4 deltaRotation, Float3 origo)
@@ -328,10 +323,10 @@ namespace Uno.Scenes.Designer.Gizmos
         }
         static void Draw(DrawContext dc, HitResult CurrentlyHovering)
         {
-            Float4 _t0 = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.X), Part.X) ? new Float4(1.0f, 0.0f, 0.0f, 2.0f) : new Float4(1.0f, 0.0f, 0.0f, 1.0f));
-            Float4 _t1 = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.Y), Part.Y) ? new Float4(0.0f, 1.0f, 0.0f, 2.0f) : new Float4(0.0f, 1.0f, 0.0f, 1.0f));
-            Float4 _t2 = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.Z), Part.Z) ? new Float4(0.0f, 0.0f, 1.0f, 2.0f) : new Float4(0.0f, 0.0f, 1.0f, 1.0f));
-            Circles.Instance.Draw(dc, dc.GetValue<Context, Float4x4>(GizmoInstance.GizmoMatrix), _t0, _t1, _t2);
+            Float4 xColor = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.X), Part.X) ? new Float4(1.0f, 0.0f, 0.0f, 2.0f) : new Float4(1.0f, 0.0f, 0.0f, 1.0f));
+            Float4 yColor = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.Y), Part.Y) ? new Float4(0.0f, 1.0f, 0.0f, 2.0f) : new Float4(0.0f, 1.0f, 0.0f, 1.0f));
+            Float4 zColor = (global::System.Collections.Generic.EqualityComparer<Part>.Default.Equals((CurrentlyHovering.HitPart & Part.Z), Part.Z) ? new Float4(0.0f, 0.0f, 1.0f, 2.0f) : new Float4(0.0f, 0.0f, 1.0f, 1.0f));
+            Circles.Instance.Draw(dc, dc.GetValue<Context, Float4x4>(GizmoInstance.GizmoMatrix), xColor, yColor, zColor);
         }
     }
 }

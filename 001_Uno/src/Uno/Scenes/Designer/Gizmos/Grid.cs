@@ -34,37 +34,37 @@ public class Grid
     /// </summary>
     int resX = 80;
     int resY = 80;
-    DrawCall _draw_fdda0658;
+    DrawCall _draw;
     void init_DrawCalls()
     {
-        Draw_VertexPosition_fdda0658_5_2_0 = new VertexBuffer(Usage.Dynamic);
-        _draw_fdda0658 = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(138));
+        _vertices = new VertexBuffer(Usage.Dynamic);
+        _draw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(138));
     }
-    VertexBuffer Draw_VertexPosition_fdda0658_5_2_0;
+    VertexBuffer _vertices;
     public void Draw(DrawContext dc, Float4x4 abs, Float3 absLightPos)
     {
         // The dynamic buffer is refilled from GrayVertices every frame, so edits to the public
         // array show on the next draw.
-        Draw_VertexPosition_fdda0658_5_2_0.Update(BufferConverters.ToBuffer(GrayVertices));
-        _draw_fdda0658.Use();
-        _draw_fdda0658.BlendEnabled = true;
-        _draw_fdda0658.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_fdda0658.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_fdda0658.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_fdda0658.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _vertices.Update(BufferConverters.ToBuffer(GrayVertices));
+        _draw.Use();
+        _draw.BlendEnabled = true;
+        _draw.BlendSrcRgb = Blend.SrcAlpha;
+        _draw.BlendSrcAlpha = Blend.SrcAlpha;
+        _draw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _draw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
         // Depth writes are off so the grid does not occlude objects drawn after it.
-        _draw_fdda0658.WriteDepth = false;
-        _draw_fdda0658.CullFace = PolygonFace.None;
-        _draw_fdda0658.PrimitiveType = PrimitiveType.Lines;
-        _draw_fdda0658.Uniform(_draw_fdda0658.Program.AttributeAndUniformLocations[1], abs);
-        _draw_fdda0658.Uniform(_draw_fdda0658.Program.AttributeAndUniformLocations[2], absLightPos);
+        _draw.WriteDepth = false;
+        _draw.CullFace = PolygonFace.None;
+        _draw.PrimitiveType = PrimitiveType.Lines;
+        _draw.Uniform(_draw.Program.AttributeAndUniformLocations[1], abs);
+        _draw.Uniform(_draw.Program.AttributeAndUniformLocations[2], absLightPos);
         // Only the RGB of the clear color is passed, letting the program fade lines toward the
         // background.
-        _draw_fdda0658.Uniform(_draw_fdda0658.Program.AttributeAndUniformLocations[3], new Float3(Application.ClearColor.X, Application.ClearColor.Y, Application.ClearColor.Z));
-        _draw_fdda0658.Uniform(_draw_fdda0658.Program.AttributeAndUniformLocations[4], Matrix.Mul(abs, dc.Camera.ViewProjection));
-        _draw_fdda0658.Attrib(_draw_fdda0658.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, Draw_VertexPosition_fdda0658_5_2_0, 8, 0);
+        _draw.Uniform(_draw.Program.AttributeAndUniformLocations[3], new Float3(Application.ClearColor.X, Application.ClearColor.Y, Application.ClearColor.Z));
+        _draw.Uniform(_draw.Program.AttributeAndUniformLocations[4], Matrix.Mul(abs, dc.Camera.ViewProjection));
+        _draw.Attrib(_draw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float2, _vertices, 8, 0);
         // BlackVertices is never uploaded here, only the gray lines are drawn.
-        _draw_fdda0658.DrawArrays(GrayVertices.Length);
+        _draw.DrawArrays(GrayVertices.Length);
     }
     public Grid()
     {
@@ -83,16 +83,16 @@ public class Grid
             verts.Add(new Float2(1, y));
         }
         GrayVertices = verts.ToArray();
-        var bverts = new List<Float2>();
+        var blackVerts = new List<Float2>();
         // Integer division picks the middle line; with 80 it is 40, giving 0. An odd resolution
         // rounds down, off center.
         var mid = (float)(resX / 2) / resX * 2.0f - 1.0f;
-        bverts.Add(new Float2(mid, -1f));
-        bverts.Add(new Float2(mid, 1f));
+        blackVerts.Add(new Float2(mid, -1f));
+        blackVerts.Add(new Float2(mid, 1f));
         mid = (float)(resY / 2) / resY * 2.0f - 1.0f;
-        bverts.Add(new Float2(-1f, mid));
-        bverts.Add(new Float2(1f, mid));
-        BlackVertices = bverts.ToArray();
+        blackVerts.Add(new Float2(-1f, mid));
+        blackVerts.Add(new Float2(1f, mid));
+        BlackVertices = blackVerts.ToArray();
         this.init_DrawCalls();
     }
 }

@@ -14,32 +14,32 @@ namespace Uno.Scenes.Designer.Gizmos
 		/// position but not scale. In world space only position is kept. The screen-size scale is
 		/// applied first.
 		/// </summary>
-		public static Float4x4 GetGizmoMatrix(Context ctx, Transform _transform)
+		public static Float4x4 GetGizmoMatrix(Context ctx, Transform transform)
 		{
 			var isLocalSpace = ctx.TransformGizmoSpace == TransformGizmoSpace.Local;
-			return Matrix.Mul(GetGizmoScaleMatrix(ctx, _transform), isLocalSpace
-				? Matrix.Mul(GetUndoScaleMatrix(_transform), _transform.Absolute)
-				: Matrix.Translation(_transform.AbsolutePosition));
+			return Matrix.Mul(GetGizmoScaleMatrix(ctx, transform), isLocalSpace
+				? Matrix.Mul(GetUndoScaleMatrix(transform), transform.Absolute)
+				: Matrix.Translation(transform.AbsolutePosition));
 		}
 
 		/// <summary>
 		/// Inverse of GetGizmoMatrix with the factors in reverse order. Both must change together.
 		/// </summary>
-		public static Float4x4 GetInverseGizmoMatrix(Context ctx, Transform _transform)
+		public static Float4x4 GetInverseGizmoMatrix(Context ctx, Transform transform)
 		{
 			return Matrix.Mul(ctx.TransformGizmoSpace == TransformGizmoSpace.Local
-				? Matrix.Mul(_transform.InverseAbsolute, GetInverseUndoScaleMatrix(_transform))
-				: Matrix.Translation(-_transform.AbsolutePosition), GetInverseGizmoScaleMatrix(ctx, _transform));
+				? Matrix.Mul(transform.InverseAbsolute, GetInverseUndoScaleMatrix(transform))
+				: Matrix.Translation(-transform.AbsolutePosition), GetInverseGizmoScaleMatrix(ctx, transform));
 		}
 
-		public static Float4x4 GetGizmoScaleMatrix(Context ctx, Transform _transform)
+		public static Float4x4 GetGizmoScaleMatrix(Context ctx, Transform transform)
 		{
-			return Matrix.Scaling(GetGizmoScale(ctx, _transform));
+			return Matrix.Scaling(GetGizmoScale(ctx, transform));
 		}
 
-		public static Float4x4 GetInverseGizmoScaleMatrix(Context ctx, Transform _transform)
+		public static Float4x4 GetInverseGizmoScaleMatrix(Context ctx, Transform transform)
 		{
-			return Matrix.Scaling(1f / GetGizmoScale(ctx, _transform));
+			return Matrix.Scaling(1f / GetGizmoScale(ctx, transform));
 		}
 
 		/// <summary>
@@ -47,10 +47,10 @@ namespace Uno.Scenes.Designer.Gizmos
 		/// depth 20 the scale is 2, so the unit-long axis spans 2 world units. At depth 0 the
 		/// inverse divides by zero.
 		/// </summary>
-		public static float GetGizmoScale(Context ctx, Transform _transform)
+		public static float GetGizmoScale(Context ctx, Transform transform)
 		{
 			var gizmoPosInViewSpace = Vector.Transform(
-					Vector.Transform(new Float4(0, 0, 0, 1), _transform.Absolute)
+					Vector.Transform(new Float4(0, 0, 0, 1), transform.Absolute)
 				  , ctx.Camera.View);
 
 			return -gizmoPosInViewSpace.Z * 0.1f;
@@ -59,12 +59,12 @@ namespace Uno.Scenes.Designer.Gizmos
 		/// <summary>
 		/// Returns the absolute scale itself, which undoes GetUndoScaleMatrix.
 		/// </summary>
-		public static Float4x4 GetInverseUndoScaleMatrix(Transform _transform)
+		public static Float4x4 GetInverseUndoScaleMatrix(Transform transform)
 		{
 			Float3 trans;
 			Float4 rot;
 			Float3 scale;
-			Matrix.Decompose(_transform.Absolute, out scale, out rot, out trans);
+			Matrix.Decompose(transform.Absolute, out scale, out rot, out trans);
 
 			return Matrix.Scaling(scale);
 		}
@@ -72,12 +72,12 @@ namespace Uno.Scenes.Designer.Gizmos
 		/// <summary>
 		/// Example: scale (2, 1, 4) gives (0.5, 1, 0.25). A zero scale component divides by zero.
 		/// </summary>
-		public static Float4x4 GetUndoScaleMatrix(Transform _transform)
+		public static Float4x4 GetUndoScaleMatrix(Transform transform)
 		{
 			Float3 trans;
 			Float4 rot;
 			Float3 scale;
-			Matrix.Decompose(_transform.Absolute, out scale, out rot, out trans);
+			Matrix.Decompose(transform.Absolute, out scale, out rot, out trans);
 
 			return Matrix.Scaling(new Float3(1 / scale.X, 1 / scale.Y, 1 / scale.Z));
 		}
@@ -104,8 +104,7 @@ namespace Uno.Scenes.Designer.Gizmos
 			if (Collision.RayIntersectsPlane(absCurrentRay, wAxisPlane, out d))
 			{
 				var p = absCurrentRay.Position + absCurrentRay.Direction * d;
-				var veca = p - wPos;
-				offset = Vector.Project(veca, wAxis);
+				offset = Vector.Project(p - wPos, wAxis);
 				return true;
 			}
 			else
@@ -153,7 +152,7 @@ namespace Uno.Scenes.Designer.Gizmos
 			return new Plane(new Float3(0, 0, 0), n);
 		}
 
-		public static Plane GetPlane(Part plane, Float4x4 Absolute)
+		public static Plane GetPlane(Part plane, Float4x4 absolute)
 		{
 			var n = new Float3(0, 0, 0);
 			if (plane == Part.XZ)
@@ -165,8 +164,8 @@ namespace Uno.Scenes.Designer.Gizmos
 			else
 				throw new InvalidOperationException("No plane was hit");
 
-			var norm = Vector.TransformNormal(n, Absolute);
-			var pos = Vector.TransformCoordinate(new Float3(0, 0, 0), Absolute);
+			var norm = Vector.TransformNormal(n, absolute);
+			var pos = Vector.TransformCoordinate(new Float3(0, 0, 0), absolute);
 
 			return new Plane(new Float3(pos.X, pos.Y, pos.Z), new Float3(norm.X, norm.Y, norm.Z));
 		}

@@ -24,59 +24,59 @@ public class Line
     {
         get { return instance ?? (instance = new Line()); }
     }
-    DrawCall _draw_a0fd050f;
-    DrawCall _draw_bd706da0;
+    DrawCall _screenLineDraw;
+    DrawCall _worldLineDraw;
     void init_DrawCalls()
     {
         // Each vertex holds only a parameter 0 or 1; the programs place it at from or to, so two
         // vertices make one line.
-        var Draw_pos_a0fd050f_3_6_0 = new float[]{ 0f, 1f };
-        Draw_pos_a0fd050f_3_6_1 = new VertexBuffer(BufferConverters.ToBuffer(Draw_pos_a0fd050f_3_6_0), Usage.Immutable);
+        var positions = new float[]{ 0f, 1f };
+        _screenLineVertices = new VertexBuffer(BufferConverters.ToBuffer(positions), Usage.Immutable);
         // Both overloads take their vertex count from this array, always 2.
-        Draw_Positions_a0fd050f_3_1_4 = Draw_pos_a0fd050f_3_6_0;
-        Draw_VertexPosition_bd706da0_10_4_1 = new VertexBuffer(BufferConverters.ToBuffer(Draw_pos_a0fd050f_3_6_0), Usage.Immutable);
-        _draw_a0fd050f = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(139));
-        _draw_bd706da0 = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(140));
+        _positions = positions;
+        _worldLineVertices = new VertexBuffer(BufferConverters.ToBuffer(positions), Usage.Immutable);
+        _screenLineDraw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(139));
+        _worldLineDraw = new DrawCall((OpenGL.Program)AppBundleRegistry.Get(140));
     }
-    VertexBuffer Draw_pos_a0fd050f_3_6_1;
-    float[] Draw_Positions_a0fd050f_3_1_4;
+    VertexBuffer _screenLineVertices;
+    float[] _positions;
     public void Draw(Float2 from, Float2 to, Float4 color)
     {
-        _draw_a0fd050f.Use();
+        _screenLineDraw.Use();
         // The alpha channel of color is used as line width in pixels, not opacity; blending is not
         // enabled in this overload.
-        _draw_a0fd050f.LineWidth = color.W;
-        _draw_a0fd050f.PrimitiveType = PrimitiveType.Lines;
-        _draw_a0fd050f.Uniform(_draw_a0fd050f.Program.AttributeAndUniformLocations[1], from);
-        _draw_a0fd050f.Uniform(_draw_a0fd050f.Program.AttributeAndUniformLocations[2], to);
+        _screenLineDraw.LineWidth = color.W;
+        _screenLineDraw.PrimitiveType = PrimitiveType.Lines;
+        _screenLineDraw.Uniform(_screenLineDraw.Program.AttributeAndUniformLocations[1], from);
+        _screenLineDraw.Uniform(_screenLineDraw.Program.AttributeAndUniformLocations[2], to);
         // Viewport size is passed so from and to, given in pixels, can be mapped to clip space.
-        _draw_a0fd050f.Uniform(_draw_a0fd050f.Program.AttributeAndUniformLocations[3], (float)Application.Viewport.Size.X);
-        _draw_a0fd050f.Uniform(_draw_a0fd050f.Program.AttributeAndUniformLocations[4], (float)Application.Viewport.Size.Y);
-        _draw_a0fd050f.Uniform(_draw_a0fd050f.Program.AttributeAndUniformLocations[5], color);
+        _screenLineDraw.Uniform(_screenLineDraw.Program.AttributeAndUniformLocations[3], (float)Application.Viewport.Size.X);
+        _screenLineDraw.Uniform(_screenLineDraw.Program.AttributeAndUniformLocations[4], (float)Application.Viewport.Size.Y);
+        _screenLineDraw.Uniform(_screenLineDraw.Program.AttributeAndUniformLocations[5], color);
         // Stride 4 is one float per vertex.
-        _draw_a0fd050f.Attrib(_draw_a0fd050f.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float, Draw_pos_a0fd050f_3_6_1, 4, 0);
-        _draw_a0fd050f.DrawArrays(Draw_Positions_a0fd050f_3_1_4.Length);
+        _screenLineDraw.Attrib(_screenLineDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float, _screenLineVertices, 4, 0);
+        _screenLineDraw.DrawArrays(_positions.Length);
     }
-    VertexBuffer Draw_VertexPosition_bd706da0_10_4_1;
+    VertexBuffer _worldLineVertices;
     /// <summary>
     /// World-space line: endpoints go through the camera's view-projection only, since the model
     /// matrix is identity.
     /// </summary>
     public void Draw(DrawContext dc, Float3 from, Float3 to, Float4 color)
     {
-        _draw_bd706da0.Use();
-        _draw_bd706da0.BlendEnabled = true;
-        _draw_bd706da0.BlendSrcRgb = Blend.SrcAlpha;
-        _draw_bd706da0.BlendSrcAlpha = Blend.SrcAlpha;
-        _draw_bd706da0.BlendDstRgb = Blend.OneMinusSrcAlpha;
-        _draw_bd706da0.BlendDstAlpha = Blend.OneMinusSrcAlpha;
-        _draw_bd706da0.PrimitiveType = PrimitiveType.Lines;
-        _draw_bd706da0.Uniform(_draw_bd706da0.Program.AttributeAndUniformLocations[1], from);
-        _draw_bd706da0.Uniform(_draw_bd706da0.Program.AttributeAndUniformLocations[2], to);
-        _draw_bd706da0.Uniform(_draw_bd706da0.Program.AttributeAndUniformLocations[3], color);
-        _draw_bd706da0.Uniform(_draw_bd706da0.Program.AttributeAndUniformLocations[4], Matrix.Mul(Float4x4.Identity, dc.Camera.ViewProjection));
-        _draw_bd706da0.Attrib(_draw_bd706da0.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float, Draw_VertexPosition_bd706da0_10_4_1, 4, 0);
-        _draw_bd706da0.DrawArrays(Draw_Positions_a0fd050f_3_1_4.Length);
+        _worldLineDraw.Use();
+        _worldLineDraw.BlendEnabled = true;
+        _worldLineDraw.BlendSrcRgb = Blend.SrcAlpha;
+        _worldLineDraw.BlendSrcAlpha = Blend.SrcAlpha;
+        _worldLineDraw.BlendDstRgb = Blend.OneMinusSrcAlpha;
+        _worldLineDraw.BlendDstAlpha = Blend.OneMinusSrcAlpha;
+        _worldLineDraw.PrimitiveType = PrimitiveType.Lines;
+        _worldLineDraw.Uniform(_worldLineDraw.Program.AttributeAndUniformLocations[1], from);
+        _worldLineDraw.Uniform(_worldLineDraw.Program.AttributeAndUniformLocations[2], to);
+        _worldLineDraw.Uniform(_worldLineDraw.Program.AttributeAndUniformLocations[3], color);
+        _worldLineDraw.Uniform(_worldLineDraw.Program.AttributeAndUniformLocations[4], Matrix.Mul(Float4x4.Identity, dc.Camera.ViewProjection));
+        _worldLineDraw.Attrib(_worldLineDraw.Program.AttributeAndUniformLocations[0], VertexAttributeType.Float, _worldLineVertices, 4, 0);
+        _worldLineDraw.DrawArrays(_positions.Length);
     }
     public Line()
     {
