@@ -15,7 +15,6 @@ namespace Uno.Graphics
         Write,
     }
 
-    /// <summary>The designer's files cast SrcAlpha as 2 and OneMinusSrcAlpha as 3.</summary>
     public enum Blend
     {
         Zero,
